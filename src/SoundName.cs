@@ -1,0 +1,60 @@
+/// <summary>
+/// Values are explicit and consecutive from 0 to 48. A new sound should take 49 so that no two
+/// names share a number.
+/// </summary>
+public enum SoundName
+{
+    ButtonClick = 0,
+    CloseBtClick = 1,
+    PropUpgrade = 2,
+    OpenTreasureGetProp = 3,
+    GameStart = 4,
+    UnlockNewScene = 5,
+    ScoreMultiAdd = 6,
+    SwitchScene = 7,
+    Stun = 8,
+    Hurt = 9,
+    HitStaticObstacle = 10,
+    HitMoveObstacle = 11,
+    Fly = 12,
+    FlyEnd = 13,
+    UpObstacle = 14,
+    MoveObstacle = 15,
+    BuildUpgradeStart = 16,
+    GameOver = 17,
+    Win = 18,
+    Move = 19,
+    NewRecord = 20,
+    JackShow1 = 21,
+    GetCheckPointProp=22,
+    GetProp=23,
+    BurstTreasure=24,
+    OpenTreasure=25,
+    GetEnergy=26,
+    /// <summary>
+    /// GetEnergyN equals 27 + N, so GetEnergy5 is 32. GetEnergy itself is 26 and sits outside that
+    /// series.
+    /// </summary>
+    GetEnergy0=27,
+    GetEnergy1=28,
+    GetEnergy2=29,
+    GetEnergy3=30,
+    GetEnergy4=31,
+    GetEnergy5=32,
+    GetEnergy6=33,
+    GetEnergy7=34,
+    GetEnergy8=35,
+    GetEnergy9=36,
+    GetEnergy10=37,
+    GetEnergy11=38,
+    GetEnergy12 =39,
+    GetEnergy13 =40,
+    GetEnergy14 =41,
+    GetEnergy15 =42,
+    GetEnergy16 =43,
+    GetEnergy17 =44,
+    GetEnergy18 =45,
+    GetEnergy19 = 46,
+    GetEnergy20=47,
+    NomalDie=48,
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+public class TaskCompleteTipItem : MonoBehaviour
+{
+    public Image icon;
+    public ParticleSystem ps;
+    /// <summary>
+    /// Icon comes from the task that is current at call time. Grows, holds, flattens, then runs e
+    /// and destroys itself after about 2 s.
+    /// </summary>
+    public void PlayAnimEffect(Action e)
+    {
+        icon.sprite = SpriteManager.Instance.GetSpriteByName(SingletonBase<TaskData>.Instance.GetTaskIcon(SingletonBase<TaskManager>.Instance.CurrentTaskId));
+        Sequence seq = DOTween.Sequence();
+        seq.Append(transform.DOScale(Vector3.one, 0.5f).SetEase(Ease.OutBack)).AppendInterval(1f);
+        seq.Append(transform.DOScale(new Vector3(1, 0, 0), 0.5f));
+        seq.OnComplete(() => { CallBack(e); });
+        seq.Play();
+        ps.Play();
+    }
+
+    /// <summary>
+    /// e may be null. It runs before the object is destroyed.
+    /// </summary>
+    private void CallBack(Action e)
+    {
+        if (e != null)
+        {
+            e();
+        }
+        Destroy(gameObject);
+    }
+
+    IEnumerator PlayPartilce()
+    {
+        yield return new WaitForSeconds(0.1f);
+        ps.Play();
+    }
+}
