@@ -154,7 +154,7 @@ public class GameEndingScorePanel : PanelBase
         MonoSingletonBase<EquipmentMgr>.Instance.CallLinkEffect(EquipLinkEffectType.Energy);
         MonoSingletonBase<EquipmentMgr>.Instance.CallLinkEffect(EquipLinkEffectType.Score);
         MonoSingletonBase<EquipmentMgr>.Instance.SetShowType(EquipPlaneModel.ShowType.GameEndPanel);
-        this.InitData();
+        this.TreasureAnim();
         MainBgController.Instance.ShowInGameEndingScorePanel();
         CharacterShowManager.Instance.ShowWin();
         // The key display is seeded directly. Later changes arrive through KeyChangeEvent and

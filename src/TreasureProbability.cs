@@ -28,5 +28,7 @@ public enum MainTreasureState
     //剩余时间购买
     RemianingTimeBuy,
     //领取
-    Get
+    Get,
+    /// 回收: the slot is empty again (its treasure was taken), so it holds no treasure.
+    Recycle
 }

@@ -8,38 +8,6 @@ using UnityEngine.UI;
 
 #endregion
 
-public enum GuideStep
-{
-	FirstEnterStartGame,
-	GameUpOperation,
-	GameDownOperation,
-	GameLeftOperation,
-	GameRightOperation,
-	GameStartOperation,
-	EnterBuildUpgrade,
-	BuildItemUpgrade,
-	SecondStartGame,
-	EnterTreasure,
-	OpenTreasure,
-	QuickOpenTreasure,
-	NowOpenTreasure,
-	EnterCharacterUpgrade,
-	PropUpgrade,
-	Ranking,
-	RankingRule,
-	RankingDan,
-	ClickEquipmentBtn,
-	ClickPlaneBtn,
-	ClickWingSwitch,
-	ThirdStartGame,
-	FourthStartGame,
-	SecondEnterBuildUpgrade,
-	SecondOpenTreasure,
-	SecondQuickOpenTreasure,
-	SecondEnterTreasure,
-	HomeStartHand
-}
-
 public class UIGuide : SingletonMonoBehaviour<UIGuide>
 {
 	public Action<bool> GuideShowEvent;

@@ -1,0 +1,35 @@
+// Stand-in for the game's BuildingUpgrade3DController (not the real file): the 3D stage shown
+// behind the main screen, as the selected stage index only.
+using UnityEngine;
+
+namespace OutGameScript
+{
+    /// <summary>
+    /// 建筑3D展示
+    /// </summary>
+    public class BuildingUpgrade3DController : MonoBehaviour
+    {
+        public static BuildingUpgrade3DController Instance;
+
+        /// <summary>
+        /// 当前展示的关卡 (从1开始)
+        /// </summary>
+        public int curSelectIndex;
+
+        private void Awake()
+        {
+            Instance = this;
+            curSelectIndex = SingletonBase<PlayerData>.Instance.GetSelectScene();
+        }
+
+        public void SelectPre()
+        {
+            curSelectIndex = Mathf.Max(1, curSelectIndex - 1);
+        }
+
+        public void SelectNext()
+        {
+            curSelectIndex = Mathf.Min(SingletonBase<BuildingData>.Instance.GetDataRow(), curSelectIndex + 1);
+        }
+    }
+}

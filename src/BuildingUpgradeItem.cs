@@ -1,0 +1,25 @@
+/// <summary>
+/// Stand-in for the game's building upgrade item (not the real class): one of the three items of a
+/// stage in BuildingDetailPanel, stage and item 1-based.
+/// </summary>
+public class BuildingUpgradeItem
+{
+    public int stage;
+    public int item;
+
+    public BuildingUpgradeItem(int stage, int item)
+    {
+        this.stage = stage;
+        this.item = item;
+    }
+
+    /// <summary>
+    /// 升级成功: the item goes up one level (the caller saves).
+    /// </summary>
+    public void SuccessUpgrade()
+    {
+        int level = SingletonBase<PlayerData>.Instance.GetBuildingItemLevel(stage, item);
+        SingletonBase<PlayerData>.Instance.SetBuildingItemLevel(stage, item, level + 1);
+        BuildingDetailPanel.Instance.RefreshBuildingItem();
+    }
+}

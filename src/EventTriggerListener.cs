@@ -1,0 +1,53 @@
+// Stand-in for the game's own EventTriggerListener, missing from the first commit: written from its
+// callers here, not the original.
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// 事件监听: hands a pointer's click, down and up on its object to the delegates set on it.
+/// </summary>
+public class EventTriggerListener : MonoBehaviour, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler
+{
+    public delegate void VoidDelegate(GameObject go);
+
+    public VoidDelegate onClick;
+    public VoidDelegate onDown;
+    public VoidDelegate onUp;
+
+    /// <summary>
+    /// The listener on go, added if it has none.
+    /// </summary>
+    public static EventTriggerListener Get(GameObject go)
+    {
+        EventTriggerListener listener = go.GetComponent<EventTriggerListener>();
+        if (listener == null)
+        {
+            listener = go.AddComponent<EventTriggerListener>();
+        }
+        return listener;
+    }
+
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        if (onClick != null)
+        {
+            onClick(gameObject);
+        }
+    }
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        if (onDown != null)
+        {
+            onDown(gameObject);
+        }
+    }
+
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        if (onUp != null)
+        {
+            onUp(gameObject);
+        }
+    }
+}

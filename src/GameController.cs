@@ -1,0 +1,30 @@
+// Stand-in for the game's GameController (not the real file): starts, pauses and resumes a run
+// of the runner, which itself is not part of this code.
+/// <summary>
+/// 游戏流程控制
+/// </summary>
+public class GameController : MonoSingletonBase<GameController>
+{
+    /// <summary>
+    /// 开始跑酷：新的一局数据，玩家激活，不暂停
+    /// </summary>
+    public void StartRun()
+    {
+        SingletonBase<GameData>.Instance.Reset();
+        SingletonBase<GameTime>.Instance.TimeScale = 1;
+        PlayerController.Instance.gameObject.SetActive(true);
+        SingletonBase<GameData>.Instance.IsPause = false;
+    }
+
+    public void Pause()
+    {
+        SingletonBase<GameData>.Instance.IsPause = true;
+        SingletonBase<GameTime>.Instance.TimeScale = 0;
+    }
+
+    public void Resume()
+    {
+        SingletonBase<GameData>.Instance.IsPause = false;
+        SingletonBase<GameTime>.Instance.TimeScale = 1;
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Stand-in for the game's run clock (not the real class): the runner's own time scale,
+/// apart from Unity's Time.timeScale.
+/// </summary>
+public class GameTime : SingletonBase<GameTime>
+{
+    public float TimeScale = 1;
+}

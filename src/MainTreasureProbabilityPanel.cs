@@ -1,0 +1,86 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Stand-in for the game's main treasure open panel (not the real class): starts unlocking the chest
+/// of a main treasure slot, or opens it at once for keys.
+/// </summary>
+public class MainTreasureProbabilityPanel : PanelBase
+{
+    public static MainTreasureProbabilityPanel Instance;
+
+    /// <summary>
+    /// 当前打开的宝箱 (set by MainTreasureItem.OnTreasureClick before the panel shows).
+    /// </summary>
+    public MainTreasureItemData data;
+
+    public Text costText;
+
+    // Opening a chest at once costs a fixed 36 keys (the guide tops keys up by 36 for it).
+    private const int BuyOpenKeyCost = 36;
+
+    public override void InitPanel()
+    {
+        Instance = this;
+        base.InitPanel();
+    }
+
+    public override void ShowPanelCallBack()
+    {
+        base.ShowPanelCallBack();
+        costText.text = BuyOpenKeyCost.ToString();
+        if (!SingletonBase<PlayerData>.Instance.GetUIGuideNowOpenTreasureState())
+        {
+            SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.QuickOpenTreasure);
+        }
+    }
+
+    /// <summary>
+    /// 解锁: a closed chest starts unlocking.
+    /// </summary>
+    public void OnUnlockClick()
+    {
+        if (data.state == MainTreasureState.Open)
+        {
+            data.state = MainTreasureState.RemianingTimeBuy;
+            SingletonBase<PlayerData>.Instance.SaveData();
+        }
+        if (!SingletonBase<PlayerData>.Instance.GetUIGuideNowOpenTreasureState())
+        {
+            SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.NowOpenTreasure);
+        }
+    }
+
+    /// <summary>
+    /// 立即开启: a closed or unlocking chest is ready to collect, for keys.
+    /// </summary>
+    public void OnBuyOpenClick()
+    {
+        if (data.state != MainTreasureState.Open && data.state != MainTreasureState.RemianingTimeBuy)
+        {
+            return;
+        }
+        if (SingletonBase<PlayerData>.Instance.GetPropNum(PropType.Key) < BuyOpenKeyCost)
+        {
+            PropNotEnoughPanel.Instance.InitData(PropType.Key);
+            UIManager.Instance.ShowPanel(PanelType.PropNotEnoughPanel);
+            return;
+        }
+        SingletonBase<PlayerData>.Instance.ReducePropNum(PropType.Key, BuyOpenKeyCost);
+        data.state = MainTreasureState.Get;
+        SingletonBase<PlayerData>.Instance.SaveData();
+        UIManager.Instance.HidePanel(PanelType.MainTreasureProbabilityPanel);
+    }
+
+    public void CloseOnClick()
+    {
+        AudioManager.Instance.PlaySound(SoundName.CloseBtClick);
+        UIManager.Instance.HidePanel(PanelType.MainTreasureProbabilityPanel);
+    }
+
+    public override void Back()
+    {
+        base.Back();
+        CloseOnClick();
+    }
+}

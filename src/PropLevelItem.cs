@@ -1,0 +1,42 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Stand-in for the game's character prop level item (not the real class): one upgradable
+/// property (upgradeId 1..3) of the selected character in CharacterDetailPanel.
+/// </summary>
+public class PropLevelItem : MonoBehaviour
+{
+    public int upgradeId;
+    public Text levelText;
+
+    /// <summary>
+    /// Shows the selected character's level of this property.
+    /// </summary>
+    public void Refresh()
+    {
+        int model = SingletonBase<PlayerData>.Instance.GetSelectedModel();
+        levelText.text = "Lv" + SingletonBase<PlayerData>.Instance.GetCharacterPopLevel(model, upgradeId - 1);
+    }
+
+    /// <summary>
+    /// 升级: when the property can go up (not at max, enough of its prop), the cost is taken and
+    /// the level saved; otherwise nothing happens.
+    /// </summary>
+    public void OnClick()
+    {
+        if (!MaininterfacePanel.Instance.CheckPropUpgradeById(upgradeId))
+        {
+            return;
+        }
+        int model = SingletonBase<PlayerData>.Instance.GetSelectedModel();
+        int level = SingletonBase<PlayerData>.Instance.GetCharacterPopLevel(model, upgradeId - 1);
+        PropType costType = SingletonBase<PropTypeData>.Instance.GetPropType(SingletonBase<PropUpgradeData>.Instance.GetPropTypeId(upgradeId));
+        int cost = SingletonBase<PropUpgradeData>.Instance.GetPropUpgradeCost(upgradeId, level);
+        SingletonBase<PlayerData>.Instance.ReducePropNum(costType, cost);
+        SingletonBase<PlayerData>.Instance.SetCharacterPopLevel(model, upgradeId - 1, level + 1);
+        SingletonBase<PlayerData>.Instance.SaveData();
+        AudioManager.Instance.PlaySound(SoundName.ButtonClick);
+        Refresh();
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the game's own SingletonMonoBehaviour, missing from the first commit: written from its
+// callers here, not the original.
+using UnityEngine;
+
+/// <summary>
+/// 场景单例基类: a component placed in the scene; Instance is the one whose Awake ran last.
+/// </summary>
+public class SingletonMonoBehaviour<T> : MonoBehaviour where T : SingletonMonoBehaviour<T>
+{
+    public static T Instance;
+
+    protected virtual void Awake()
+    {
+        Instance = (T)this;
+    }
+}

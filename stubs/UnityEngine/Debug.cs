@@ -1,0 +1,77 @@
+// Stand-in for Unity's Debug and the inspector attributes (not the real engine). Debug.Log writes one
+// line to standard output; warnings and errors go to standard error.
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            Console.Out.WriteLine(message == null ? "Null" : message.ToString());
+            Console.Out.Flush();
+        }
+
+        public static void LogWarning(object message)
+        {
+            Console.Error.WriteLine(message == null ? "Null" : message.ToString());
+            Console.Error.Flush();
+        }
+
+        public static void LogError(object message)
+        {
+            Console.Error.WriteLine(message == null ? "Null" : message.ToString());
+            Console.Error.Flush();
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public abstract class PropertyAttribute : Attribute
+    {
+    }
+
+    public class HeaderAttribute : PropertyAttribute
+    {
+        public readonly string header;
+
+        public HeaderAttribute(string header)
+        {
+            this.header = header;
+        }
+    }
+
+    public class TooltipAttribute : PropertyAttribute
+    {
+        public readonly string tooltip;
+
+        public TooltipAttribute(string tooltip)
+        {
+            this.tooltip = tooltip;
+        }
+    }
+
+    public class RangeAttribute : PropertyAttribute
+    {
+        public readonly float min;
+        public readonly float max;
+
+        public RangeAttribute(float min, float max)
+        {
+            this.min = min;
+            this.max = max;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public class HideInInspector : Attribute
+    {
+    }
+
+    /// <summary>
+    /// Also read by the stand-in: Instantiate copies such fields, ScriptableObject JSON sets them.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public class SerializeField : Attribute
+    {
+    }
+}

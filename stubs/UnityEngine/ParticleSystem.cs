@@ -1,0 +1,27 @@
+// Stand-in for Unity's ParticleSystem (not the real engine): nothing is drawn, only whether it plays.
+namespace UnityEngine
+{
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+
+        /// <summary>
+        /// Like Unity, the particle systems of the children play / stop with it.
+        /// </summary>
+        public void Play(bool withChildren = true)
+        {
+            foreach (ParticleSystem ps in withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this })
+            {
+                ps.isPlaying = true;
+            }
+        }
+
+        public void Stop(bool withChildren = true)
+        {
+            foreach (ParticleSystem ps in withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this })
+            {
+                ps.isPlaying = false;
+            }
+        }
+    }
+}
