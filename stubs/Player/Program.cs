@@ -14,23 +14,27 @@ public static class Program
     private const float FrameTime = 1 / 30f;
     private const BindingFlags Members = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
 
-    private static GameObject canvas;
-
     public static int Main()
     {
-        canvas = Scene.Load();
+        Scene.Load();
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            line = line.Trim();
-            if (line.Length == 0 || line.StartsWith("#"))
-            {
-                continue;
-            }
-            Try(() => Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)));
-            Try(() => PlayerLoop.RunFrame(FrameTime));
+            Execute(line);
         }
         return 0;
+    }
+
+    /// <summary>One command line, then the frame that every command runs after it.</summary>
+    public static void Execute(string line)
+    {
+        line = line.Trim();
+        if (line.Length == 0 || line.StartsWith("#"))
+        {
+            return;
+        }
+        Try(() => Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)));
+        Try(() => PlayerLoop.RunFrame(FrameTime));
     }
 
     /// <summary>A failed command or frame prints one error line, and the player goes on.</summary>
@@ -83,9 +87,9 @@ public static class Program
                 break;
             case "show":
                 Console.WriteLine("panel: " + UIManager.Instance.CurrentPanelType);
-                for (int i = 0; i < canvas.transform.childCount; i++)
+                for (int i = 0; i < UIManager.Instance.transform.childCount; i++)
                 {
-                    Show(canvas.transform.GetChild(i), 0);
+                    Show(UIManager.Instance.transform.GetChild(i), 0);
                 }
                 break;
             default:

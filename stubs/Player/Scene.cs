@@ -188,7 +188,8 @@ public static class Scene
     private static object Make(Transform parent, string name, Type type, int depth)
     {
         GameObject go = Child(parent, name);
-        if (name.EndsWith("Prefab"))
+        // A prefab waits inactive; so do the guide's step objects until their step shows them.
+        if (name.EndsWith("Prefab") || type == typeof(GameObject) && parent.GetComponent<UIGuide>() != null)
         {
             go.SetActive(false);
         }
