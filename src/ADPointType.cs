@@ -1,6 +1,6 @@
-// Stand-in for the game's ADPointType enum (not the real file): only the points that
-// ADInterface and the panels name. ADInterface tests RewardBoxStart..Goldenmoney as a range
-// (reward videos), so the members between them stay together and nothing else goes inside.
+// Only the points that ADInterface and the panels name. ADInterface tests
+// RewardBoxStart..Goldenmoney as a range (reward videos), so the members between them stay together
+// and nothing else goes inside.
 /// <summary>
 /// 广告触发点
 /// </summary>

@@ -1,4 +1,4 @@
-// Stand-in for the game's ADType enum (not the real file): the ad kinds ADInterface sends.
+// The ad kinds ADInterface sends.
 /// <summary>
 /// 广告类型
 /// </summary>

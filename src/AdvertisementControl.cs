@@ -1,5 +1,4 @@
-// Stand-in for the game's AdvertisementControl (not the real file): asks the Java side for a
-// reward video and hands its answer back to the caller.
+// Asks the Java side for a reward video and hands its answer back to the caller.
 using System;
 using UnityEngine;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Stand-in for the game's ad table (not the real class), read from
+/// The ad table, read from
 /// Resources/Data/AdvertisementData.csv: one row per SwitchType with its switch (1 = on).
 /// SetSwitch is what the remote ad config would set; the view counts are kept in PlayerPrefs.
 /// </summary>

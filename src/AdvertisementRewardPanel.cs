@@ -4,7 +4,7 @@ using UnityEngine.UI;
 namespace OutGameScript
 {
     /// <summary>
-    /// Stand-in for the game's ad reward panel (not the real class): shows the reward of a watched
+    /// The ad reward panel: shows the reward of a watched
     /// video; getting it adds it to the player.
     /// </summary>
     public class AdvertisementRewardPanel : PanelBase

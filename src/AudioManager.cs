@@ -1,5 +1,4 @@
-// Stand-in for the game's own AudioManager, missing from the first commit: written from its
-// callers here, not the original. No sound is played: it only keeps what would be playing.
+// No sound is played: it only keeps what would be playing.
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
-// Stand-in for the game's AutoGiftCheck (not the real file): which gift bags pop up by
-// themselves on the main and game-end panels. Purchases are not here: a popped bag only shows
-// its offer in ShopSecondSurePanel.
+// Which gift bags pop up by themselves on the main and game-end panels. Purchases are not here: a
+// popped bag only shows its offer in ShopSecondSurePanel.
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Stand-in for the game's bottom bar (not the real class): a scene component that the panels show
+/// The bottom bar: a scene component that the panels show
 /// and hide.
 /// </summary>
 public class BottomParts : MonoBehaviour

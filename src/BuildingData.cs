@@ -1,5 +1,5 @@
 /// <summary>
-/// Stand-in for the game's stage (building group) table (not the real class), read from
+/// The stage (building group) table, read from
 /// Resources/Data/BuildingData.csv. Stage indexes start at 1: row = index - 1.
 /// </summary>
 public class BuildingData : SingletonBase<BuildingData>

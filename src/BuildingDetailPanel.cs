@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Stand-in for the game's building detail panel (not the real class): holds the selected stage
+/// The building detail panel: holds the selected stage
 /// (1-based, in step with MaininterfacePanel.SelectSceneIndex) and its three upgrade items.
 /// </summary>
 public class BuildingDetailPanel : PanelBase

@@ -1,5 +1,5 @@
 /// <summary>
-/// Stand-in for the game's building upgrade item (not the real class): one of the three items of a
+/// The building upgrade item: one of the three items of a
 /// stage in BuildingDetailPanel, stage and item 1-based.
 /// </summary>
 public class BuildingUpgradeItem

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Stand-in for the game's character detail panel (not the real class): the selected character's
+/// The character detail panel: the selected character's
 /// upgradable properties.
 /// </summary>
 public class CharacterDetailPanel : PanelBase

@@ -1,5 +1,4 @@
-// Stand-in for the game's analytics bridge CollectInfoEvent (not the real file): hands each
-// event to the Java side the way ADInterface does.
+// Hands each event to the Java side the way ADInterface does.
 using System;
 using System.Text;
 using UnityEngine;

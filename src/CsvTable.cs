@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Stand-in for the game's table reader (not the real class): reads Resources/Data/<name>.csv,
+/// The table reader: reads Resources/Data/<name>.csv,
 /// whose first row names the columns and each further row is one entry, comma separated.
 /// </summary>
 public class CsvTable

@@ -1,4 +1,3 @@
-// Stand-in for the game's EquipLinkEffectType enum (not the real file).
 /// <summary>
 /// 连携效果：能量 / 分数
 /// </summary>

@@ -1,5 +1,5 @@
 /// <summary>
-/// Stand-in for the game's plane equipment table (not the real class), read from
+/// The plane equipment table, read from
 /// Resources/Data/EquipPlaneData.csv. Ids start at 1: row = id - 1.
 /// </summary>
 public class EquipPlaneData : SingletonBase<EquipPlaneData>

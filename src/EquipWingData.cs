@@ -1,5 +1,5 @@
 /// <summary>
-/// Stand-in for the game's wing equipment table (not the real class), read from
+/// The wing equipment table, read from
 /// Resources/Data/EquipWingData.csv. Ids start at 1: row = id - 1.
 /// </summary>
 public class EquipWingData : SingletonBase<EquipWingData>

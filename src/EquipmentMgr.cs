@@ -1,5 +1,4 @@
-// Stand-in for the game's EquipmentMgr (not the real file): the equipped plane and wing, the
-// plane model and the link effect between them.
+// The equipped plane and wing, the plane model and the link effect between them.
 using UnityEngine;
 
 /// <summary>

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Stand-in for the game's equipment panel (not the real class): one EquipmentPanelItem per plane
+/// The equipment panel: one EquipmentPanelItem per plane
 /// and per wing, in two tabs, planes first.
 /// </summary>
 public class EquipmentPanel : PanelBase

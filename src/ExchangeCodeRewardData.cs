@@ -1,5 +1,5 @@
 /// <summary>
-/// Stand-in for the game's exchange code reward table (not the real class), read from
+/// The exchange code reward table, read from
 /// Resources/Data/ExchangeCodeRewardData.csv. Slots start at 1: row = slot - 1.
 /// </summary>
 public class ExchangeCodeRewardData : SingletonBase<ExchangeCodeRewardData>

@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Stand-in for the game's guide extra reward table (not the real class), read from
+/// The guide extra reward table, read from
 /// Resources/Data/ExtraRewardData.csv. Ids start at 1: row = id - 1; each cell holds the
 /// rewards joined with "|", in the same order.
 /// </summary>

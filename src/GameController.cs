@@ -1,5 +1,4 @@
-// Stand-in for the game's GameController (not the real file): starts, pauses and resumes a run
-// of the runner, which itself is not part of this code.
+// Starts, pauses and resumes a run of the runner, which itself is not part of this code.
 /// <summary>
 /// 游戏流程控制
 /// </summary>

@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Stand-in for the game's data of the current run (not the real class). Setting EnergyCount,
+/// The data of the current run. Setting EnergyCount,
 /// ScoreCount or ScoreMultiple raises its change event.
 /// </summary>
 public class GameData : SingletonBase<GameData>

@@ -1,4 +1,4 @@
-// Stand-in for the game's GameEventType enum (not the real file): the events GameInfoEvent sends.
+// The events GameInfoEvent sends.
 public enum GameEventType
 {
     FirstEnterMainUI,

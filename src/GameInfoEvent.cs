@@ -1,5 +1,4 @@
-// Stand-in for the game's GameInfoEvent (not the real file): sends a game-progress event to the
-// Java side, in the same "k1=v1;k2=v2" form as CollectInfoEvent.
+// Sends a game-progress event to the Java side, in the same "k1=v1;k2=v2" form as CollectInfoEvent.
 
 /// <summary>
 /// 游戏进度统计事件

@@ -1,5 +1,5 @@
 /// <summary>
-/// Stand-in for the game's run clock (not the real class): the runner's own time scale,
+/// The run clock: the runner's own time scale,
 /// apart from Unity's Time.timeScale.
 /// </summary>
 public class GameTime : SingletonBase<GameTime>

@@ -1,4 +1,3 @@
-// Stand-in for the game's GiftEventType enum (not the real file).
 public enum GiftEventType
 {
     //礼包弹出

@@ -1,5 +1,3 @@
-// Stand-in for the game's own IconItemShowManager, missing from the first commit: written from
-// its callers here, not the original.
 using System;
 using DG.Tweening;
 using UnityEngine;

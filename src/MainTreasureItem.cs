@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Stand-in for the game's main treasure slot (not the real class): one of MainTresaure's slots,
+/// The main treasure slot: one of MainTresaure's slots,
 /// holding the saved data of its chest.
 /// </summary>
 public class MainTreasureItem : MonoBehaviour

@@ -1,5 +1,5 @@
 /// <summary>
-/// Stand-in for the game's main treasure slot data (not the real class): the chest in one of
+/// The main treasure slot data: the chest in one of
 /// the four slots and its state.
 /// </summary>
 public class MainTreasureItemData

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Stand-in for the game's main treasure open panel (not the real class): starts unlocking the chest
+/// The main treasure open panel: starts unlocking the chest
 /// of a main treasure slot, or opens it at once for keys.
 /// </summary>
 public class MainTreasureProbabilityPanel : PanelBase

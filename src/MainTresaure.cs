@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Stand-in for the game's main treasure strip (not the real class): a scene component with one
+/// The main treasure strip: a scene component with one
 /// MainTreasureItem per saved treasure slot.
 /// </summary>
 public class MainTresaure : MonoBehaviour

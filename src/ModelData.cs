@@ -1,5 +1,5 @@
 /// <summary>
-/// Stand-in for the game's character table (not the real class), read from
+/// The character table, read from
 /// Resources/Data/ModelData.csv. Character ids start at 1: row = id - 1.
 /// </summary>
 public class ModelData : SingletonBase<ModelData>

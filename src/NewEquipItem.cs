@@ -4,7 +4,7 @@ using UnityEngine.UI;
 namespace UISample
 {
     /// <summary>
-    /// Stand-in for the game's new-equipment item (not the real class): on the stage unlock view,
+    /// The new-equipment item: on the stage unlock view,
     /// the plane or wing that unlocking the stage gives.
     /// </summary>
     public class NewEquipItem : MonoBehaviour

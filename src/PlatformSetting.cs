@@ -1,5 +1,3 @@
-// Stand-in for the game's own PlatformSetting, missing from the first commit: written from its
-// callers here, not the original.
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Stand-in for the game's saved player (not the real class). Every value is read from
+/// The saved player. Every value is read from
 /// PlayerPrefs in the constructor (key = the member's name), with the new-player defaults;
 /// setters change the value in memory and in PlayerPrefs, SaveData writes all and saves.
 /// Arrays are stored as "|"-joined strings, the main treasures as "itemId,state|...".

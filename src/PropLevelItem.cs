@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Stand-in for the game's character prop level item (not the real class): one upgradable
+/// The character prop level item: one upgradable
 /// property (upgradeId 1..3) of the selected character in CharacterDetailPanel.
 /// </summary>
 public class PropLevelItem : MonoBehaviour

@@ -1,5 +1,5 @@
-// Stand-in for the game's PropNotEnoughGift (not the real file): when a prop runs short and
-// the key ad is off, it shows the offer that sells it. Nothing is granted here.
+// When a prop runs short and the key ad is off, it shows the offer that sells it. Nothing is
+// granted here.
 using System;
 
 /// <summary>

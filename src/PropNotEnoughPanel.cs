@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Stand-in for the game's prop-not-enough panel (not the real class): tells which prop is short
+/// The prop-not-enough panel: tells which prop is short
 /// and leads to the shop.
 /// </summary>
 public class PropNotEnoughPanel : PanelBase

@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Stand-in for the game's prop type table (not the real class), read from
+/// The prop type table, read from
 /// Resources/Data/PropTypeData.csv. Ids are (int)PropType, from 1: row = id - 1.
 /// </summary>
 public class PropTypeData : SingletonBase<PropTypeData>

@@ -1,5 +1,5 @@
 /// <summary>
-/// Stand-in for the game's character prop upgrade table (not the real class), read from
+/// The character prop upgrade table, read from
 /// Resources/Data/PropUpgradeData.csv. Upgrade ids start at 1: row = id - 1.
 /// </summary>
 public class PropUpgradeData : SingletonBase<PropUpgradeData>

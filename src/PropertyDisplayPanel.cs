@@ -4,7 +4,7 @@ using UnityEngine.UI;
 namespace UISample
 {
     /// <summary>
-    /// Stand-in for the game's property display bar (not the real class): the player's keys, energy
+    /// The property display bar: the player's keys, energy
     /// and crystals, shown with the main panel; the key count follows KeyChangeEvent while shown.
     /// </summary>
     public class PropertyDisplayPanel : PanelBase

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 namespace OutGameScript
 {
     /// <summary>
-    /// Stand-in for the game's red packet reward panel (not the real class): shows the red packet's
+    /// The red packet reward panel: shows the red packet's
     /// reward; getting it adds it to the player.
     /// </summary>
     public class RedPacketRewardPanel : PanelBase

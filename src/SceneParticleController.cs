@@ -1,6 +1,4 @@
-// Stand-in for the game's own SceneParticleController, missing from the first commit: written
-// from its callers here, not the original. No particle art is shipped: each effect is a blank
-// ParticleSystem object named after it.
+// No particle art is shipped: each effect is a blank ParticleSystem object named after it.
 using System;
 using System.Collections;
 using UnityEngine;

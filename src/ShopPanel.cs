@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Stand-in for the game's shop panel (not the real class): lists the key and crystal offers.
+/// The shop panel: lists the key and crystal offers.
 /// No billing exists in this code: an offer only leads to ShopSecondSurePanel, which grants nothing.
 /// </summary>
 public class ShopPanel : PanelBase

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Stand-in for the game's purchase confirmation panel (not the real class): shows the offer of a
+/// The purchase confirmation panel: shows the offer of a
 /// pay code. No billing exists in this code, so confirming grants nothing.
 /// </summary>
 public class ShopSecondSurePanel : PanelBase

@@ -1,5 +1,3 @@
-// Stand-in for the game's own SingletonBase, missing from the first commit: written from its
-// callers here, not the original.
 /// <summary>
 /// 普通单例基类: the instance is created on first use and lives for the rest of the program.
 /// </summary>

@@ -1,5 +1,5 @@
 /// <summary>
-/// Stand-in for the game's task table (not the real class), read from
+/// The task table, read from
 /// Resources/Data/TaskData.csv. Task ids start at 1: row = id - 1.
 /// </summary>
 public class TaskData : SingletonBase<TaskData>

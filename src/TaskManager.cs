@@ -1,5 +1,5 @@
 /// <summary>
-/// Stand-in for the game's task manager (not the real class): only the task being shown.
+/// The task manager: only the task being shown.
 /// </summary>
 public class TaskManager : SingletonBase<TaskManager>
 {

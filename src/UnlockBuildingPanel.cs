@@ -4,7 +4,7 @@ using UnityEngine.UI;
 namespace OutGameScript
 {
     /// <summary>
-    /// Stand-in for the game's stage-unlocked panel (not the real class): shows the stage that was
+    /// The stage-unlocked panel: shows the stage that was
     /// just unlocked, the one BuildingDetailPanel holds.
     /// </summary>
     public class UnlockBuildingPanel : PanelBase

@@ -101,6 +101,11 @@ public static class Program
     private static void Call(string target, string[] args)
     {
         int dot = target.LastIndexOf('.');
+        // "Name/Type.Member": the button of one object among several of that type (a list's items).
+        int slash = target.IndexOf('/');
+        string objectName = slash > 0 && slash < dot ? target.Substring(0, slash) : null;
+        target = target.Substring(slash + 1);
+        dot -= slash + 1;
         Type type = Scene.FindType(target.Substring(0, dot)) ?? throw new ArgumentException("no class " + target.Substring(0, dot));
         string member = target.Substring(dot + 1);
         foreach (MethodInfo m in type.GetMethods(Members).Where(m => m.Name == member && !m.IsGenericMethodDefinition))
@@ -126,7 +131,7 @@ public static class Program
             {
                 continue;
             }
-            object result = m.Invoke(m.IsStatic ? null : Target(type), values);
+            object result = m.Invoke(m.IsStatic ? null : Target(type, objectName), values);
             if (m.ReturnType != typeof(void))
             {
                 Console.WriteLine("= " + (result ?? "null"));
@@ -140,7 +145,7 @@ public static class Program
             throw new ArgumentException("no member " + target + " taking " + args.Length + " argument(s)");
         }
         bool isStatic = property != null ? property.GetMethod.IsStatic : field.IsStatic;
-        object obj = isStatic ? null : Target(type);
+        object obj = isStatic ? null : Target(type, objectName);
         Type valueType = property != null ? property.PropertyType : field.FieldType;
         if (args.Length == 0)
         {
@@ -157,9 +162,9 @@ public static class Program
     }
 
     /// <summary>The scene's object of that type (inactive ones too), else its singleton Instance.</summary>
-    private static object Target(Type type)
+    private static object Target(Type type, string objectName)
     {
-        foreach (GameObject go in PlayerLoop.AllObjects)
+        foreach (GameObject go in PlayerLoop.AllObjects.Where(g => objectName == null || g.name == objectName))
         {
             Component found = go.GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType);
             if (found != null)

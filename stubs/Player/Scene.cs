@@ -242,6 +242,13 @@ public static class Scene
             case "buttonPs":
                 Child(go.transform, "Glow");
                 break;
+            case "costKeyCountText":
+                // The cost shows on its own group, which GameEndingScorePanel hides by the text's parent.
+                go.transform.SetParent(Child(go.transform.parent, "costKeyGroup").transform, false);
+                break;
+            case "newRecordTran":
+                Add(go, typeof(Image), depth);
+                break;
             case "equipPlane":
                 Add(Child(go.transform, "EquipmentPanelItem"), typeof(EquipmentPanelItem), depth + 1);
                 break;

@@ -22,4 +22,41 @@ public class StartTests
         Assert.Contains("\"X1\"", show);
         Assert.False(Phone.Find("StartGameObj").activeInHierarchy);
     }
+
+    [Fact]
+    public void InfoPanelComesFirstWhenTheBuildSettingSays()
+    {
+        BuildSetting.Instance.showInfoPanel = true;
+        try
+        {
+            using var phone = new Phone(Phone.PastGuide);
+            Assert.Equal(PanelType.InfoPanel, UIManager.Instance.CurrentPanelType);
+            Assert.False(MaininterfacePanel.Instance.gameObject.activeSelf);
+        }
+        finally
+        {
+            BuildSetting.Instance.showInfoPanel = false;
+        }
+    }
+
+    [Fact]
+    public void BackKeyRunsTheCurrentPanelsBackOnlyWhileAllowed()
+    {
+        using var phone = new Phone(Phone.PastGuide);
+        GameObject info = Phone.Find("InfoPanel");
+        phone.Do("call UIManager.ShowPanel InfoPanel", "call UIManager.isCanBack false", "key Escape");
+        Assert.True(info.activeSelf);
+        phone.Do("call UIManager.isCanBack true", "key Escape");
+        Assert.False(info.activeSelf);
+        Assert.True(MaininterfacePanel.Instance.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void PanelsNotInThisCodeAreOnlyLogged()
+    {
+        using var phone = new Phone(Phone.PastGuide);
+        PanelType current = UIManager.Instance.CurrentPanelType;
+        Assert.Contains("SettingPanel is not part of this code", phone.Do("call UIManager.ShowPanel SettingPanel"));
+        Assert.Equal(current, UIManager.Instance.CurrentPanelType);
+    }
 }
