@@ -104,8 +104,11 @@ public static class Program
         // "Name/Type.Member": the button of one object among several of that type (a list's items).
         int slash = target.IndexOf('/');
         string objectName = slash > 0 && slash < dot ? target.Substring(0, slash) : null;
-        target = target.Substring(slash + 1);
-        dot -= slash + 1;
+        if (objectName != null)
+        {
+            target = target.Substring(slash + 1);
+            dot -= slash + 1;
+        }
         Type type = Scene.FindType(target.Substring(0, dot)) ?? throw new ArgumentException("no class " + target.Substring(0, dot));
         string member = target.Substring(dot + 1);
         foreach (MethodInfo m in type.GetMethods(Members).Where(m => m.Name == member && !m.IsGenericMethodDefinition))

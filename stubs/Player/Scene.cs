@@ -84,6 +84,8 @@ public static class Scene
             }
         }
         canvas.SetActive(true);
+        // The guide overlay wakes (setting UIGuide.Instance) and waits hidden until a step shows it.
+        SingletonMonoBehaviour<UIGuide>.Instance.gameObject.SetActive(false);
         PlayerLoop.RunFrame(1 / 30f);
         return canvas;
     }
@@ -188,8 +190,10 @@ public static class Scene
     private static object Make(Transform parent, string name, Type type, int depth)
     {
         GameObject go = Child(parent, name);
-        // A prefab waits inactive; so do the guide's step objects until their step shows them.
-        if (name.EndsWith("Prefab") || type == typeof(GameObject) && parent.GetComponent<UIGuide>() != null)
+        // A prefab waits inactive; so do the guide's step objects until their step shows them,
+        // and the gift's effects (finger, particles) until its show turns them on.
+        if (name.EndsWith("Prefab") || type == typeof(GameObject) && parent.GetComponent<UIGuide>() != null
+            || parent.GetComponent<FreeCheckPointGift>() != null && name != "keyCountText")
         {
             go.SetActive(false);
         }
