@@ -168,8 +168,8 @@ public class EquipmentPanelItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Recomputes only cost text and button colour from the stored level; it does not reapply the
-    /// lock or max-level rule to canUpgrade.
+    /// Recomputes cost text and button colour from the stored level; locked and max-level items
+    /// stay unable to upgrade.
     /// </summary>
     private void CurrentPropCountChange(int num)
     {
@@ -186,7 +186,7 @@ public class EquipmentPanelItem : MonoBehaviour
         if (totalCost <= SingletonBase<PlayerData>.Instance.GetPropNum(PropType.Key))
         {
             btnStr = "btn_yellow";
-            canUpgrade = true;
+            canUpgrade = !isLock && level < MaxLevel;
         }
         this.btnImg.sprite = SpriteManager.Instance.GetSpriteByName(btnStr);
     }

@@ -19,9 +19,17 @@ public class MainTreasureItem : MonoBehaviour
             SingletonBase<PlayerData>.Instance.AddPropNum(PropType.Energy, RewardEnergy);
             data.state = MainTreasureState.Recycle;
             SingletonBase<PlayerData>.Instance.SaveData();
+            // Back to the main panel a moment later, after the guide's handler has saved its
+            // flags, so its next step shows.
+            Invoke("ShowMainPanel", 0.1f);
             return;
         }
         MainTreasureProbabilityPanel.Instance.data = data;
         UIManager.Instance.ShowPanel(PanelType.MainTreasureProbabilityPanel);
+    }
+
+    private void ShowMainPanel()
+    {
+        UIManager.Instance.ShowPanel(PanelType.MaininterfacePanel);
     }
 }

@@ -70,12 +70,21 @@ public class MainTreasureProbabilityPanel : PanelBase
         data.state = MainTreasureState.Get;
         SingletonBase<PlayerData>.Instance.SaveData();
         UIManager.Instance.HidePanel(PanelType.MainTreasureProbabilityPanel);
+        Invoke("ShowMainPanel", 0.1f);
     }
 
     public void CloseOnClick()
     {
         AudioManager.Instance.PlaySound(SoundName.CloseBtClick);
         UIManager.Instance.HidePanel(PanelType.MainTreasureProbabilityPanel);
+        Invoke("ShowMainPanel", 0.1f);
+    }
+
+    // Back to the main panel a moment later, once the guide's handler has saved its flags, so its
+    // next step shows (as UIGuide.EnterTreasureOnClick does).
+    private void ShowMainPanel()
+    {
+        UIManager.Instance.ShowPanel(PanelType.MaininterfacePanel);
     }
 
     public override void Back()

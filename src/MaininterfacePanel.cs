@@ -353,7 +353,8 @@ public class MaininterfacePanel : PanelBase
     {
         // 新手引导条件触发
         if (!SingletonBase<PlayerData>.Instance.GetUIGuideFirstStarGameState() ||
-                !SingletonBase<PlayerData>.Instance.GetUIGuideSecondStartGameState() || !SingletonBase<PlayerData>.Instance.GetUIGuideThirdStartGameState() || !SingletonBase<PlayerData>.Instance.GetUIGuideFourthStartGameState())
+                !SingletonBase<PlayerData>.Instance.GetUIGuideSecondStartGameState() || !SingletonBase<PlayerData>.Instance.GetUIGuideThirdStartGameState() || !SingletonBase<PlayerData>.Instance.GetUIGuideFourthStartGameState() ||
+                !SingletonBase<PlayerData>.Instance.GetGuideEquipmentState() && EquipmentPanel.Instance.IsShowEquipTips())
         {
             if (!SingletonBase<PlayerData>.Instance.GetUIGuideFirstStarGameState())
             {

@@ -194,7 +194,7 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 			case GuideStep.SecondEnterBuildUpgrade:
 				BgImage.color = translucentHalf;
 				MainEnterBuildObj.SetActive(true);
-				fingerAnimation.transform.SetParent(EnterBuildObj.transform);
+				fingerAnimation.transform.SetParent(MainEnterBuildObj.transform);
 				beginPos = new Vector3(-60, 90, 0);
 				endPos = beginPos + new Vector3(30, -30, 0);
 				fingerAnimation.InitInfo(beginPos, endPos, 1f, Vector3.forward * 180f, 0f);

@@ -22,6 +22,8 @@ public static class Program
         {
             Execute(line);
         }
+        // Unity writes PlayerPrefs to disk when the application quits.
+        PlayerPrefs.Save();
         return 0;
     }
 

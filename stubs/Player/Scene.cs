@@ -242,6 +242,11 @@ public static class Scene
                 break;
             case "UnlockBuildObj":
                 Add(Child(go.transform, "UnlockBuildContent"), typeof(UIDotweenEffect), depth + 1);
+                go.SetActive(false);
+                break;
+            case "goRedPacketBtn":
+                // Inside the box it floats in (|x| < 200, 120 < y < 480).
+                go.transform.localPosition = new Vector3(0, 300f, 0);
                 break;
             case "buttonPs":
                 Child(go.transform, "Glow");
