@@ -1,21 +1,11 @@
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace OutGameScript
 {
     /// <summary>
-    /// The red packet reward panel: shows the red packet's
-    /// reward; getting it adds it to the player.
+    /// The red packet reward panel: shows the red packet's reward; getting it adds it to the player.
     /// </summary>
-    public class RedPacketRewardPanel : PanelBase
+    public class RedPacketRewardPanel : RewardPanel
     {
         public static RedPacketRewardPanel Instance;
-
-        public Image rewardImage;
-        public Text rewardText;
-
-        private PropType rewardType;
-        private int rewardCount;
 
         public override void InitPanel()
         {
@@ -25,28 +15,7 @@ namespace OutGameScript
 
         public void SetData(PropType type, int count)
         {
-            rewardType = type;
-            rewardCount = count;
-            rewardImage.sprite = SpriteManager.Instance.GetSpriteByName(SingletonBase<PropTypeData>.Instance.GetPropIconName((int)type));
-            rewardImage.SetNativeSize();
-            rewardText.text = "X" + count;
-        }
-
-        /// <summary>
-        /// Backing out also grants the reward, so closing never loses it.
-        /// </summary>
-        public override void Back()
-        {
-            base.Back();
-            GetOnClick();
-        }
-
-        public void GetOnClick()
-        {
-            AudioManager.Instance.PlaySound(SoundName.ButtonClick);
-            SingletonBase<PlayerData>.Instance.AddPropNum(rewardType, rewardCount);
-            SingletonBase<PlayerData>.Instance.SaveData();
-            UIManager.Instance.HidePanel(PanelType.RedPacketRewardPanel);
+            ShowReward(type, count);
         }
     }
 }

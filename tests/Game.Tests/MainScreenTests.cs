@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using OutGameScript;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class MainScreenTests
@@ -25,16 +24,18 @@ public class MainScreenTests
         Assert.True(On("startGameBtnGO") && On("AdvertiseBtn") && On("TransparentAdvertiseBtn") && On("goSignWeekBtn") && On("goRankBtn"));
         Assert.False(On("UnlockBuildObj"));
         Assert.Contains("Android: ADEvent(CPAD, MainStart)", show);
-        Assert.Contains("CollectInfoEvent(UI_Main, Level=3)", show);
-        Assert.Contains("GameInfoEvent(BackToMainUI", show);
+        Assert.Matches("UI_Main, Level=3(.|\n)*BackToMainUI", show);
         Assert.Contains("\"最高分 900\"", phone.Do("call PlayerData.SetScoreHistoryRecord 900", "show"));
     }
 
     [Fact]
-    public void AdButtonsFollowTheSwitchesAndTheSaveTheRestButtons()
+    public void SwitchesAndSaveGateTheButtonsAndArrows()
     {
         using var phone = Past(d => { d.SetUIGuideRankingState(false); PlayerPrefs.SetInt("IsSignWeekUnuse", 1); });
         Assert.False(On("goSignWeekBtn") || On("goRankBtn"));
+        phone.Do(R);
+        Assert.Equal(2, M.SelectSceneIndex);
+        Assert.False(On("goLeftBtn") || On("goRightBtn") || On("startGameBtnGO"));
         try
         {
             phone.Do("call BuildSetting.isOpenFreeAdvertise False", Reshow);
@@ -52,8 +53,7 @@ public class MainScreenTests
     public void NewPlayerGetsTheGuideAndNoAdRedPacketOrSandBox()
     {
         using var phone = new Phone();
-        string show = phone.Do("show");
-        Assert.Contains("ADEvent(CPAD, MainStart)", show);
+        Assert.Contains("ADEvent(CPAD, MainStart)", phone.Do("show"));
         Assert.False(On("AdvertiseBtn") || On("TransparentAdvertiseBtn") || On("goRedPacketBtn") || On("goSandBoxBtn"));
         Assert.Equal(GuideStep.FirstEnterStartGame, SingletonMonoBehaviour<UIGuide>.Instance.curGuideStep);
     }
@@ -64,22 +64,11 @@ public class MainScreenTests
         using var phone = Past();
         Assert.True(!On("goLeftBtn") && On("goRightBtn"));
         phone.Do(R, R, R);
-        Assert.Equal(4, M.SelectSceneIndex);
-        Assert.Equal(4, BuildingDetailPanel.Instance.curSelectBuildingIndex);
+        Assert.Equal((4, 4), (M.SelectSceneIndex, BuildingDetailPanel.Instance.curSelectBuildingIndex));
         Assert.True(On("goLeftBtn") && !On("goRightBtn") && !On("startGameBtnGO"));
         phone.Do(L, L, L);
-        Assert.Equal(1, M.SelectSceneIndex);
-        Assert.Equal(1, BuildingDetailPanel.Instance.curSelectBuildingIndex);
+        Assert.Equal((1, 1), (M.SelectSceneIndex, BuildingDetailPanel.Instance.curSelectBuildingIndex));
         Assert.True(!On("goLeftBtn") && On("goRightBtn") && On("startGameBtnGO"));
-    }
-
-    [Fact]
-    public void ArrowsStayHiddenUntilTheRankingGuide()
-    {
-        using var phone = Past(d => { d.SetUIGuideRankingState(false); });
-        phone.Do(R);
-        Assert.Equal(2, M.SelectSceneIndex);
-        Assert.False(On("goLeftBtn") || On("goRightBtn") || On("startGameBtnGO"));
     }
 
     [Fact]
@@ -101,12 +90,9 @@ public class MainScreenTests
         using var phone = Past(d => { d.AddPropNum(PropType.Energy, 2500); });
         phone.Do(R, Main + "HideTopAndBottom", "wait 1");
         Assert.True(On("UnlockBuildObj"));
-        Assert.Equal("2000", M.unlockBuildingCostText.text);
-        Assert.Equal("云海\n港口", M.unlockBuildingName.text);
-        Assert.Equal("新的关卡", M.unlockBuildingTitle.text);
-        Assert.Equal("icon_unlock_2", M.unlockIcon.sprite.name);
-        Assert.Equal("青鸟号", Phone.Find("NewEquipItem0").GetComponent<UISample.NewEquipItem>().nameText.text);
-        Assert.Equal("流云之翼", Phone.Find("NewEquipItem1").GetComponent<UISample.NewEquipItem>().nameText.text);
+        string Item(int i) => Phone.Find("NewEquipItem" + i).GetComponent<UISample.NewEquipItem>().nameText.text;
+        Assert.Equal(("2000", "云海\n港口", "新的关卡", "icon_unlock_2", "青鸟号", "流云之翼"),
+            (M.unlockBuildingCostText.text, M.unlockBuildingName.text, M.unlockBuildingTitle.text, M.unlockIcon.sprite.name, Item(0), Item(1)));
         phone.Do(Main + "UnlockBuildOnClick");
         Assert.Equal(1, D.GetBuildUnitUnlockState(1));
         Assert.Equal(500, PlayerPrefs.GetInt("PropNumEnergy", 0));
@@ -200,12 +186,10 @@ public class MainScreenTests
     public void ButtonsAskForTheirPanels()
     {
         using var phone = Past();
-        string s = phone.Do("tap goDailyTaskBtn", "tap goMailBoxBtn", Main + "RankingOnClick", Main + "MonthCardGiftOnClick",
-            Main + "ChangXiangGiftOnClick", Main + "SignOnClick", Main + "NewPlayerGiftOnClick",
-            Main + "LimitTimeGiftOnClick", Main + "UpgradeGiftOnClick");
-        foreach (string p in new[] { "TaskPanel", "MailBoxPanel", "RankingPanel", "MonthCardGiftPanel", "ChangXiangGiftPanel", "SignWeekPanel", "NewPlayerGiftPanel", "LimitTimeGiftPanel", "UpgradeGiftPanel" })
+        foreach (var (cmd, p) in new[] { ("tap goDailyTaskBtn", "Task"), ("tap goMailBoxBtn", "MailBox"), (Main + "RankingOnClick", "Ranking"), (Main + "MonthCardGiftOnClick", "MonthCardGift"),
+            (Main + "ChangXiangGiftOnClick", "ChangXiangGift"), (Main + "SignOnClick", "SignWeek"), (Main + "NewPlayerGiftOnClick", "NewPlayerGift"), (Main + "LimitTimeGiftOnClick", "LimitTimeGift"), (Main + "UpgradeGiftOnClick", "UpgradeGift") })
         {
-            Assert.Contains("UIManager: " + p + " is not part of this code", s);
+            Assert.Contains(p + "Panel is not part of this code", phone.Do(cmd));
         }
         phone.Do(Main + "isCanOnclickCharacter False", "tap goCharacterDetailBtn");
         Assert.Equal(PanelType.MaininterfacePanel, Current);
@@ -239,18 +223,20 @@ public class MainScreenTests
     public void MultiplierAnimationEndsCleanOrIsCutOffByHiding()
     {
         using var phone = Past(d => { PlayerPrefs.SetInt("ScoreMultiple", 2); });
+        void Clean()
+        {
+            Assert.Equal(("X2", Vector3.one), (M.scoreMultipleText.text, M.scoreMultipleText.transform.localScale));
+            Assert.False(M.scoreChangeText.gameObject.activeSelf || M.scoreChangeParticle.gameObject.activeSelf);
+        }
         M.scoreMultipleText.text = "X1";
         phone.Do(Main + "ScoreMultipleChangeAnim", "wait 3.2");
         Assert.Equal("X2", M.scoreMultipleText.text);
         Assert.True(M.scoreMultipleText.transform.localScale.x > 1.1f);
         phone.Do("wait 1");
-        Assert.Equal(Vector3.one, M.scoreMultipleText.transform.localScale);
-        Assert.False(M.scoreChangeText.gameObject.activeSelf || M.scoreChangeParticle.gameObject.activeSelf);
+        Clean();
         M.scoreMultipleText.text = "X1";
         phone.Do(Main + "ScoreMultipleChangeAnim", "wait 2.2", "call UIManager.HidePanel MaininterfacePanel", "wait 2");
-        Assert.Equal("X2", M.scoreMultipleText.text);
-        Assert.Equal(Vector3.one, M.scoreMultipleText.transform.localScale);
-        Assert.False(M.scoreChangeText.gameObject.activeSelf || M.scoreChangeParticle.gameObject.activeSelf);
+        Clean();
     }
 
     [Fact]
@@ -289,9 +275,8 @@ public class MainScreenTests
     [InlineData(1, 1, 0, true, 0)]
     public void MonthCardButtonStateFollowsTheSave(int bought, int otherMonth, int autoRenew, bool before, int stillBought)
     {
-        using var phone = new Phone(d =>
+        using var phone = Past(d =>
         {
-            Phone.PastGuide(d);
             foreach (var (k, v) in new[] { ("MonthCardGiftBtnState", 1), ("MonthCardGiftState", bought), ("MonthCardGiftRewardsState", 1), ("MonthCardGiftAutoRenewState", autoRenew), ("BuyMonthCardDate", otherMonth == 1 ? DateTime.Now.Month % 12 + 1 : DateTime.Now.Month) })
             {
                 PlayerPrefs.SetInt(k, v);
