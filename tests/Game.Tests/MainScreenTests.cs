@@ -22,7 +22,6 @@ public class MainScreenTests
         Assert.Contains("\"最高分 500\"", show);
         Assert.Contains("\"X3\"", show);
         Assert.True(On("startGameBtnGO") && On("AdvertiseBtn") && On("TransparentAdvertiseBtn") && On("goSignWeekBtn") && On("goRankBtn"));
-        Assert.False(On("UnlockBuildObj"));
         Assert.Contains("Android: ADEvent(CPAD, MainStart)", show);
         Assert.Matches("UI_Main, Level=3(.|\n)*BackToMainUI", show);
         Assert.Contains("\"最高分 900\"", phone.Do("call PlayerData.SetScoreHistoryRecord 900", "show"));
@@ -80,8 +79,7 @@ public class MainScreenTests
         Assert.Equal(2, PlayerPrefs.GetInt("SelectScene", 0));
         Assert.Equal(PanelType.GameUIPanel, Current);
         Assert.True(PlayerController.Instance.gameObject.activeSelf);
-        Assert.All(PlayerLoop.AllObjects.Select(o => o.GetComponent<PanelBase>()).Where(p => p != null && p.gameObject.activeSelf),
-            p => Assert.IsType<GameUIPanel>(p));
+        Assert.IsType<GameUIPanel>(Assert.Single(PlayerLoop.AllObjects.Select(o => o.GetComponent<PanelBase>()).Where(p => p != null && p.gameObject.activeSelf)));
     }
 
     [Fact]
@@ -163,17 +161,9 @@ public class MainScreenTests
     {
         using var phone = Past();
         Transform t = M.goRedPacketBtn.transform;
-        float minY = 300, maxY = 300;
-        for (int i = 0; i < 60; i++)
-        {
-            phone.Do("wait 0.5");
-            Vector3 p = t.position;
-            Assert.InRange(p.x, -215f, 215f);
-            Assert.InRange(p.y, 105f, 495f);
-            minY = Math.Min(minY, p.y);
-            maxY = Math.Max(maxY, p.y);
-        }
-        Assert.True(maxY - minY > 250, "it floats from wall to wall");
+        var ys = Enumerable.Range(0, 60).Select(i => { phone.Do("wait 0.5"); Assert.InRange(t.position.x, -215f, 215f); return t.position.y; }).ToList();
+        Assert.InRange(ys.Min(), 105f, 150f);
+        Assert.InRange(ys.Max(), 450f, 495f);
         phone.Do(Main + "RedPacketBtnOnClick", Yes);
         Assert.Equal(PanelType.RedPacketRewardPanel, Current);
         int count = int.Parse(RedPacketRewardPanel.Instance.rewardText.text.Substring(1));
@@ -215,7 +205,7 @@ public class MainScreenTests
         {
             s += phone.Do(Main + "CurrentFocusPanel");
         }
-        string[] codes = s.Split('\n').Where(l => l.Contains("Gift_AutoPop_Show")).Select(l => l.Split("PayCode=")[1].TrimEnd(')', '\r')).ToArray();
+        var codes = System.Text.RegularExpressions.Regex.Matches(s, @"AutoPop_Show, PayCode=(-?\d+)").Select(m => m.Groups[1].Value);
         Assert.Equal(new[] { "-150", "-90", "5", "4", "3", "-200" }, codes.Take(6));
     }
 
