@@ -7,9 +7,7 @@ namespace DG.Tweening
     public enum Ease
     {
         Linear,
-        InQuad,
         OutQuad,
-        InOutQuad,
         InCirc,
         OutBack,
         OutBounce
@@ -22,12 +20,8 @@ namespace DG.Tweening
         {
             switch (ease)
             {
-                case Ease.InQuad:
-                    return t * t;
                 case Ease.OutQuad:
                     return -t * (t - 2);
-                case Ease.InOutQuad:
-                    return t < 0.5f ? 2 * t * t : -1 + (4 - 2 * t) * t;
                 case Ease.InCirc:
                     return -((float)Math.Sqrt(1 - t * t) - 1);
                 case Ease.OutBack:

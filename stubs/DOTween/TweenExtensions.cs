@@ -9,11 +9,5 @@ namespace DG.Tweening
             t.isPlaying = true;
             return t;
         }
-
-        /// <summary>Kills the tween without its OnComplete.</summary>
-        public static void Kill(this Tween t)
-        {
-            t.DoKill();
-        }
     }
 }

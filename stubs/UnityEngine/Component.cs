@@ -2,7 +2,6 @@
 // Positions have no rotation: world position = parent's position + local position scaled by the
 // parents' scale.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -22,12 +21,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => go.GetComponent<T>();
-
-        public Component GetComponent(Type type) => go.GetComponent(type);
-
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
     }
@@ -59,7 +52,7 @@ namespace UnityEngine
         public bool isActiveAndEnabled => m_Enabled && go.activeInHierarchy;
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Transform parentT;
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
@@ -148,11 +141,6 @@ namespace UnityEngine
         public void Translate(Vector3 translation)
         {
             position += translation;
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
         }
 
         /// <summary>

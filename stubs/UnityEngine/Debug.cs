@@ -1,5 +1,5 @@
 // Stand-in for Unity's Debug and the inspector attributes (not the real engine). Debug.Log writes one
-// line to standard output; warnings and errors go to standard error.
+// line to standard output; errors go to standard error.
 using System;
 
 namespace UnityEngine
@@ -10,12 +10,6 @@ namespace UnityEngine
         {
             Console.Out.WriteLine(message == null ? "Null" : message.ToString());
             Console.Out.Flush();
-        }
-
-        public static void LogWarning(object message)
-        {
-            Console.Error.WriteLine(message == null ? "Null" : message.ToString());
-            Console.Error.Flush();
         }
 
         public static void LogError(object message)
@@ -37,28 +31,6 @@ namespace UnityEngine
         public HeaderAttribute(string header)
         {
             this.header = header;
-        }
-    }
-
-    public class TooltipAttribute : PropertyAttribute
-    {
-        public readonly string tooltip;
-
-        public TooltipAttribute(string tooltip)
-        {
-            this.tooltip = tooltip;
-        }
-    }
-
-    public class RangeAttribute : PropertyAttribute
-    {
-        public readonly float min;
-        public readonly float max;
-
-        public RangeAttribute(float min, float max)
-        {
-            this.min = min;
-            this.max = max;
         }
     }
 

@@ -10,10 +10,6 @@ namespace UnityEngine
         [NonSerialized] internal bool active = true;
         [NonSerialized] private readonly Transform _transform;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         /// <summary>
         /// A new object is active, at the root, with a RectTransform as its transform.
         /// </summary>
@@ -79,18 +75,6 @@ namespace UnityEngine
                 }
             }
             return default(T);
-        }
-
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components)
-            {
-                if (type.IsInstanceOfType(c))
-                {
-                    return c;
-                }
-            }
-            return null;
         }
 
         public T[] GetComponents<T>()

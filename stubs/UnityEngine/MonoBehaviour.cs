@@ -49,7 +49,7 @@ namespace UnityEngine
 
         private Coroutine StartRoutine(IEnumerator routine, string methodName)
         {
-            var c = new Coroutine { owner = this, routine = routine, methodName = methodName };
+            var c = new Coroutine { owner = this, methodName = methodName };
             c.stack.Push(routine);
             PlayerLoop.coroutines.Add(c);
             c.Step();
@@ -67,25 +67,6 @@ namespace UnityEngine
                 {
                     c.done = true;
                 }
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in PlayerLoop.coroutines)
-            {
-                if ((object)c.owner == this && c.routine == routine)
-                {
-                    c.done = true;
-                }
-            }
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && (object)routine.owner == this)
-            {
-                routine.done = true;
             }
         }
 
@@ -118,11 +99,6 @@ namespace UnityEngine
         public void CancelInvoke()
         {
             PlayerLoop.invokes.RemoveAll(i => (object)i.owner == this);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            PlayerLoop.invokes.RemoveAll(i => (object)i.owner == this && i.methodName == methodName);
         }
 
         /// <summary>
@@ -183,7 +159,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator routine;
         internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;

@@ -13,11 +13,6 @@ namespace UnityEngine
         /// </summary>
         public static float deltaTime { get; internal set; }
 
-        /// <summary>
-        /// Scaled seconds since the start.
-        /// </summary>
-        public static float time => (float)PlayerLoop.timeD;
-
         public static float timeScale { get; set; } = 1f;
 
         public static int frameCount { get; internal set; }

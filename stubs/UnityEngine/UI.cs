@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI components Graphic, Image, Text, Button (not the real engine): they hold
+// Stand-in for Unity's UI components Graphic, Image, Text (not the real engine): they hold
 // their values; nothing is drawn.
 using UnityEngine.EventSystems;
 
@@ -62,10 +62,5 @@ namespace UnityEngine.UI
             get => m_Text;
             set => m_Text = value ?? "";
         }
-    }
-
-    public class Button : UIBehaviour
-    {
-        public bool interactable { get; set; } = true;
     }
 }
