@@ -7,10 +7,8 @@ using System.Collections.Generic;
 /// </summary>
 public class AutoGiftCheck : SingletonBase<AutoGiftCheck>
 {
-    // Flags kept in memory: a bag whose flag is set is not offered again this session.
-    private bool aBagFlag;
-    private bool bBagFlag;
-    private bool cBagFlag;
+    // Bags kept in memory: a bag in here is not offered again this session.
+    private readonly HashSet<GiftType> poppedBags = new HashSet<GiftType>();
 
     /// <summary>
     /// 需要弹出的礼包：每项 {支付码: ShopSecondSurePanel}，没有时返回 null
@@ -20,25 +18,24 @@ public class AutoGiftCheck : SingletonBase<AutoGiftCheck>
         // Rule: no offers while the new-player guide runs; otherwise each of the A/B/C bags is
         // queued once per session (queuing sets its flag, so a panel that flags only its own bag
         // does not get the others again on every focus).
-        if (SingletonBase<PlayerData>.Instance.GetIsNewPlayer())
+        PlayerData playerData = SingletonBase<PlayerData>.Instance;
+        if (playerData.GetIsNewPlayer())
         {
             return null;
         }
+        (GiftType type, int payCode)[] bags =
+        {
+            (GiftType.ABag, playerData.GetATypeBagPayCode()),
+            (GiftType.BBag, playerData.GetBTypeBagPayCode()),
+            (GiftType.CBag, playerData.GetCTypeBagPayCode()),
+        };
         List<Dictionary<int, PanelType>> list = new List<Dictionary<int, PanelType>>();
-        if (!aBagFlag)
+        foreach ((GiftType type, int payCode) in bags)
         {
-            list.Add(new Dictionary<int, PanelType> { { SingletonBase<PlayerData>.Instance.GetATypeBagPayCode(), PanelType.ShopSecondSurePanel } });
-            SetABCBagFlag(GiftType.ABag);
-        }
-        if (!bBagFlag)
-        {
-            list.Add(new Dictionary<int, PanelType> { { SingletonBase<PlayerData>.Instance.GetBTypeBagPayCode(), PanelType.ShopSecondSurePanel } });
-            SetABCBagFlag(GiftType.BBag);
-        }
-        if (!cBagFlag)
-        {
-            list.Add(new Dictionary<int, PanelType> { { SingletonBase<PlayerData>.Instance.GetCTypeBagPayCode(), PanelType.ShopSecondSurePanel } });
-            SetABCBagFlag(GiftType.CBag);
+            if (poppedBags.Add(type))
+            {
+                list.Add(new Dictionary<int, PanelType> { { payCode, PanelType.ShopSecondSurePanel } });
+            }
         }
         return list.Count > 0 ? list : null;
     }
@@ -48,18 +45,7 @@ public class AutoGiftCheck : SingletonBase<AutoGiftCheck>
     /// </summary>
     public void SetABCBagFlag(GiftType type)
     {
-        switch (type)
-        {
-            case GiftType.ABag:
-                aBagFlag = true;
-                break;
-            case GiftType.BBag:
-                bBagFlag = true;
-                break;
-            case GiftType.CBag:
-                cBagFlag = true;
-                break;
-        }
+        poppedBags.Add(type);
     }
 
     /// <summary>

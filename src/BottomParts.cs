@@ -1,18 +1,9 @@
-using UnityEngine;
-
 /// <summary>
 /// The bottom bar: a scene component that the panels show
 /// and hide.
 /// </summary>
-public class BottomParts : MonoBehaviour
+public class BottomParts : SingletonMonoBehaviour<BottomParts>
 {
-    public static BottomParts Instance;
-
-    private void Awake()
-    {
-        Instance = this;
-    }
-
     public void ShowPanel()
     {
         gameObject.SetActive(true);

@@ -7,18 +7,16 @@ namespace OutGameScript
     /// <summary>
     /// 建筑3D展示
     /// </summary>
-    public class BuildingUpgrade3DController : MonoBehaviour
+    public class BuildingUpgrade3DController : SingletonMonoBehaviour<BuildingUpgrade3DController>
     {
-        public static BuildingUpgrade3DController Instance;
-
         /// <summary>
         /// 当前展示的关卡 (从1开始)
         /// </summary>
         public int curSelectIndex;
 
-        private void Awake()
+        protected override void Awake()
         {
-            Instance = this;
+            base.Awake();
             curSelectIndex = SingletonBase<PlayerData>.Instance.GetSelectScene();
         }
 

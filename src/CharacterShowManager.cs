@@ -5,21 +5,14 @@ using UnityEngine;
 /// <summary>
 /// 角色展示
 /// </summary>
-public class CharacterShowManager : MonoBehaviour
+public class CharacterShowManager : SingletonMonoBehaviour<CharacterShowManager>
 {
-    public static CharacterShowManager Instance;
-
     public ParticleSystem curRoleShowParticle;
     public bool isCurRoleJumpIn;
     /// <summary>
     /// 当前角色动作：Idle, JumpIn, JumpOut, Win
     /// </summary>
     public string curRoleAnim = "Idle";
-
-    private void Awake()
-    {
-        Instance = this;
-    }
 
     public void HideCurRoleShowParticle()
     {

@@ -15,8 +15,7 @@ public class EquipmentPanel : PanelBase
     public EquipmentPanelItem itemPrefab;
     public Transform itemContainer;
 
-    private List<EquipmentPanelItem> planeItems = new List<EquipmentPanelItem>();
-    private List<EquipmentPanelItem> wingItems = new List<EquipmentPanelItem>();
+    private List<EquipmentPanelItem> items = new List<EquipmentPanelItem>();
 
     public override void InitPanel()
     {
@@ -25,11 +24,11 @@ public class EquipmentPanel : PanelBase
         // Ids start at 1, one per table row.
         for (int id = 1; id <= SingletonBase<EquipPlaneData>.Instance.GetDataRow(); id++)
         {
-            planeItems.Add(CreateItem(id, EquipType.Plane));
+            items.Add(CreateItem(id, EquipType.Plane));
         }
         for (int id = 1; id <= SingletonBase<EquipWingData>.Instance.GetDataRow(); id++)
         {
-            wingItems.Add(CreateItem(id, EquipType.Wing));
+            items.Add(CreateItem(id, EquipType.Wing));
         }
         SetItemSelect(MonoSingletonBase<EquipmentMgr>.Instance.curPlaneId, EquipType.Plane);
         SetItemSelect(MonoSingletonBase<EquipmentMgr>.Instance.curWingId, EquipType.Wing);
@@ -50,7 +49,7 @@ public class EquipmentPanel : PanelBase
     /// </summary>
     public bool IsShowEquipTips()
     {
-        return planeItems.Exists(item => item.canUpgrade) || wingItems.Exists(item => item.canUpgrade);
+        return items.Exists(item => item.canUpgrade);
     }
 
     /// <summary>
@@ -58,13 +57,9 @@ public class EquipmentPanel : PanelBase
     /// </summary>
     public void Refresh()
     {
-        for (int i = 0; i < planeItems.Count; i++)
+        for (int i = 0; i < items.Count; i++)
         {
-            planeItems[i].SetData(planeItems[i].id, EquipType.Plane);
-        }
-        for (int i = 0; i < wingItems.Count; i++)
-        {
-            wingItems[i].SetData(wingItems[i].id, EquipType.Wing);
+            items[i].SetData(items[i].id, items[i].equipType);
         }
     }
 
@@ -73,10 +68,12 @@ public class EquipmentPanel : PanelBase
     /// </summary>
     public void SetItemSelect(int id, EquipType equipType)
     {
-        List<EquipmentPanelItem> items = equipType == EquipType.Wing ? wingItems : planeItems;
         for (int i = 0; i < items.Count; i++)
         {
-            items[i].SetSelect(items[i].id == id);
+            if (items[i].equipType == equipType)
+            {
+                items[i].SetSelect(items[i].id == id);
+            }
         }
         if (equipType == EquipType.Wing)
         {
@@ -106,13 +103,9 @@ public class EquipmentPanel : PanelBase
 
     private void ShowTab(EquipType equipType)
     {
-        for (int i = 0; i < planeItems.Count; i++)
+        for (int i = 0; i < items.Count; i++)
         {
-            planeItems[i].gameObject.SetActive(equipType == EquipType.Plane);
-        }
-        for (int i = 0; i < wingItems.Count; i++)
-        {
-            wingItems[i].gameObject.SetActive(equipType == EquipType.Wing);
+            items[i].gameObject.SetActive(items[i].equipType == equipType);
         }
     }
 

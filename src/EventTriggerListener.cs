@@ -2,15 +2,14 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// 事件监听: hands a pointer's click, down and up on its object to the delegates set on it.
+/// 事件监听: hands a pointer's click and down on its object to the delegates set on it.
 /// </summary>
-public class EventTriggerListener : MonoBehaviour, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler
+public class EventTriggerListener : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 {
     public delegate void VoidDelegate(GameObject go);
 
     public VoidDelegate onClick;
     public VoidDelegate onDown;
-    public VoidDelegate onUp;
 
     /// <summary>
     /// The listener on go, added if it has none.
@@ -38,14 +37,6 @@ public class EventTriggerListener : MonoBehaviour, IPointerClickHandler, IPointe
         if (onDown != null)
         {
             onDown(gameObject);
-        }
-    }
-
-    public void OnPointerUp(PointerEventData eventData)
-    {
-        if (onUp != null)
-        {
-            onUp(gameObject);
         }
     }
 }

@@ -12,7 +12,6 @@ public class GameController : MonoSingletonBase<GameController>
         SingletonBase<GameData>.Instance.Reset();
         SingletonBase<GameTime>.Instance.TimeScale = 1;
         PlayerController.Instance.gameObject.SetActive(true);
-        SingletonBase<GameData>.Instance.IsPause = false;
     }
 
     public void Pause()

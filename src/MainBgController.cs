@@ -5,17 +5,10 @@ using UnityEngine;
 /// <summary>
 /// 主界面背景
 /// </summary>
-public class MainBgController : MonoBehaviour
+public class MainBgController : SingletonMonoBehaviour<MainBgController>
 {
-    public static MainBgController Instance;
-
     public GameObject skyBg;
     public GameObject gameEndBg;
-
-    private void Awake()
-    {
-        Instance = this;
-    }
 
     public void ShowInMainPanel()
     {

@@ -5,15 +5,13 @@ using UnityEngine;
 /// The main treasure strip: a scene component with one
 /// MainTreasureItem per saved treasure slot.
 /// </summary>
-public class MainTresaure : MonoBehaviour
+public class MainTresaure : SingletonMonoBehaviour<MainTresaure>
 {
-    public static MainTresaure Instance;
-
     public List<MainTreasureItem> mainTreasureItems = new List<MainTreasureItem>();
 
-    private void Awake()
+    protected override void Awake()
     {
-        Instance = this;
+        base.Awake();
         List<MainTreasureItemData> datas = SingletonBase<PlayerData>.Instance.GetMainTreasureItemDatas();
         for (int i = 0; i < datas.Count; i++)
         {

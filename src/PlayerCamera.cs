@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// 玩家相机
 /// </summary>
-public class PlayerCamera : MonoBehaviour
+public class PlayerCamera : SingletonMonoBehaviour<PlayerCamera>
 {
     public enum CameraType
     {
@@ -13,16 +13,9 @@ public class PlayerCamera : MonoBehaviour
         SceneShow,
     }
 
-    public static PlayerCamera Instance;
-
     public CameraType cameraType;
     public bool isUsingAnimatorFollowing;
     public ParticleSystem changeScenePS;
-
-    private void Awake()
-    {
-        Instance = this;
-    }
 
     /// <summary>
     /// 切换场景特效

@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// The saved player. Every value is read from
 /// PlayerPrefs in the constructor (key = the member's name), with the new-player defaults;
-/// setters change the value in memory and in PlayerPrefs, SaveData writes all and saves.
+/// setters change the value in memory and in PlayerPrefs, SaveData writes the main treasures and saves.
 /// Arrays are stored as "|"-joined strings, the main treasures as "itemId,state|...".
 /// </summary>
 public class PlayerData : SingletonBase<PlayerData>
@@ -118,17 +118,12 @@ public class PlayerData : SingletonBase<PlayerData>
 
     private void LoadArray(string key, int[] defaultValue)
     {
-        arrays[key] = StringToArray(PlayerPrefs.GetString(key, ArrayToString(defaultValue)));
+        arrays[key] = StringToArray(PlayerPrefs.GetString(key, ConvertTool.AnyTypeArrayToString(defaultValue, "|")));
     }
 
     private static int[] StringToArray(string text)
     {
         return text.Length == 0 ? new int[0] : Array.ConvertAll(text.Split('|'), s => int.Parse(s.Trim()));
-    }
-
-    private static string ArrayToString(int[] arr)
-    {
-        return string.Join("|", arr);
     }
 
     private string TreasuresToString()
@@ -160,26 +155,15 @@ public class PlayerData : SingletonBase<PlayerData>
     private void SetArray(string key, int[] arr)
     {
         arrays[key] = arr;
-        PlayerPrefs.SetString(key, ArrayToString(arr));
+        PlayerPrefs.SetString(key, ConvertTool.AnyTypeArrayToString(arr, "|"));
     }
 
     /// <summary>
-    /// 保存全部数据
+    /// 保存全部数据: the setters have already written their values; the main treasure slots,
+    /// changed in place by their holders, are written here.
     /// </summary>
     public void SaveData()
     {
-        foreach (KeyValuePair<string, int> pair in values)
-        {
-            PlayerPrefs.SetInt(pair.Key, pair.Value);
-        }
-        foreach (KeyValuePair<PropType, int> pair in propNums)
-        {
-            PlayerPrefs.SetInt("PropNum" + pair.Key, pair.Value);
-        }
-        foreach (KeyValuePair<string, int[]> pair in arrays)
-        {
-            PlayerPrefs.SetString(pair.Key, ArrayToString(pair.Value));
-        }
         PlayerPrefs.SetString("MainTreasureItemDatas", TreasuresToString());
         PlayerPrefs.Save();
     }

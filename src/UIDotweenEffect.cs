@@ -75,13 +75,7 @@ public class UIDotweenEffect : MonoBehaviour
 
     private void TweenTo(Vector3 value, float delay, Action callback)
     {
-        if (effectType == TweenEffectType.Scale)
-        {
-            transform.DOScale(value, duration).SetDelay(delay).OnComplete(() => { if (callback != null) callback(); });
-        }
-        else
-        {
-            transform.DOLocalMove(value, duration).SetDelay(delay).OnComplete(() => { if (callback != null) callback(); });
-        }
+        Tweener tween = effectType == TweenEffectType.Scale ? transform.DOScale(value, duration) : transform.DOLocalMove(value, duration);
+        tween.SetDelay(delay).OnComplete(() => { if (callback != null) callback(); });
     }
 }

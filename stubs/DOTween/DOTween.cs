@@ -43,7 +43,7 @@ namespace DG.Tweening
             return count;
         }
 
-        /// <summary>True while a tween whose target or id is targetOrId is alive and playing.</summary>
+        /// <summary>True while a tween whose target or id is targetOrId is alive.</summary>
         public static bool IsTweening(object targetOrId)
         {
             return Find(targetOrId).Count > 0;
@@ -72,7 +72,7 @@ namespace DG.Tweening
                 if (!t.active || t.sequenceParent != null) continue;
                 // A tween whose target was destroyed is killed silently.
                 if (t.TargetDestroyed()) t.DoKill();
-                else if (t.isPlaying) t.Advance(deltaTime);
+                else t.Advance(deltaTime);
             }
             tweens.RemoveAll(t => !t.active || t.sequenceParent != null);
         }
@@ -85,7 +85,7 @@ namespace DG.Tweening
             foreach (Tween t in tweens)
             {
                 // Tweens inside a sequence are controlled through their sequence only.
-                if (!t.active || !t.isPlaying || t.sequenceParent != null) continue;
+                if (!t.active || t.sequenceParent != null) continue;
                 if (ReferenceEquals(t.target, targetOrId) || Equals(t.id, targetOrId)) found.Add(t);
             }
             return found;

@@ -19,7 +19,6 @@ namespace DG.Tweening
         internal TweenCallback onComplete;
 
         internal bool active = true;
-        internal bool isPlaying = true;
         internal bool isComplete;
         internal Sequence sequenceParent;
 

@@ -6,7 +6,6 @@ namespace DG.Tweening
         /// <summary>Plays the tween (tweens already play on their own from the next update).</summary>
         public static T Play<T>(this T t) where T : Tween
         {
-            t.isPlaying = true;
             return t;
         }
     }

@@ -8,14 +8,18 @@ namespace UnityEngine
     {
         public static void Log(object message)
         {
-            Console.Out.WriteLine(message == null ? "Null" : message.ToString());
-            Console.Out.Flush();
+            Write(Console.Out, message);
         }
 
         public static void LogError(object message)
         {
-            Console.Error.WriteLine(message == null ? "Null" : message.ToString());
-            Console.Error.Flush();
+            Write(Console.Error, message);
+        }
+
+        private static void Write(System.IO.TextWriter writer, object message)
+        {
+            writer.WriteLine(message == null ? "Null" : message.ToString());
+            writer.Flush();
         }
     }
 

@@ -99,12 +99,10 @@ namespace UnityEngine
             {
                 return default(T);
             }
-            foreach (Component c in components)
+            T own = GetComponent<T>();
+            if (own != null)
             {
-                if (c is T t)
-                {
-                    return t;
-                }
+                return own;
             }
             foreach (Transform child in _transform.children)
             {

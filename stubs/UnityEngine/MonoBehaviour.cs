@@ -61,20 +61,19 @@ namespace UnityEngine
         /// </summary>
         public void StopCoroutine(string methodName)
         {
-            foreach (Coroutine c in PlayerLoop.coroutines)
-            {
-                if ((object)c.owner == this && c.methodName == methodName)
-                {
-                    c.done = true;
-                }
-            }
+            Stop(c => c.methodName == methodName);
         }
 
         public void StopAllCoroutines()
         {
+            Stop(c => true);
+        }
+
+        private void Stop(Predicate<Coroutine> match)
+        {
             foreach (Coroutine c in PlayerLoop.coroutines)
             {
-                if ((object)c.owner == this)
+                if ((object)c.owner == this && match(c))
                 {
                     c.done = true;
                 }
@@ -117,7 +116,7 @@ namespace UnityEngine
                 PlayerLoop.pendingStart.Add(this);
                 PlayerLoop.Send(this, "Awake");
             }
-            bool on = enabled && gameObject.activeInHierarchy && !destroyed;
+            bool on = enabled && gameObject.activeInHierarchy;
             if (on && !enabledState)
             {
                 enabledState = true;

@@ -10,17 +10,19 @@ namespace UnityEngine
         /// </summary>
         public void Play(bool withChildren = true)
         {
-            foreach (ParticleSystem ps in withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this })
-            {
-                ps.isPlaying = true;
-            }
+            SetPlaying(true, withChildren);
         }
 
         public void Stop(bool withChildren = true)
         {
+            SetPlaying(false, withChildren);
+        }
+
+        private void SetPlaying(bool playing, bool withChildren)
+        {
             foreach (ParticleSystem ps in withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this })
             {
-                ps.isPlaying = false;
+                ps.isPlaying = playing;
             }
         }
     }

@@ -239,11 +239,7 @@ namespace UnityEngine
                 {
                     return;
                 }
-                if (c is MonoBehaviour b)
-                {
-                    DestroyBehaviour(b);
-                }
-                c.destroyed = true;
+                DestroyComponent(c);
                 c.gameObject.components.Remove(c);
             }
             else
@@ -260,32 +256,34 @@ namespace UnityEngine
             }
             foreach (Component c in go.components.ToArray())
             {
-                if (c is MonoBehaviour b)
-                {
-                    DestroyBehaviour(b);
-                }
-                c.destroyed = true;
+                DestroyComponent(c);
             }
             go.destroyed = true;
             objects.Remove(go);
         }
 
-        private static void DestroyBehaviour(MonoBehaviour b)
+        /// <summary>
+        /// A behaviour gets OnDisable (if enabled) and OnDestroy (if awoken) and leaves the loop.
+        /// </summary>
+        private static void DestroyComponent(Component c)
         {
-            if (b.enabledState)
+            if (c is MonoBehaviour b)
             {
-                b.enabledState = false;
-                Send(b, "OnDisable");
+                if (b.enabledState)
+                {
+                    b.enabledState = false;
+                    Send(b, "OnDisable");
+                }
+                b.StopAllCoroutines();
+                b.CancelInvoke();
+                if (b.awoken)
+                {
+                    Send(b, "OnDestroy");
+                }
+                behaviours.Remove(b);
+                pendingStart.Remove(b);
             }
-            b.StopAllCoroutines();
-            b.CancelInvoke();
-            if (b.awoken)
-            {
-                Send(b, "OnDestroy");
-            }
-            b.destroyed = true;
-            behaviours.Remove(b);
-            pendingStart.Remove(b);
+            c.destroyed = true;
         }
     }
 }

@@ -9,10 +9,8 @@ using Xunit;
 
 public class BridgeTests
 {
-    private static string Saved()
-    {
-        return File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("GAME_DATA_DIR"), "PlayerPrefs.json"));
-    }
+    /// <summary>The page-start points, which send an ad by chance.</summary>
+    private static readonly string[] PageStarts = { "BuildingStart", "TreasureStart", "DailyTaskStart", "PauseStart", "CharacterStart" };
 
     [Fact]
     public void ExchangeCodeRewardShowsBothRewardsAndGetOrBackGrantsAndSavesThem()
@@ -28,14 +26,14 @@ public class BridgeTests
         PlayerData data = SingletonBase<PlayerData>.Instance;
         Assert.Equal(55, data.GetPropNum(PropType.Key));
         Assert.Equal(1000, data.GetPropNum(PropType.Energy));
-        Assert.Contains("\"PropNumKey\": 55", Saved());
+        Assert.Contains("\"PropNumKey\": 55", phone.Saved());
         Assert.False(Phone.Find("ExchangeCodeRewardPanel").activeSelf);
         Assert.NotEqual(PanelType.ExchangeCodeRewardPanel, UIManager.Instance.CurrentPanelType);
 
         // The back key grants the rewards too.
         phone.Do("call UIManager.ShowPanel ExchangeCodeRewardPanel", "key Escape");
         Assert.Equal(105, data.GetPropNum(PropType.Key));
-        Assert.Contains("\"PropNumEnergy\": 2000", Saved());
+        Assert.Contains("\"PropNumEnergy\": 2000", phone.Saved());
         Assert.False(Phone.Find("ExchangeCodeRewardPanel").activeSelf);
     }
 
@@ -75,23 +73,10 @@ public class BridgeTests
     }
 
     [Fact]
-    public void BuildSettingHoldsTheShippedConfig()
-    {
-        using var phone = new Phone();
-        string file = Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "BuildSetting.json");
-        using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file));
-        foreach (JsonProperty p in doc.RootElement.EnumerateObject())
-        {
-            Assert.Equal(p.Value.GetBoolean(), (bool)typeof(BuildSetting).GetField(p.Name).GetValue(BuildSetting.Instance));
-        }
-    }
-
-    [Fact]
     public void EachAdPointGoesOutAsTheAdTypeOfItsSwitchOrNotAtAll()
     {
         using var phone = new Phone(Phone.PastGuide);
         phone.Read();
-        string[] random = { "BuildingStart", "TreasureStart", "DailyTaskStart", "PauseStart", "CharacterStart" };
         var expected = new Dictionary<string, string>
         {
             ["MainStart"] = "CPAD", ["LevelStart"] = "BannerStart", ["LevelEnd"] = "BannerEnd",
@@ -103,7 +88,7 @@ public class BridgeTests
             expected[s + "Start"] = "NativeStartAD";
             expected[s + "End"] = "NativeEndAD";
         }
-        foreach (string point in Enum.GetNames(typeof(ADPointType)).Except(random))
+        foreach (string point in Enum.GetNames(typeof(ADPointType)).Except(PageStarts))
         {
             string output = phone.Do("call ADInterface.SendPointType " + point);
             if (expected.TryGetValue(point, out string type))
@@ -128,7 +113,7 @@ public class BridgeTests
         using var phone = new Phone(Phone.PastGuide);
         phone.Read();
         var seen = new HashSet<string>();
-        foreach (string point in new[] { "BuildingStart", "TreasureStart", "DailyTaskStart", "PauseStart", "CharacterStart" })
+        foreach (string point in PageStarts)
         {
             for (int i = 0; i < 60; i++)
             {
@@ -167,20 +152,6 @@ public class BridgeTests
     }
 
     [Fact]
-    public void AdButtonVideoIsCountedAndRewardedOnceOnTrue()
-    {
-        using var phone = new Phone(Phone.PastGuide);
-        string ask = phone.Do("call MaininterfacePanel.AdvertiseBtnOnClick");
-        Assert.Contains("Android: ShowVideo(adBtn)", ask);
-        Assert.Contains("Android: CollectInfoEvent(AD_Reward_Click, Times=0)", ask);
-        phone.Do("call AdvertisementControl.VideoFinish True");
-        Assert.Equal(PanelType.AdvertisementRewardPanel, UIManager.Instance.CurrentPanelType);
-        phone.Do("call AdvertisementRewardPanel.GetOnClick", "call AdvertisementControl.VideoFinish True");
-        Assert.Equal(1, SingletonBase<AdvertisementData>.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adBtn));
-        Assert.NotEqual(PanelType.AdvertisementRewardPanel, UIManager.Instance.CurrentPanelType);
-    }
-
-    [Fact]
     public void FailedVideoReachesTheCallbackOnceUncountedAndSwitchesFollowTheTable()
     {
         using var phone = new Phone(Phone.PastGuide);
@@ -192,15 +163,6 @@ public class BridgeTests
 
         Assert.Contains("= True", phone.Do("call AdvertisementControl.GetSwitch getKey"));
         Assert.Contains("= False", phone.Do("call AdvertisementData.SetSwitch getKey false", "call AdvertisementControl.GetSwitch getKey"));
-    }
-
-    [Fact]
-    public void RunEndSendsItsEventsWithTheirPairs()
-    {
-        using var phone = new Phone(d => d.SetUIGuideFirstStarGameState(true));
-        string end = phone.Do("call GameData.checkPointCount 3", "call UIManager.ShowPanel GameEndingScorePanel");
-        Assert.Contains("Android: CollectInfoEvent(Level_Check, Count=3)", end);
-        Assert.Contains("Android: GameInfoEvent(FirstLevelEnd, CheckPoint_Num=3)", end);
     }
 
     [Fact]
@@ -220,17 +182,6 @@ public class BridgeTests
             "Android: CollectInfoEvent(Gift_ChangXiangGift_Activate, )",
             "Android: GameInfoEvent(GuideFinish, a=1;b=2)",
         }, lines);
-    }
-
-    [Fact]
-    public void IconItemPopsHoldsAndGoesAfterTwoSeconds()
-    {
-        using var phone = new Phone(Phone.PastGuide);
-        string shown = phone.Do("call IconItemShowManager.ShowItem icon_key 5 null", "wait 0.5", "show");
-        Assert.Contains("iconItemPrefab(Clone)", shown);
-        Assert.Contains("countText \"+5\"", shown);
-        Assert.Contains("icon [icon_key]", shown);
-        Assert.DoesNotContain("(Clone)", phone.Do("wait 1.6", "show"));
     }
 
     [Fact]
@@ -255,6 +206,18 @@ public class BridgeTests
         Assert.Equal(11, runs);
         Assert.True(tip == null);
         Assert.DoesNotContain("(Clone)", phone.Do("show"));
+    }
+
+    [Fact]
+    public void BuildSettingHoldsTheShippedConfig()
+    {
+        using var phone = new Phone();
+        string file = Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "BuildSetting.json");
+        using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file));
+        foreach (JsonProperty p in doc.RootElement.EnumerateObject())
+        {
+            Assert.Equal(p.Value.GetBoolean(), (bool)typeof(BuildSetting).GetField(p.Name).GetValue(BuildSetting.Instance));
+        }
     }
 
     [Fact]

@@ -131,9 +131,9 @@ public class EquipmentTests
     }
 
     [Fact]
-    public void UpgradeTakesKeysSavesLevelAndRedraws()
+    public void UpgradeTakesKeysSavesLevelSendsItsEventAndRedraws()
     {
-        using var phone = Start(50, "2|0|0|5");
+        using var phone = Start(50, "2|0|0|5", "1|0|0|0");
         phone.Do("call MaininterfacePanel.EquitmentClick", "wait 1", "call Plane1/EquipmentPanelItem.UpgradeOnClick", "wait 1");
         string output = phone.Do("call EquipUpgradePanel.UpgradeClick");
         Assert.Contains("Android: CollectInfoEvent(upgrade_liaoji, name=纸鸢号3)", output);
@@ -148,17 +148,13 @@ public class EquipmentTests
         Assert.Equal("20/40", Item("Plane1").costTxt.text);
         Assert.Equal(3, Stars(Item("Plane1").starContainer));
         Assert.Equal("20/20", Item("Plane2").costTxt.text);
-    }
 
-    [Fact]
-    public void WingUpgradeSavesWingLevelsAndSendsWingEvent()
-    {
-        using var phone = Start(20, "1|0|0|0", "1|0|0|0");
-        phone.Do("call MaininterfacePanel.EquitmentClick", "wait 1", "call EquipmentPanel.WingClick", "call Wing1/EquipmentPanelItem.UpgradeOnClick");
-        string output = phone.Do("call EquipUpgradePanel.UpgradeClick");
+        // A wing's upgrade saves the wing levels only and sends the wing event.
+        phone.Do("call EquipmentPanel.WingClick", "call Wing1/EquipmentPanelItem.UpgradeOnClick");
+        output = phone.Do("call EquipUpgradePanel.UpgradeClick");
         Assert.Contains("Android: CollectInfoEvent(upgrade_chibang, name=轻羽之翼2)", output);
         Assert.Equal("2|0|0|0", PlayerPrefs.GetString("WingLevel"));
-        Assert.Equal(new[] { 1, 0, 0, 0 }, Data.GetPlaneLevel());
+        Assert.Equal(new[] { 3, 0, 0, 5 }, Data.GetPlaneLevel());
         Assert.Equal(0, Data.GetPropNum(PropType.Key));
         Assert.Equal(2, Stars(Item("Wing1").starContainer));
     }

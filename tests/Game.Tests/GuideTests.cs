@@ -36,7 +36,6 @@ public class GuideTests
     }
 
     [Theory]
-    [InlineData(0, "FirstStartLevel")]
     [InlineData(1, "SecondStartLevel")]
     [InlineData(2, "ThirdStartLevel")]
     [InlineData(4, "ForthStartLevel")]

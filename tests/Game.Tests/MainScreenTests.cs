@@ -79,7 +79,7 @@ public class MainScreenTests
         Assert.Equal(2, PlayerPrefs.GetInt("SelectScene", 0));
         Assert.Equal(PanelType.GameUIPanel, Current);
         Assert.True(PlayerController.Instance.gameObject.activeSelf);
-        Assert.IsType<GameUIPanel>(Assert.Single(PlayerLoop.AllObjects.Select(o => o.GetComponent<PanelBase>()).Where(p => p != null && p.gameObject.activeSelf)));
+        Assert.IsType<GameUIPanel>(Assert.Single(PlayerLoop.AllObjects.Select(o => o.GetComponent<PanelBase>()), p => p != null && p.gameObject.activeSelf));
     }
 
     [Fact]
@@ -144,16 +144,22 @@ public class MainScreenTests
     }
 
     [Fact]
-    public void FreeAdGivesItsRewardOnlyWhenWatched()
+    public void FreeAdIsCountedOnceAndGivesItsRewardOnlyWhenWatched()
     {
         using var phone = Past();
-        Assert.Contains("ShowVideo(adBtn)", phone.Do(Main + "AdvertiseBtnOnClick", No));
+        string ask = phone.Do(Main + "AdvertiseBtnOnClick", No);
+        Assert.Contains("Android: ShowVideo(adBtn)", ask);
+        Assert.Contains("Android: CollectInfoEvent(AD_Reward_Click, Times=0)", ask);
         Assert.Equal(PanelType.MaininterfacePanel, Current);
         phone.Do(Main + "AdvertiseBtnOnClick", Yes);
         Assert.Equal(PanelType.AdvertisementRewardPanel, Current);
         Assert.Equal("X20", AdvertisementRewardPanel.Instance.rewardText.text);
         phone.Do("call AdvertisementRewardPanel.GetOnClick");
         Assert.Equal(20, PlayerPrefs.GetInt("PropNumKey", 0));
+        // A second answer from the Java side is neither counted nor rewarded.
+        phone.Do(Yes);
+        Assert.Equal(1, SingletonBase<AdvertisementData>.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adBtn));
+        Assert.NotEqual(PanelType.AdvertisementRewardPanel, Current);
     }
 
     [Fact]

@@ -68,6 +68,12 @@ public sealed class Phone : IDisposable
         return s;
     }
 
+    /// <summary>The saved PlayerPrefs file, as last written.</summary>
+    public string Saved()
+    {
+        return File.ReadAllText(Path.Combine(dir, "PlayerPrefs.json"));
+    }
+
     public static T Get<T>() where T : Component
     {
         return PlayerLoop.AllObjects.Select(o => o.GetComponent<T>()).First(c => c != null);

@@ -1,4 +1,3 @@
-using System.IO;
 using DG.Tweening;
 using UnityEngine;
 using Xunit;
@@ -134,8 +133,11 @@ public class RunTests
         Assert.Equal(0, Hud.leftTreasureTran.GetChild(3).localPosition.x);
 
         show = phone.Do("call GameUIPanel.GetPropItem icon_key 5", "wait 0.1", "show");
+        Assert.Contains("iconItemPrefab(Clone)", show);
         Assert.Contains("countText \"+5\"", show);
-        Assert.DoesNotContain("iconItemPrefab(Clone)", phone.Do("wait 2.1", "show"));
+        Assert.Contains("icon [icon_key]", show);
+        // The item goes about two seconds after it pops.
+        Assert.DoesNotContain("(Clone)", phone.Do("wait 2", "show"));
     }
 
     [Fact]
@@ -188,7 +190,7 @@ public class RunTests
         Assert.False(Run.IsPause);
         Assert.False(gift.gameObject.activeSelf);
         Assert.False(DOTween.IsTweening(gift.buttonPs.transform.GetChild(0)));
-        string file = File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"));
+        string file = phone.Saved();
         Assert.Contains("\"PropNumKey\": 18", file);
         Assert.Contains("\"FreeCheckPointGiftState\": 1", file);
     }
