@@ -35,6 +35,15 @@ public class EquipmentPanel : PanelBase
         PlaneClick();
     }
 
+    /// <summary>
+    /// Opening the list redraws it from the save as it is now (a stage unlocked since, levels, keys).
+    /// </summary>
+    public override void ShowPanelCallBack()
+    {
+        base.ShowPanelCallBack();
+        Refresh();
+    }
+
     private EquipmentPanelItem CreateItem(int id, EquipType equipType)
     {
         EquipmentPanelItem item = Instantiate(itemPrefab);

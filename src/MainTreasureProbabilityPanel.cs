@@ -86,10 +86,4 @@ public class MainTreasureProbabilityPanel : PanelBase
     {
         UIManager.Instance.ShowPanel(PanelType.MaininterfacePanel);
     }
-
-    public override void Back()
-    {
-        base.Back();
-        CloseOnClick();
-    }
 }

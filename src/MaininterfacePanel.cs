@@ -441,7 +441,7 @@ public class MaininterfacePanel : PanelBase
         {
             SetAdvertiseBtn();
             SetRedPacketBtn();
-            startGameBtnGO.SetActive(true);
+            RefreshLeftRightBtnShow();
         }
         goSignWeekBtn.SetActive(!SingletonBase<PlayerData>.Instance.IsSignWeekUnuse());
         goRankBtn.SetActive(SingletonBase<PlayerData>.Instance.GetUIGuideRankingState());

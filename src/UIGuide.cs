@@ -468,7 +468,6 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 	/// </summary>
 	public void StartGameOnClick()
 	{
-		SingletonBase<PlayerData>.Instance.SetPlayCount();
 		Hide(GuideStep.FirstEnterStartGame);
 		if (!SingletonBase<PlayerData>.Instance.GetUIGuideFirstStarGameState())
 		{

@@ -111,7 +111,9 @@ public static class Program
             target = target.Substring(slash + 1);
             dot -= slash + 1;
         }
-        Type type = Scene.FindType(target.Substring(0, dot)) ?? throw new ArgumentException("no class " + target.Substring(0, dot));
+        // An engine class too, to read an object's own component: "fingerAnimation/Transform.localPosition".
+        Type type = Scene.FindType(target.Substring(0, dot)) ?? typeof(Transform).Assembly.GetType("UnityEngine." + target.Substring(0, dot))
+            ?? throw new ArgumentException("no class " + target.Substring(0, dot));
         string member = target.Substring(dot + 1);
         foreach (MethodInfo m in type.GetMethods(Members).Where(m => m.Name == member && !m.IsGenericMethodDefinition))
         {

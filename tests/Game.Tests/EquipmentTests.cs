@@ -97,6 +97,10 @@ public class EquipmentTests
         Assert.False(Item("Plane3").selectGo.activeSelf);
         Assert.Equal(0, MonoSingletonBase<EquipmentMgr>.Instance.curPlaneId);
         Assert.False(EquipUpgradePanel.Instance.gameObject.activeSelf);
+
+        // Opened again after its stage is unlocked, the list shows the item unlocked.
+        phone.Do("key Escape", "call PlayerData.SetBuildUnitUnlockState 2 1", "call MaininterfacePanel.EquitmentClick", "call Plane3/EquipmentPanelItem.ItemClick");
+        Assert.True(Item("Plane3").selectGo.activeSelf);
     }
 
     [Fact]

@@ -29,6 +29,7 @@ public class GuideTests
         Assert.Equal(0f, Guide.BgImage.color.a);
         string s = phone.Do("call UIGuide.StartGameOnClick");
         Assert.Contains("GameInfoEvent(FirstStartLevel", s);
+        Assert.Contains("进行第 1 次游戏", s);
         Assert.True(Data.GetUIGuideFirstStarGameState());
         Assert.False(Active("StartGameObj"));
         Assert.Equal(PanelType.GameUIPanel, UIManager.Instance.CurrentPanelType);
@@ -109,6 +110,10 @@ public class GuideTests
             phone.Do("call GameData.ScoreCount 100", "call UIManager.ShowPanel GameEndingScorePanel", "wait 1", "call ExtraRewardPanel.GetOnclick");
             Assert.True(Active("EnterBuildObj"));
             Assert.False(UIManager.Instance.isCanBack);
+            // The finger plays this step's move, turned over, from (-60,90) towards (-30,60).
+            Transform finger = Guide.fingerAnimation.transform;
+            Assert.Equal(180f, finger.localEulerAngles.z);
+            Assert.InRange(finger.localPosition.x, -60f, -30f);
         }
         phone.Do("call UIGuide.EnterBuildPanelOnClick");
         Assert.True(second ? Data.GetUIGuideSecondBuildUpgradeState() : Data.GetUIGuideBuildUpgradeState());
@@ -127,11 +132,13 @@ public class GuideTests
         using var phone = new Phone(d => { Flags("FirstStarGame", "SecondStartGame", "BuildUpgrade")(d); d.AddNormalTreasureCount(1); });
         phone.Do("call ExtraRewardPanel.ClosePanel");
         Assert.True(Active("EnterTreasureObj"));
+        Assert.InRange(Guide.fingerAnimation.transform.localPosition.y - Phone.Find("EnterTreasureObj").transform.localPosition.y, -50f, -30f);
         string s = phone.Do("call UIGuide.EnterTreasureOnClick", "wait 0.2");
         Assert.True(Data.GetUIGuideEnterTreasureState());
         Assert.Contains("UnlockTreasure, Num_Chest=1", s);
         Assert.True(Active("OpenTreasureObj"));
-        phone.Do("call UIGuide.OpenTreasureOnClick");
+        // The back key leaves the chest panel and its step up.
+        phone.Do("call UIGuide.OpenTreasureOnClick", "key Escape");
         Assert.Equal(PanelType.MainTreasureProbabilityPanel, UIManager.Instance.CurrentPanelType);
         Assert.True(Active("QuickOpenTreasureObj"));
         phone.Do("call UIGuide.QuickOpenTreasureOnClick");

@@ -45,7 +45,7 @@ public class MainScreenTests
             BuildSetting.Instance.isOpenFreeAdvertise = true; // the asset outlives the scene
         }
         phone.Do("call AdvertisementData.SetSwitch adBtn False", "call AdvertisementData.SetSwitch adRedPacket False", Reshow);
-        Assert.False(On("AdvertiseBtn") || On("TransparentAdvertiseBtn") || On("goRedPacketBtn"));
+        Assert.False(On("AdvertiseBtn") || On("TransparentAdvertiseBtn") || On("goRedPacketBtn") || On("startGameBtnGO"));
     }
 
     [Fact]
