@@ -184,8 +184,8 @@ public class ADInterface : MonoSingletonBase<ADInterface>
 
         try
         {
-            AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject curAction = player.GetStatic<AndroidJavaObject>("currentActivity");
+            using AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using AndroidJavaObject curAction = player.GetStatic<AndroidJavaObject>("currentActivity");
             // The enum names are sent as strings, so renaming ADType or ADPointType members
             // changes what the host receives.
             curAction.Call("ADEvent", aDType.ToString(), pointType.ToString());
@@ -210,8 +210,8 @@ public class ADInterface : MonoSingletonBase<ADInterface>
     {
         try
         {
-            AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject curAction = player.GetStatic<AndroidJavaObject>("currentActivity");
+            using AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using AndroidJavaObject curAction = player.GetStatic<AndroidJavaObject>("currentActivity");
             curAction.Call("Toast", message);
         }
         catch (Exception e)

@@ -27,8 +27,8 @@ public class AdvertisementControl : MonoSingletonBase<AdvertisementControl>
         finishCallback = callback;
         try
         {
-            AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject curAction = player.GetStatic<AndroidJavaObject>("currentActivity");
+            using AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using AndroidJavaObject curAction = player.GetStatic<AndroidJavaObject>("currentActivity");
             curAction.Call("ShowVideo", type.ToString());
         }
         catch (Exception e)

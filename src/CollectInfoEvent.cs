@@ -70,8 +70,8 @@ public class CollectInfoEvent
         }
         try
         {
-            AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject curAction = player.GetStatic<AndroidJavaObject>("currentActivity");
+            using AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using AndroidJavaObject curAction = player.GetStatic<AndroidJavaObject>("currentActivity");
             curAction.Call(method, eventName, pairs.ToString());
         }
         catch (Exception e)

@@ -162,8 +162,8 @@ public class EquipmentPanelItem : MonoBehaviour
         string name = SingletonBase<BuildingData>.Instance.GetBuildingGroupName(unlock);
         lockTxt.text = string.Format("解锁{0}获得", name);
 
-        // Adds a handler on every SetData call, so calling it repeatedly on the same item stacks
-        // duplicate handlers on KeyChangeEvent.
+        // Taken off first, so calling SetData again on the same item keeps one handler.
+        SingletonBase<PlayerData>.Instance.KeyChangeEvent -= CurrentPropCountChange;
         SingletonBase<PlayerData>.Instance.KeyChangeEvent += CurrentPropCountChange;
     }
 

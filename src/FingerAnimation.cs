@@ -14,8 +14,8 @@ public class FingerAnimation : MonoBehaviour
     private float delay;
 
     /// <summary>
-    /// Sets the move; Show plays it, and a finger already showing plays it at once from its
-    /// beginning. rotation is in degrees (Vector3.forward * 180f points the finger the other way).
+    /// Sets the move; Show plays it. rotation is in degrees (Vector3.forward * 180f points the
+    /// finger the other way).
     /// </summary>
     public void InitInfo(Vector3 begin, Vector3 end, float duration, Vector3 rotation, float delay)
     {
@@ -24,10 +24,6 @@ public class FingerAnimation : MonoBehaviour
         this.duration = duration;
         this.rotation = rotation;
         this.delay = delay;
-        if (gameObject.activeSelf)
-        {
-            Show();
-        }
     }
 
     /// <summary>

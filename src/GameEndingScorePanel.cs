@@ -70,6 +70,7 @@ public class GameEndingScorePanel : PanelBase
             SingletonBase<PlayerData>.Instance.ReducePropNum (PropType.Key, this.costKeyCount);
             int addCount =SingletonBase<GameData>.Instance.EnergyCount;
             SingletonBase<PlayerData>.Instance.AddPropNum (PropType.Energy, addCount);
+            isDouble = true;
             // addCount is taken before doubling, so the player gets one more copy of what was
             // already granted. For example, 50 earned adds 50 more and the shown total becomes
             // 100.
@@ -353,6 +354,11 @@ public class GameEndingScorePanel : PanelBase
 		}));
 		// This id is what the multiplier handlers and HidePanel use to find this sequence.
 		mySequence.SetId ("ChangeData");
+		// A multiplier taken during the count-up skips its own tween, so the energy then counts on
+		// to the multiplied total.
+		mySequence.OnComplete (() => DOTween.To (() => energyCount, x => energyCount = x, SingletonBase<GameData>.Instance.EnergyCount, 1.5f).OnUpdate (() => {
+			energyCountText.text = "+  " + energyCount;
+		}));
 		mySequence.Play ();
 	}
 
@@ -407,8 +413,9 @@ public class GameEndingScorePanel : PanelBase
             return;
         
         // The ad switch is checked again after a successful ad, so the buttons reflect its current
-        // state.
+        // state; the ad button then hides, since its triple is taken once a run.
         SetAdvertiseBtn();
+        AdvertiseRewardBtn.SetActive(false);
         isDouble = true;
         int temp = SingletonBase<GameData>.Instance.EnergyCount;
         // The run's energy was already granted once in ShowPanel, so only the extra two thirds is

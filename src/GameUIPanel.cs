@@ -247,9 +247,9 @@ public class GameUIPanel : PanelBase
     }
 
     /// <summary>
-    /// ratio is the remaining fraction and the fill shows the elapsed part, so 0.3 fills 0.7. An
-    /// icon's x is fixed when it is first added, 180 apart in order of arrival, so the third icon
-    /// sits at x = 360.
+    /// ratio is the remaining fraction and the fill shows the elapsed part, so 0.3 fills 0.7. When
+    /// an icon is added, the listed icons line up 180 apart in order of arrival, so the third icon
+    /// sits at x = 360 and a place freed by an ended icon is taken by the next.
     /// </summary>
     private void PropCountDown(float ratio, ImageFillAmount fillAmount)
     {
@@ -261,7 +261,10 @@ public class GameUIPanel : PanelBase
         if (!propCountDownList.Contains(fillAmount.transform))
         {
             propCountDownList.Add(fillAmount.transform);
-            fillAmount.transform.localPosition = new Vector3((propCountDownList.Count - 1) * 180, 0, 0);
+            for (int i = 0; i < propCountDownList.Count; i++)
+            {
+                propCountDownList[i].localPosition = new Vector3(i * 180, 0, 0);
+            }
         }
 
         fillAmount.SetFillAmount(1 - ratio);

@@ -188,6 +188,7 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 				beginPos = new Vector3(-60, 90, 0);
 				endPos = beginPos + new Vector3(30, -30, 0);
 				fingerAnimation.InitInfo(beginPos, endPos, 1f, Vector3.forward * 180f, 0f);
+				fingerAnimation.Show();
 				UIManager.Instance.isCanBack = false;
 				GameInfoEvent.SendGameEvent(GameEventType.EnterBuildUI);
 				break;
@@ -220,6 +221,7 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 				beginPos = EnterTreasureObj.transform.localPosition + new Vector3(30f, -30, 0);
 				endPos = beginPos + new Vector3(20, -20, 0);
 				fingerAnimation.InitInfo(beginPos, endPos, 1, Vector3.forward, 0);
+				fingerAnimation.Show();
 				GameInfoEvent.SendGameEvent(GameEventType.EnterTreasure);
 				break;
 			case GuideStep.SecondEnterTreasure:

@@ -1,11 +1,12 @@
 // Stand-in for Unity's AndroidJavaObject / AndroidJavaClass (not the real engine). There is no Java
-// side here: each Call prints "Android: Method(arg1, arg2)" on standard output and does nothing else.
+// side here: each Call prints "Android: Method(arg1, arg2)" on standard output and does nothing else,
+// and Dispose has no Java reference to release.
 using System;
 using System.Globalization;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         public AndroidJavaObject(string className, params object[] args)
         {
@@ -23,6 +24,10 @@ namespace UnityEngine
         public T GetStatic<T>(string fieldName)
         {
             return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(fieldName) : default(T);
+        }
+
+        public void Dispose()
+        {
         }
 
         /// <summary>

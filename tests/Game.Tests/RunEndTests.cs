@@ -138,6 +138,7 @@ public class RunEndTests
         phone.Do("call GameEndingScorePanel.AdvertiseBtnOnClick", "call AdvertisementControl.VideoFinish True", "wait 2");
         Assert.Equal(150, D.GetPropNum(PropType.Energy));
         Assert.Equal("+  150", P.energyCountText.text);
+        Assert.False(P.AdvertiseRewardBtn.activeSelf);
         Assert.DoesNotContain("AD_Double_Up_Close", phone.Do("call GameEndingScorePanel.CloseOnClick"));
     }
 

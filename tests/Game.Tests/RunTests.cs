@@ -112,6 +112,11 @@ public class RunTests
         Assert.False(Hud.aircraftFillAmount.gameObject.activeSelf);
         Assert.Equal(0, Hud.aircraftFillAmount.image.fillAmount);
         Assert.Equal(180, Hud.doublecoinFillAmount.transform.localPosition.x);
+
+        // The first icon ends; the next one takes the freed place instead of covering the second.
+        phone.Do("call GameUIPanel.MagnetCountDown 0", "key Keypad4");
+        Assert.Equal(0, Hud.doublecoinFillAmount.transform.localPosition.x);
+        Assert.Equal(180, Hud.doublescoreFillAmount.transform.localPosition.x);
     }
 
     [Fact]
