@@ -15,7 +15,7 @@ public class AdvertisementControl : MonoSingletonBase<AdvertisementControl>
     /// </summary>
     public bool GetSwitch(AdvertisementData.SwitchType type)
     {
-        return SingletonBase<AdvertisementData>.Instance.GetSwitch(type);
+        return AdvertisementData.Instance.GetSwitch(type);
     }
 
     /// <summary>
@@ -51,7 +51,7 @@ public class AdvertisementControl : MonoSingletonBase<AdvertisementControl>
         finishCallback = null;
         if (isSuccess)
         {
-            SingletonBase<AdvertisementData>.Instance.AddAdvertiseTimes(curType);
+            AdvertisementData.Instance.AddAdvertiseTimes(curType);
         }
         callback(isSuccess);
     }

@@ -18,7 +18,7 @@ public class AutoGiftCheck : SingletonBase<AutoGiftCheck>
         // Rule: no offers while the new-player guide runs; otherwise each of the A/B/C bags is
         // queued once per session (queuing sets its flag, so a panel that flags only its own bag
         // does not get the others again on every focus).
-        PlayerData playerData = SingletonBase<PlayerData>.Instance;
+        PlayerData playerData = PlayerData.Instance;
         if (playerData.GetIsNewPlayer())
         {
             return null;

@@ -29,8 +29,8 @@ public class BuildingDetailPanel : PanelBase
     {
         Instance = this;
         base.InitPanel();
-        curSelectBuildingIndex = SingletonBase<PlayerData>.Instance.GetSelectScene();
-        int stageCount = SingletonBase<BuildingData>.Instance.GetDataRow();
+        curSelectBuildingIndex = PlayerData.Instance.GetSelectScene();
+        int stageCount = BuildingData.Instance.GetDataRow();
         for (int stage = 1; stage <= stageCount; stage++)
         {
             Dictionary<int, BuildingUpgradeItem> items = new Dictionary<int, BuildingUpgradeItem>();
@@ -51,7 +51,7 @@ public class BuildingDetailPanel : PanelBase
 
     public void SelectNext()
     {
-        curSelectBuildingIndex = Mathf.Min(curSelectBuildingIndex + 1, SingletonBase<BuildingData>.Instance.GetDataRow());
+        curSelectBuildingIndex = Mathf.Min(curSelectBuildingIndex + 1, BuildingData.Instance.GetDataRow());
         RefreshBuildingItem();
     }
 
@@ -60,7 +60,7 @@ public class BuildingDetailPanel : PanelBase
     /// </summary>
     public void UnlockCurrentBuildUnit()
     {
-        SingletonBase<PlayerData>.Instance.SetBuildUnitUnlockState(curSelectBuildingIndex - 1, 1);
+        PlayerData.Instance.SetBuildUnitUnlockState(curSelectBuildingIndex - 1, 1);
     }
 
     /// <summary>
@@ -68,11 +68,11 @@ public class BuildingDetailPanel : PanelBase
     /// </summary>
     public void RefreshBuildingItem()
     {
-        buildingNameText.text = SingletonBase<BuildingData>.Instance.GetBuildingGroupName(curSelectBuildingIndex);
+        buildingNameText.text = BuildingData.Instance.GetBuildingGroupName(curSelectBuildingIndex);
         string levels = "";
         for (int item = 1; item <= ItemCount; item++)
         {
-            levels += (item > 1 ? " " : "") + "Lv" + SingletonBase<PlayerData>.Instance.GetBuildingItemLevel(curSelectBuildingIndex, item);
+            levels += (item > 1 ? " " : "") + "Lv" + PlayerData.Instance.GetBuildingItemLevel(curSelectBuildingIndex, item);
         }
         itemLevelText.text = levels;
     }

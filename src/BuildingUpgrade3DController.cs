@@ -17,7 +17,7 @@ namespace OutGameScript
         protected override void Awake()
         {
             base.Awake();
-            curSelectIndex = SingletonBase<PlayerData>.Instance.GetSelectScene();
+            curSelectIndex = PlayerData.Instance.GetSelectScene();
         }
 
         public void SelectPre()
@@ -27,7 +27,7 @@ namespace OutGameScript
 
         public void SelectNext()
         {
-            curSelectIndex = Mathf.Min(SingletonBase<BuildingData>.Instance.GetDataRow(), curSelectIndex + 1);
+            curSelectIndex = Mathf.Min(BuildingData.Instance.GetDataRow(), curSelectIndex + 1);
         }
     }
 }

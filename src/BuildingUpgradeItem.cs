@@ -18,8 +18,8 @@ public class BuildingUpgradeItem
     /// </summary>
     public void SuccessUpgrade()
     {
-        int level = SingletonBase<PlayerData>.Instance.GetBuildingItemLevel(stage, item);
-        SingletonBase<PlayerData>.Instance.SetBuildingItemLevel(stage, item, level + 1);
+        int level = PlayerData.Instance.GetBuildingItemLevel(stage, item);
+        PlayerData.Instance.SetBuildingItemLevel(stage, item, level + 1);
         BuildingDetailPanel.Instance.RefreshBuildingItem();
     }
 }

@@ -30,10 +30,10 @@ public class CharacterDetailPanel : PanelBase
         }
         // Coming from the guide's character step, its prop upgrade step is shown here, the only
         // place it can come from.
-        if (SingletonMonoBehaviour<UIGuide>.Instance.curGuideStep == GuideStep.EnterCharacterUpgrade &&
-            !SingletonBase<PlayerData>.Instance.GetUIGuideCharacterUpgradeState())
+        if (UIGuide.Instance.curGuideStep == GuideStep.EnterCharacterUpgrade &&
+            !PlayerData.Instance.GetUIGuideCharacterUpgradeState())
         {
-            SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.PropUpgrade);
+            UIGuide.Instance.Show(GuideStep.PropUpgrade);
         }
     }
 

@@ -104,11 +104,11 @@ public class EquipUpgradePanel : PanelBase
         this.id = id;
         this.equipType = equipType;
         string title = this.equipType == EquipType.Wing ?
-            SingletonBase<EquipWingData>.Instance.GetName(id) : SingletonBase<EquipPlaneData>.Instance.GetName(id);
+            EquipWingData.Instance.GetName(id) : EquipPlaneData.Instance.GetName(id);
         this.title.text = title;
 
         string img = this.equipType == EquipType.Wing ?
-            SingletonBase<EquipWingData>.Instance.GetImg(id) : SingletonBase<EquipPlaneData>.Instance.GetImg(id);
+            EquipWingData.Instance.GetImg(id) : EquipPlaneData.Instance.GetImg(id);
         this.iconImg.sprite = SpriteManager.Instance.GetSpriteByName(img);
         this.iconImg.SetNativeSize();
 
@@ -116,7 +116,7 @@ public class EquipUpgradePanel : PanelBase
         // and it is written back after an upgrade.
         arrIndex = id - 1;
         lvlArr = this.equipType == EquipType.Wing ?
-            SingletonBase<PlayerData>.Instance.GetWingLevel() : SingletonBase<PlayerData>.Instance.GetPlaneLevel();
+            PlayerData.Instance.GetWingLevel() : PlayerData.Instance.GetPlaneLevel();
         level = lvlArr[arrIndex];
 
         for (int i = 0; i < MaxLevel; i++)
@@ -139,14 +139,14 @@ public class EquipUpgradePanel : PanelBase
 
         //剩余金钥解锁
         this.cost = this.equipType == EquipType.Wing ?
-            SingletonBase<EquipWingData>.Instance.GetCost(id) : SingletonBase<EquipPlaneData>.Instance.GetCost(id);
+            EquipWingData.Instance.GetCost(id) : EquipPlaneData.Instance.GetCost(id);
         //实际花费等级相关
         this.cost = this.cost * (level + 1);
 
-        this.costTxt.text = string.Format("{0}/{1}", SingletonBase<PlayerData>.Instance.GetPropNum(PropType.Key), this.cost);
+        this.costTxt.text = string.Format("{0}/{1}", PlayerData.Instance.GetPropNum(PropType.Key), this.cost);
 
         string btnStr = "btn_blue";
-        if (this.cost <= SingletonBase<PlayerData>.Instance.GetPropNum(PropType.Key))
+        if (this.cost <= PlayerData.Instance.GetPropNum(PropType.Key))
         {
             btnStr = "btn_yellow";
         }
@@ -155,13 +155,13 @@ public class EquipUpgradePanel : PanelBase
         #region 效果描述
 
         string des = this.equipType == EquipType.Wing ?
-            SingletonBase<EquipWingData>.Instance.GetDesc(id) : SingletonBase<EquipPlaneData>.Instance.GetDesc(id);
+            EquipWingData.Instance.GetDesc(id) : EquipPlaneData.Instance.GetDesc(id);
 
         int propValue = this.equipType == EquipType.Wing ?
-            SingletonBase<EquipWingData>.Instance.GetPropValue(id) : SingletonBase<EquipPlaneData>.Instance.GetBaseValue(id);
+            EquipWingData.Instance.GetPropValue(id) : EquipPlaneData.Instance.GetBaseValue(id);
 
         int propUp = this.equipType == EquipType.Wing ?
-            SingletonBase<EquipWingData>.Instance.GetPropUp(id) : SingletonBase<EquipPlaneData>.Instance.GetPropUp(id);
+            EquipWingData.Instance.GetPropUp(id) : EquipPlaneData.Instance.GetPropUp(id);
 
         // Effect equals the base value plus one step per level, so base 5 and step 2 at level 3
         // gives 11.
@@ -181,7 +181,7 @@ public class EquipUpgradePanel : PanelBase
 
 
         string link = this.equipType == EquipType.Wing ?
-            SingletonBase<EquipWingData>.Instance.GetLinkEffect(id) : SingletonBase<EquipPlaneData>.Instance.GetLinkEffect(id);
+            EquipWingData.Instance.GetLinkEffect(id) : EquipPlaneData.Instance.GetLinkEffect(id);
         Debug.Log(link);
         // Spaces in the link text become line breaks.
         this.linkEffectTxt.text = link.Replace(' ', '\n');
@@ -196,11 +196,11 @@ public class EquipUpgradePanel : PanelBase
     {
         // When keys are short, this dialog closes first, then either the prop-not-enough panel or
         // the shop opens, depending on the ad switch.
-        if (cost > SingletonBase<PlayerData>.Instance.GetPropNum(PropType.Key))
+        if (cost > PlayerData.Instance.GetPropNum(PropType.Key))
         {
             CloseClick();
 
-            if (MonoSingletonBase<AdvertisementControl>.Instance.GetSwitch(AdvertisementData.SwitchType.getKey))
+            if (AdvertisementControl.Instance.GetSwitch(AdvertisementData.SwitchType.getKey))
             {
                 PropNotEnoughPanel.Instance.InitData(PropType.Key);
                 UIManager.Instance.ShowPanel(PanelType.PropNotEnoughPanel);
@@ -214,19 +214,19 @@ public class EquipUpgradePanel : PanelBase
 
         // Keys are removed before the level rises, and the new level is saved as a "|"-joined
         // string of the whole array.
-        SingletonBase<PlayerData>.Instance.ReducePropNum(PropType.Key, cost);
+        PlayerData.Instance.ReducePropNum(PropType.Key, cost);
 
         level++;
         lvlArr[arrIndex] = level;
         string lvlStr = ConvertTool.AnyTypeArrayToString<int>(lvlArr, "|");
         if (equipType == EquipType.Wing)
         {
-            SingletonBase<PlayerData>.Instance.SetWingLevel(lvlStr);
+            PlayerData.Instance.SetWingLevel(lvlStr);
             CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.upgrade_chibang, new string[] { "name", this.title.text + level.ToString() });
         }
         else
         {
-            SingletonBase<PlayerData>.Instance.SetPlaneLevel(lvlStr);
+            PlayerData.Instance.SetPlaneLevel(lvlStr);
             CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.upgrade_liaoji, new string[] { "name", this.title.text + level.ToString() });
         }
 

@@ -55,7 +55,7 @@ public class EquipmentMgr : MonoSingletonBase<EquipmentMgr>
     {
         if (curPlaneId != 0)
         {
-            GameUIPanel.Instance.ShowLinkEffect(SingletonBase<EquipPlaneData>.Instance.GetLinkEffect(curPlaneId));
+            GameUIPanel.Instance.ShowLinkEffect(EquipPlaneData.Instance.GetLinkEffect(curPlaneId));
         }
     }
 
@@ -75,8 +75,8 @@ public class EquipmentMgr : MonoSingletonBase<EquipmentMgr>
         {
             return;
         }
-        int percent = SingletonBase<EquipWingData>.Instance.GetPropValue(curWingId);
-        GameData gameData = SingletonBase<GameData>.Instance;
+        int percent = EquipWingData.Instance.GetPropValue(curWingId);
+        GameData gameData = GameData.Instance;
         if (type == EquipLinkEffectType.Energy)
         {
             gameData.EnergyCount += gameData.EnergyCount * percent / 100;

@@ -22,16 +22,16 @@ public class EquipmentPanel : PanelBase
         Instance = this;
         base.InitPanel();
         // Ids start at 1, one per table row.
-        for (int id = 1; id <= SingletonBase<EquipPlaneData>.Instance.GetDataRow(); id++)
+        for (int id = 1; id <= EquipPlaneData.Instance.GetDataRow(); id++)
         {
             items.Add(CreateItem(id, EquipType.Plane));
         }
-        for (int id = 1; id <= SingletonBase<EquipWingData>.Instance.GetDataRow(); id++)
+        for (int id = 1; id <= EquipWingData.Instance.GetDataRow(); id++)
         {
             items.Add(CreateItem(id, EquipType.Wing));
         }
-        SetItemSelect(MonoSingletonBase<EquipmentMgr>.Instance.curPlaneId, EquipType.Plane);
-        SetItemSelect(MonoSingletonBase<EquipmentMgr>.Instance.curWingId, EquipType.Wing);
+        SetItemSelect(EquipmentMgr.Instance.curPlaneId, EquipType.Plane);
+        SetItemSelect(EquipmentMgr.Instance.curWingId, EquipType.Wing);
         PlaneClick();
     }
 
@@ -86,11 +86,11 @@ public class EquipmentPanel : PanelBase
         }
         if (equipType == EquipType.Wing)
         {
-            MonoSingletonBase<EquipmentMgr>.Instance.curWingId = id;
+            EquipmentMgr.Instance.curWingId = id;
         }
         else
         {
-            MonoSingletonBase<EquipmentMgr>.Instance.curPlaneId = id;
+            EquipmentMgr.Instance.curPlaneId = id;
         }
     }
 

@@ -88,18 +88,18 @@ public class EquipmentPanelItem : MonoBehaviour
         this.id = id;
         this.equipType = equipType;
         string title = this.equipType == EquipType.Wing ?
-            SingletonBase<EquipWingData>.Instance.GetName(id) : SingletonBase<EquipPlaneData>.Instance.GetName(id);
+            EquipWingData.Instance.GetName(id) : EquipPlaneData.Instance.GetName(id);
         this.title.text = title;
 
         string img = this.equipType == EquipType.Wing ?
-            SingletonBase<EquipWingData>.Instance.GetImg(id) : SingletonBase<EquipPlaneData>.Instance.GetImg(id);
+            EquipWingData.Instance.GetImg(id) : EquipPlaneData.Instance.GetImg(id);
         this.iconImg.sprite = SpriteManager.Instance.GetSpriteByName(img);
         this.iconImg.SetNativeSize(); //图片原尺寸
 
         // Player level arrays are indexed from 0 while ids start at 1, so id 1 reads lvlArr[0].
         int index = id - 1;
         int[] lvlArr = this.equipType == EquipType.Wing ?
-            SingletonBase<PlayerData>.Instance.GetWingLevel() : SingletonBase<PlayerData>.Instance.GetPlaneLevel();
+            PlayerData.Instance.GetWingLevel() : PlayerData.Instance.GetPlaneLevel();
         this.level = lvlArr[index];
 
         // starContainer must have at least MaxLevel children; one star is shown per level reached,
@@ -124,19 +124,19 @@ public class EquipmentPanelItem : MonoBehaviour
 
         //剩余金钥解锁
         int totalCost = this.equipType == EquipType.Wing ?
-            SingletonBase<EquipWingData>.Instance.GetCost(id) : SingletonBase<EquipPlaneData>.Instance.GetCost(id);
+            EquipWingData.Instance.GetCost(id) : EquipPlaneData.Instance.GetCost(id);
         //实际花费等级相关
         totalCost *= level + 1;
 
         // Shown as owned/needed: a base cost of 10 at level 2 with 25 keys reads "25/30", because
         // the cost is multiplied by level + 1.
-        this.costTxt.text = string.Format("{0}/{1}", SingletonBase<PlayerData>.Instance.GetPropNum(PropType.Key), totalCost);
+        this.costTxt.text = string.Format("{0}/{1}", PlayerData.Instance.GetPropNum(PropType.Key), totalCost);
 
         string btnStr = "btn_blue";
         canUpgrade = false;
         // Yellow marks an affordable upgrade and blue one that is not; the check uses the same
         // scaled cost as the text.
-        if (totalCost <= SingletonBase<PlayerData>.Instance.GetPropNum(PropType.Key))
+        if (totalCost <= PlayerData.Instance.GetPropNum(PropType.Key))
         {
             btnStr = "btn_yellow";
             canUpgrade = true;
@@ -144,9 +144,9 @@ public class EquipmentPanelItem : MonoBehaviour
         this.btnImg.sprite = SpriteManager.Instance.GetSpriteByName(btnStr);
 
         int unlock = this.equipType == EquipType.Wing ? 
-            SingletonBase<EquipWingData>.Instance.GetUnLock(id) : SingletonBase<EquipPlaneData>.Instance.GetUnLock(id);
+            EquipWingData.Instance.GetUnLock(id) : EquipPlaneData.Instance.GetUnLock(id);
 
-        int[] isUnlockArr = SingletonBase<PlayerData>.Instance.GetBuildUnitUnlockState();
+        int[] isUnlockArr = PlayerData.Instance.GetBuildUnitUnlockState();
         // The unlock value from the equipment table starts at 1, so building 1 reads
         // isUnlockArr[0]; a value of 0 would index -1 and throw.
         int buildId = unlock - 1;//配置表是从0开始的
@@ -159,12 +159,12 @@ public class EquipmentPanelItem : MonoBehaviour
             canUpgrade = false;
         }
 
-        string name = SingletonBase<BuildingData>.Instance.GetBuildingGroupName(unlock);
+        string name = BuildingData.Instance.GetBuildingGroupName(unlock);
         lockTxt.text = string.Format("解锁{0}获得", name);
 
         // Taken off first, so calling SetData again on the same item keeps one handler.
-        SingletonBase<PlayerData>.Instance.KeyChangeEvent -= CurrentPropCountChange;
-        SingletonBase<PlayerData>.Instance.KeyChangeEvent += CurrentPropCountChange;
+        PlayerData.Instance.KeyChangeEvent -= CurrentPropCountChange;
+        PlayerData.Instance.KeyChangeEvent += CurrentPropCountChange;
     }
 
     /// <summary>
@@ -175,15 +175,15 @@ public class EquipmentPanelItem : MonoBehaviour
     {
         // 剩余金钥解锁
         int totalCost = this.equipType == EquipType.Wing ?
-            SingletonBase<EquipWingData>.Instance.GetCost(id) : SingletonBase<EquipPlaneData>.Instance.GetCost(id);
+            EquipWingData.Instance.GetCost(id) : EquipPlaneData.Instance.GetCost(id);
         //实际花费等级相关
         totalCost *= level + 1;
 
-        this.costTxt.text = string.Format("{0}/{1}", SingletonBase<PlayerData>.Instance.GetPropNum(PropType.Key), totalCost);
+        this.costTxt.text = string.Format("{0}/{1}", PlayerData.Instance.GetPropNum(PropType.Key), totalCost);
 
         string btnStr = "btn_blue";
         canUpgrade = false;
-        if (totalCost <= SingletonBase<PlayerData>.Instance.GetPropNum(PropType.Key))
+        if (totalCost <= PlayerData.Instance.GetPropNum(PropType.Key))
         {
             btnStr = "btn_yellow";
             canUpgrade = !isLock && level < MaxLevel;

@@ -22,22 +22,22 @@ public class ExchangeCodeRewardPanel : PanelBase
         base.InitPanel();
 
         // Reward slots 1 and 2 are read from the table once, when the panel is first set up.
-        reward1Count = SingletonBase<ExchangeCodeRewardData>.Instance.GetRewardCount(1);
-        reward2Count = SingletonBase<ExchangeCodeRewardData>.Instance.GetRewardCount(2);
+        reward1Count = ExchangeCodeRewardData.Instance.GetRewardCount(1);
+        reward2Count = ExchangeCodeRewardData.Instance.GetRewardCount(2);
 
         reward1Text.text = "X" + reward1Count.ToString();
         reward2Text.text = "X" + reward2Count.ToString();
 
-        int reward1Id = SingletonBase<ExchangeCodeRewardData>.Instance.GetRewardId(1);
-        int reward2Id = SingletonBase<ExchangeCodeRewardData>.Instance.GetRewardId(2);
+        int reward1Id = ExchangeCodeRewardData.Instance.GetRewardId(1);
+        int reward2Id = ExchangeCodeRewardData.Instance.GetRewardId(2);
 
-        reward1Type = SingletonBase<PropTypeData>.Instance.GetPropType(reward1Id);
-        reward2Type = SingletonBase<PropTypeData>.Instance.GetPropType(reward2Id);
+        reward1Type = PropTypeData.Instance.GetPropType(reward1Id);
+        reward2Type = PropTypeData.Instance.GetPropType(reward2Id);
 
-        reward1Image.sprite = SpriteManager.Instance.GetSpriteByName(SingletonBase<PropTypeData>.Instance.GetPropIconName(reward1Id));
+        reward1Image.sprite = SpriteManager.Instance.GetSpriteByName(PropTypeData.Instance.GetPropIconName(reward1Id));
         reward1Image.SetNativeSize();
 
-        reward2Image.sprite = SpriteManager.Instance.GetSpriteByName(SingletonBase<PropTypeData>.Instance.GetPropIconName(reward2Id));
+        reward2Image.sprite = SpriteManager.Instance.GetSpriteByName(PropTypeData.Instance.GetPropIconName(reward2Id));
         reward2Image.SetNativeSize();
 
     }
@@ -58,10 +58,10 @@ public class ExchangeCodeRewardPanel : PanelBase
 
         // Both rewards are added and saved before the panel hides; each call grants again, so
         // nothing here stops a second claim.
-        SingletonBase<PlayerData>.Instance.AddPropNum(reward1Type, reward1Count);
-        SingletonBase<PlayerData>.Instance.AddPropNum(reward2Type, reward2Count);
+        PlayerData.Instance.AddPropNum(reward1Type, reward1Count);
+        PlayerData.Instance.AddPropNum(reward2Type, reward2Count);
 
-        SingletonBase<PlayerData>.Instance.SaveData();
+        PlayerData.Instance.SaveData();
 
         UIManager.Instance.HidePanel(PanelType.ExchangeCodeRewardPanel);
     }

@@ -23,9 +23,9 @@ public class ExtraRewardPanel : PanelBase {
     public void ShowPanel(int id)
     {
         closeBtn.SetActive(false);
-        iconStrArr = SingletonBase<ExtraRewardData>.Instance.getRewardIconArr(id);
-        countIntArr = SingletonBase<ExtraRewardData>.Instance.getRewardCountsArr(id);
-        propTypeArr = SingletonBase<ExtraRewardData>.Instance.getRewardTypeArr(id);
+        iconStrArr = ExtraRewardData.Instance.getRewardIconArr(id);
+        countIntArr = ExtraRewardData.Instance.getRewardCountsArr(id);
+        propTypeArr = ExtraRewardData.Instance.getRewardTypeArr(id);
 
         // Slot 1 is shown again every time, so an earlier single-reward display does not leave it
         // hidden.
@@ -53,10 +53,10 @@ public class ExtraRewardPanel : PanelBase {
         // Counts and types must be the same length as the icons, since all three share one index.
         for (int i = 0; i < iconStrArr.Length; i++)
         {
-            SingletonBase<PlayerData>.Instance.AddPropNum(propTypeArr[i], countIntArr[i]);
+            PlayerData.Instance.AddPropNum(propTypeArr[i], countIntArr[i]);
         }
 
-        SingletonMonoBehaviour<UIGuide>.Instance.fingerAnimation.Show();
+        UIGuide.Instance.fingerAnimation.Show();
 
         ClosePanel();
     }
@@ -68,18 +68,18 @@ public class ExtraRewardPanel : PanelBase {
 
         // Guide steps run in order; the first one not yet done is shown, and the bottom bar
         // appears only once all are done.
-        if (!SingletonBase<PlayerData>.Instance.GetUIGuideBuildUpgradeState())
+        if (!PlayerData.Instance.GetUIGuideBuildUpgradeState())
         {
-            SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.EnterBuildUpgrade);
+            UIGuide.Instance.Show(GuideStep.EnterBuildUpgrade);
             return;
         }
-        else if (!SingletonBase<PlayerData>.Instance.GetUIGuideEnterTreasureState())
+        else if (!PlayerData.Instance.GetUIGuideEnterTreasureState())
         {
-            SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.EnterTreasure);
+            UIGuide.Instance.Show(GuideStep.EnterTreasure);
         }
-        else if (!SingletonBase<PlayerData>.Instance.GetUIGuideSecondEnterTreasureState())
+        else if (!PlayerData.Instance.GetUIGuideSecondEnterTreasureState())
         {
-            SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.SecondEnterTreasure);
+            UIGuide.Instance.Show(GuideStep.SecondEnterTreasure);
         }
         else
         {

@@ -41,7 +41,7 @@ public class FreeCheckPointGift : PanelBase
         // Outside the ShenHe pay version, the finger guide and the button effects are shown.
         if (PlatformSetting.Instance.PayVersionType != PayVersionItemType.ShenHe)
         {
-            if (SingletonBase<PlayerData>.Instance.GetPlayFingerGuideState() && fingerGuide != null)
+            if (PlayerData.Instance.GetPlayFingerGuideState() && fingerGuide != null)
             {
                 fingerGuide.gameObject.SetActive(true);
 
@@ -55,7 +55,7 @@ public class FreeCheckPointGift : PanelBase
             if (buttonPs != null)
             {
                 buttonPs.gameObject.SetActive(true);
-                if (SingletonBase<PlayerData>.Instance.GetPlayBreathingEffectState())
+                if (PlayerData.Instance.GetPlayBreathingEffectState())
                 {
                     // The breathing effect scales the first child of the button particle object
                     // from its original scale to the larger one and back, looping for as long as
@@ -108,14 +108,14 @@ public class FreeCheckPointGift : PanelBase
     {
         AudioManager.Instance.PlaySound(SoundName.ButtonClick);
 
-        SingletonBase<PlayerData>.Instance.AddPropNum(PropType.Key, keyCount);
+        PlayerData.Instance.AddPropNum(PropType.Key, keyCount);
 
         UIManager.Instance.HidePanel(PanelType.FreeCheckPointGift);
 
         // The gift is marked as claimed and saved together with the keys.
-        SingletonBase<PlayerData>.Instance.SetFreeCheckPointGiftState(true);
+        PlayerData.Instance.SetFreeCheckPointGiftState(true);
 
-        SingletonBase<PlayerData>.Instance.SaveData();
+        PlayerData.Instance.SaveData();
 
         GameController.Instance.Resume();
     }

@@ -9,20 +9,20 @@ public class GameController : MonoSingletonBase<GameController>
     /// </summary>
     public void StartRun()
     {
-        SingletonBase<GameData>.Instance.Reset();
-        SingletonBase<GameTime>.Instance.TimeScale = 1;
+        GameData.Instance.Reset();
+        GameTime.Instance.TimeScale = 1;
         PlayerController.Instance.gameObject.SetActive(true);
     }
 
     public void Pause()
     {
-        SingletonBase<GameData>.Instance.IsPause = true;
-        SingletonBase<GameTime>.Instance.TimeScale = 0;
+        GameData.Instance.IsPause = true;
+        GameTime.Instance.TimeScale = 0;
     }
 
     public void Resume()
     {
-        SingletonBase<GameData>.Instance.IsPause = false;
-        SingletonBase<GameTime>.Instance.TimeScale = 1;
+        GameData.Instance.IsPause = false;
+        GameTime.Instance.TimeScale = 1;
     }
 }

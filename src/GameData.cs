@@ -66,7 +66,7 @@ public class GameData : SingletonBase<GameData>
     {
         EnergyCount = 0;
         ScoreCount = 0;
-        ScoreMultiple = SingletonBase<PlayerData>.Instance.GetScoreMultiple();
+        ScoreMultiple = PlayerData.Instance.GetScoreMultiple();
         IsDead = false;
         IsPause = false;
         treasureCount = 0;

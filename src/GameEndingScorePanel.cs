@@ -66,40 +66,40 @@ public class GameEndingScorePanel : PanelBase
     public void DoubleEnergyOnClick()
     {
         AudioManager.Instance.PlaySound(SoundName.ButtonClick);
-        if (SingletonBase<PlayerData>.Instance.GetPropNum (PropType.Key) >= this.costKeyCount) {
-            SingletonBase<PlayerData>.Instance.ReducePropNum (PropType.Key, this.costKeyCount);
-            int addCount =SingletonBase<GameData>.Instance.EnergyCount;
-            SingletonBase<PlayerData>.Instance.AddPropNum (PropType.Energy, addCount);
+        if (PlayerData.Instance.GetPropNum (PropType.Key) >= this.costKeyCount) {
+            PlayerData.Instance.ReducePropNum (PropType.Key, this.costKeyCount);
+            int addCount =GameData.Instance.EnergyCount;
+            PlayerData.Instance.AddPropNum (PropType.Energy, addCount);
             isDouble = true;
             // addCount is taken before doubling, so the player gets one more copy of what was
             // already granted. For example, 50 earned adds 50 more and the shown total becomes
             // 100.
-            SingletonBase<GameData>.Instance.EnergyCount *= 2;
+            GameData.Instance.EnergyCount *= 2;
             // The cost is recomputed from the doubled total, for example 100 / 60 + 1 = 2 keys,
             // though its display is hidden on the next line.
-            costKeyCount = SingletonBase<GameData>.Instance.EnergyCount / 60 + 1;
+            costKeyCount = GameData.Instance.EnergyCount / 60 + 1;
             costKeyCountText.text = costKeyCount.ToString ();
             this.costKeyCountText.transform.parent.gameObject.SetActive (false);
             // While the "ChangeData" sequence is still counting up, no second tween is started, so
             // two tweens never write energyCount at once.
             if (!DOTween.IsTweening ("ChangeData")) {
-                DOTween.To (() => energyCount, x => energyCount = x, SingletonBase<GameData>.Instance.EnergyCount, 1.5f).OnUpdate (() => {
+                DOTween.To (() => energyCount, x => energyCount = x, GameData.Instance.EnergyCount, 1.5f).OnUpdate (() => {
                     energyCountText.text = "+  " + energyCount;
                 });
             }
 
-            SingletonBase<PlayerData>.Instance.SaveData ();
+            PlayerData.Instance.SaveData ();
            
-            CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Double_Up,new string[]{"Level",SingletonBase<PlayerData>.Instance.GetScoreMultiple ().ToString()});
+            CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Double_Up,new string[]{"Level",PlayerData.Instance.GetScoreMultiple ().ToString()});
             
         } else {
-	        if (MonoSingletonBase<AdvertisementControl>.Instance.GetSwitch (AdvertisementData.SwitchType.getKey)) {
+	        if (AdvertisementControl.Instance.GetSwitch (AdvertisementData.SwitchType.getKey)) {
 		        // When the key ad switch is on, the player is sent to the not-enough panel for
 		        // keys. Otherwise the key gift offer is shown.
 		        PropNotEnoughPanel.Instance.InitData(PropType.Key);
                 UIManager.Instance.ShowPanel(PanelType.PropNotEnoughPanel);
 	        } else {
-		        SingletonBase<PropNotEnoughGift>.Instance.ShowGift (PayType.ThreeHundredTwentyFiveKey, null);
+		        PropNotEnoughGift.Instance.ShowGift (PayType.ThreeHundredTwentyFiveKey, null);
 	        }
         }
     }
@@ -119,9 +119,9 @@ public class GameEndingScorePanel : PanelBase
         DOTween.Kill("treasureTran");
         // The treasure only flies out once the build-upgrade guide has been reached and at least
         // one treasure was collected.
-        if (SingletonBase<GameData>.Instance.treasureCount > 0 && SingletonBase<PlayerData>.Instance.GetUIGuideBuildUpgradeState()) {
+        if (GameData.Instance.treasureCount > 0 && PlayerData.Instance.GetUIGuideBuildUpgradeState()) {
         	treasureCountText.gameObject.SetActive (true);
-	        treasureCountText.text = SingletonBase<GameData>.Instance.treasureCount.ToString ();
+	        treasureCountText.text = GameData.Instance.treasureCount.ToString ();
 	        treasureTran.gameObject.SetActive (true);
 	        treasureTran.localScale = Vector3.zero;
 	        treasureTran.localPosition = Vector3.up * -50;
@@ -151,56 +151,56 @@ public class GameEndingScorePanel : PanelBase
     public override void ShowPanel()
     {
         base.ShowPanel();
-		MonoSingletonBase<EquipmentMgr>.Instance.SetEquipWingEffectInGameEnd();
-        MonoSingletonBase<EquipmentMgr>.Instance.CallLinkEffect(EquipLinkEffectType.Energy);
-        MonoSingletonBase<EquipmentMgr>.Instance.CallLinkEffect(EquipLinkEffectType.Score);
-        MonoSingletonBase<EquipmentMgr>.Instance.SetShowType(EquipPlaneModel.ShowType.GameEndPanel);
+		EquipmentMgr.Instance.SetEquipWingEffectInGameEnd();
+        EquipmentMgr.Instance.CallLinkEffect(EquipLinkEffectType.Energy);
+        EquipmentMgr.Instance.CallLinkEffect(EquipLinkEffectType.Score);
+        EquipmentMgr.Instance.SetShowType(EquipPlaneModel.ShowType.GameEndPanel);
         this.TreasureAnim();
         MainBgController.Instance.ShowInGameEndingScorePanel();
         CharacterShowManager.Instance.ShowWin();
         // The key display is seeded directly. Later changes arrive through KeyChangeEvent and
         // animate over 0.5 s.
-        currentKeyCount = SingletonBase<PlayerData>.Instance.GetPropNum(PropType.Key);
+        currentKeyCount = PlayerData.Instance.GetPropNum(PropType.Key);
         currentKeyCountText.text = currentKeyCount.ToString();
         // This is paired with the unsubscribe in HidePanel. Without that, each show would add
         // another handler.
-        SingletonBase<PlayerData>.Instance.KeyChangeEvent += ChangekeyCount;
+        PlayerData.Instance.KeyChangeEvent += ChangekeyCount;
         this.isBreakRecord = false;
         this.breakRecordTran.localScale = Vector3.zero;
         // The record is compared before the new best is written. isBreakRecord then drives the
         // record animation after the score finishes counting.
-        if (SingletonBase<GameData>.Instance.ScoreCount > SingletonBase<PlayerData>.Instance.GetScoreHistoryRecord())
+        if (GameData.Instance.ScoreCount > PlayerData.Instance.GetScoreHistoryRecord())
         {
             this.isBreakRecord = true;
             // The float score is rounded when stored. The comparison above uses the unrounded
             // value.
-            SingletonBase<PlayerData>.Instance.SetScoreHistoryRecord(Mathf.RoundToInt(SingletonBase<GameData>.Instance.ScoreCount));
+            PlayerData.Instance.SetScoreHistoryRecord(Mathf.RoundToInt(GameData.Instance.ScoreCount));
         }
-        if (SingletonBase<GameData>.Instance.ScoreCount > SingletonBase<PlayerData>.Instance.GetSeasonScore())
+        if (GameData.Instance.ScoreCount > PlayerData.Instance.GetSeasonScore())
         {
-            SingletonBase<PlayerData>.Instance.SetSeasonScore(Mathf.RoundToInt(SingletonBase<GameData>.Instance.ScoreCount));
+            PlayerData.Instance.SetSeasonScore(Mathf.RoundToInt(GameData.Instance.ScoreCount));
         }
 		// This is the only place the base run energy goes into the player's stock. The key and ad
 		// rewards add only the difference on top of it.
-		SingletonBase<PlayerData>.Instance.AddPropNum(PropType.Energy, SingletonBase<GameData>.Instance.EnergyCount);
+		PlayerData.Instance.AddPropNum(PropType.Energy, GameData.Instance.EnergyCount);
         
         // This save covers the new records and the energy grant together.
-        SingletonBase<PlayerData>.Instance.SaveData();
+        PlayerData.Instance.SaveData();
 
         AudioManager.Instance.PauseMusic();
         AudioManager.Instance.PlaySound(SoundName.Win);
         Invoke("DelayPlayerUIMusic", 2.5f);
 		MainBgController.Instance.skyBg.transform.localPosition = Vector3.zero;
         paiHnagBangPs.gameObject.SetActive(true);
-        MonoSingletonBase<ADInterface>.Instance.SendPointType(ADPointType.LevelEnd);
-        CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Level_End,new string[]{"Level",SingletonBase<PlayerData>.Instance.GetScoreMultiple ().ToString()});
-        CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Level_Check,new string[]{"Count",SingletonBase<GameData>.Instance.checkPointCount.ToString()});
-        CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Reborn,new string[]{"Count",SingletonBase<GameData>.Instance.rebornTimes.ToString()});
-        MonoSingletonBase<ADInterface>.Instance.SendPointType(ADPointType.PassGiftStart);
+        ADInterface.Instance.SendPointType(ADPointType.LevelEnd);
+        CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Level_End,new string[]{"Level",PlayerData.Instance.GetScoreMultiple ().ToString()});
+        CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Level_Check,new string[]{"Count",GameData.Instance.checkPointCount.ToString()});
+        CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Reborn,new string[]{"Count",GameData.Instance.rebornTimes.ToString()});
+        ADInterface.Instance.SendPointType(ADPointType.PassGiftStart);
         SetAdvertiseBtn();
         // Both reward buttons stay hidden until the guide that opens the treasure has been passed,
         // whatever the ad switch says.
-        if (!SingletonBase<PlayerData>.Instance.GetUIGuideNowOpenTreasureState())
+        if (!PlayerData.Instance.GetUIGuideNowOpenTreasureState())
         {
             AdvertiseRewardBtn.SetActive(false);
             doubleRewardBtn.SetActive(false);
@@ -214,24 +214,24 @@ public class GameEndingScorePanel : PanelBase
         }
 
         MaininterfacePanel.Instance.isHasShowRedPacketBtn = false;
-        rankBtn.SetActive(SingletonBase<PlayerData>.Instance.GetUIGuideRankingState());
+        rankBtn.SetActive(PlayerData.Instance.GetUIGuideRankingState());
 		// Each guide stage reports its own level-end event and opens the matching extra reward
 		// step. The fourth stage also ends new-player status.
-		if (SingletonBase<PlayerData>.Instance.GetIsNewPlayer()){
-            if (SingletonBase<PlayerData>.Instance.GetUIGuideFirstStarGameState() && !SingletonBase<PlayerData>.Instance.GetUIGuideSecondStartGameState())
+		if (PlayerData.Instance.GetIsNewPlayer()){
+            if (PlayerData.Instance.GetUIGuideFirstStarGameState() && !PlayerData.Instance.GetUIGuideSecondStartGameState())
             {
-                GameInfoEvent.SendGameEvent(GameEventType.FirstLevelEnd, new string[]{"CheckPoint_Num",SingletonBase<GameData>.Instance.checkPointCount.ToString ()});
+                GameInfoEvent.SendGameEvent(GameEventType.FirstLevelEnd, new string[]{"CheckPoint_Num",GameData.Instance.checkPointCount.ToString ()});
                 StartCoroutine(ShowExtraRewardPanel(1));
-            }else if(SingletonBase<PlayerData>.Instance.GetUIGuideSecondStartGameState() && !SingletonBase<PlayerData>.Instance.GetUIGuideThirdStartGameState()){
-				GameInfoEvent.SendGameEvent(GameEventType.SecondLevelEnd,new string[]{"CheckPoint_Num",SingletonBase<GameData>.Instance.checkPointCount.ToString ()});
+            }else if(PlayerData.Instance.GetUIGuideSecondStartGameState() && !PlayerData.Instance.GetUIGuideThirdStartGameState()){
+				GameInfoEvent.SendGameEvent(GameEventType.SecondLevelEnd,new string[]{"CheckPoint_Num",GameData.Instance.checkPointCount.ToString ()});
                 StartCoroutine(ShowExtraRewardPanel(2));
-            }else if(SingletonBase<PlayerData>.Instance.GetUIGuideThirdStartGameState() && !SingletonBase<PlayerData>.Instance.GetUIGuideFourthStartGameState()){
-				GameInfoEvent.SendGameEvent(GameEventType.ThirdLevelEnd,new string[]{"CheckPoint_Num",SingletonBase<GameData>.Instance.checkPointCount.ToString ()});
+            }else if(PlayerData.Instance.GetUIGuideThirdStartGameState() && !PlayerData.Instance.GetUIGuideFourthStartGameState()){
+				GameInfoEvent.SendGameEvent(GameEventType.ThirdLevelEnd,new string[]{"CheckPoint_Num",GameData.Instance.checkPointCount.ToString ()});
                 StartCoroutine(ShowExtraRewardPanel(3));
-            }else if(SingletonBase<PlayerData>.Instance.GetUIGuideFourthStartGameState())
+            }else if(PlayerData.Instance.GetUIGuideFourthStartGameState())
             {
-                GameInfoEvent.SendGameEvent(GameEventType.ForthLevelEnd, new string[]{"CheckPoint_Num",SingletonBase<GameData>.Instance.checkPointCount.ToString ()});
-                SingletonBase<PlayerData>.Instance.SetIsNewPlayer(false);
+                GameInfoEvent.SendGameEvent(GameEventType.ForthLevelEnd, new string[]{"CheckPoint_Num",GameData.Instance.checkPointCount.ToString ()});
+                PlayerData.Instance.SetIsNewPlayer(false);
                 GameInfoEvent.SendGameEvent(GameEventType.GuideFinish);
                 StartCoroutine(ShowExtraRewardPanel(4));
             }
@@ -253,7 +253,7 @@ public class GameEndingScorePanel : PanelBase
         // The stack is refilled from AutoGiftCheck only once it is empty. Each time focus returns,
         // one queued offer is shown, not a fresh batch.
         if (autoPopPanelStack.Count == 0) {
-            List<Dictionary<int,PanelType>> temList = SingletonBase<AutoGiftCheck>.Instance.CheckPopGift();
+            List<Dictionary<int,PanelType>> temList = AutoGiftCheck.Instance.CheckPopGift();
             if (temList != null) {
                 for (int i = 0; i < temList.Count; i++) {
                     autoPopPanelStack.Push(temList[i]);
@@ -279,12 +279,12 @@ public class GameEndingScorePanel : PanelBase
 
                 // The B bag flag is set when the code matches the player's B-type bag pay code,
                 // before that panel opens.
-                if (code == SingletonBase<PlayerData>.Instance.GetBTypeBagPayCode()) {
-                    SingletonBase<AutoGiftCheck>.Instance.SetABCBagFlag(GiftType.BBag);
+                if (code == PlayerData.Instance.GetBTypeBagPayCode()) {
+                    AutoGiftCheck.Instance.SetABCBagFlag(GiftType.BBag);
                 }
                 UIManager.Instance.ShowPanel (tem[code]);
                 autoPopPanelStack.Pop ();
-                SingletonBase<AutoGiftCheck>.Instance.CollectInfoEventFun (code);
+                AutoGiftCheck.Instance.CollectInfoEventFun (code);
             }
 
         }
@@ -305,7 +305,7 @@ public class GameEndingScorePanel : PanelBase
     {
         base.HidePanel();
         BottomParts.Instance.HidePanel();
-        SingletonBase<PlayerData>.Instance.KeyChangeEvent -= ChangekeyCount;
+        PlayerData.Instance.KeyChangeEvent -= ChangekeyCount;
         // The count-up sequence is killed by its id so it stops updating the texts after the panel
         // is hidden.
         DOTween.Kill("ChangeData");
@@ -313,14 +313,14 @@ public class GameEndingScorePanel : PanelBase
         StopCoroutine("PlayBreakRecordPs");
         breakRecordPs.gameObject.SetActive(false);
         paiHnagBangPs.gameObject.SetActive(false);
-        MonoSingletonBase<ADInterface>.Instance.SendPointType(ADPointType.PassGiftEnd);
-        MonoSingletonBase<EquipmentMgr>.Instance.HideCurPlane();
+        ADInterface.Instance.SendPointType(ADPointType.PassGiftEnd);
+        EquipmentMgr.Instance.HideCurPlane();
         if (!isDouble)
         {
             CollectInfoEvent.SendAdEvent(CollectInfoEvent.EventType.AD_Double_Up, AdEventType.Close, new string[]{"state","Close"});
         }
         // The checkpoint count is cleared only after it has been reported in ShowPanel.
-        SingletonBase<GameData>.Instance.checkPointCount = 0;
+        GameData.Instance.checkPointCount = 0;
     }
 
     public void InitData()
@@ -329,10 +329,10 @@ public class GameEndingScorePanel : PanelBase
         scoreText.text = scoreCount.ToString();
         this.energyCount = 0;
         energyCountText.text = "+  " + energyCount;
-        this.scoreMultipleText.text = "X" + SingletonBase<PlayerData>.Instance.GetScoreMultiple();
+        this.scoreMultipleText.text = "X" + PlayerData.Instance.GetScoreMultiple();
 		// This is one key per full 60 energy, plus one. For example, 59 costs 1, 60 costs 2 and
 		// 130 costs 3. Zero energy costs nothing, so the +1 is skipped.
-		this.costKeyCount =  SingletonBase<GameData>.Instance.EnergyCount == 0 ? 0 : SingletonBase<GameData>.Instance.EnergyCount / 60 + 1;
+		this.costKeyCount =  GameData.Instance.EnergyCount == 0 ? 0 : GameData.Instance.EnergyCount / 60 + 1;
 		this.costKeyCountText.text = this.costKeyCount.ToString();
         this.costKeyCountText.transform.parent.gameObject.SetActive(true);
 		ChangeData ();
@@ -345,10 +345,10 @@ public class GameEndingScorePanel : PanelBase
 		Sequence mySequence = DOTween.Sequence ();
 		// The score counts first, after a 0.6 s lead-in, then the energy counts. The record badge
 		// plays when the score tween completes.
-		mySequence.Append (DOTween.To (() => scoreCount, x => scoreCount = x, Mathf.RoundToInt(SingletonBase<GameData>.Instance.ScoreCount), 0.8f).OnUpdate (() => {
+		mySequence.Append (DOTween.To (() => scoreCount, x => scoreCount = x, Mathf.RoundToInt(GameData.Instance.ScoreCount), 0.8f).OnUpdate (() => {
 			scoreText.text = scoreCount.ToString ();
 		}).SetDelay (0.6f).OnComplete (BreakRecordAnim));
-		mySequence.Append (DOTween.To (() => energyCount, x => energyCount = x, SingletonBase<GameData>.Instance.EnergyCount, 0.8f).OnUpdate (() => {
+		mySequence.Append (DOTween.To (() => energyCount, x => energyCount = x, GameData.Instance.EnergyCount, 0.8f).OnUpdate (() => {
 			energyCountText.text = "+  " + energyCount;
 
 		}));
@@ -356,7 +356,7 @@ public class GameEndingScorePanel : PanelBase
 		mySequence.SetId ("ChangeData");
 		// A multiplier taken during the count-up skips its own tween, so the energy then counts on
 		// to the multiplied total.
-		mySequence.OnComplete (() => DOTween.To (() => energyCount, x => energyCount = x, SingletonBase<GameData>.Instance.EnergyCount, 1.5f).OnUpdate (() => {
+		mySequence.OnComplete (() => DOTween.To (() => energyCount, x => energyCount = x, GameData.Instance.EnergyCount, 1.5f).OnUpdate (() => {
 			energyCountText.text = "+  " + energyCount;
 		}));
 		mySequence.Play ();
@@ -393,7 +393,7 @@ public class GameEndingScorePanel : PanelBase
 
     private void SetAdvertiseBtn()
     {
-        bool show = MonoSingletonBase<AdvertisementControl>.Instance.GetSwitch(AdvertisementData.SwitchType.gameEnd);
+        bool show = AdvertisementControl.Instance.GetSwitch(AdvertisementData.SwitchType.gameEnd);
         // Exactly one of the two double buttons is visible. The ad button shows when the game-end
         // ad switch is on, otherwise the key button.
         doubleRewardBtn.SetActive(!show);
@@ -402,7 +402,7 @@ public class GameEndingScorePanel : PanelBase
 
     public void AdvertiseBtnOnClick()
     {
-        MonoSingletonBase<AdvertisementControl>.Instance.ShowAdvertisement(AdvertisementData.SwitchType.gameEnd,AdvertiseFinish);
+        AdvertisementControl.Instance.ShowAdvertisement(AdvertisementData.SwitchType.gameEnd,AdvertiseFinish);
         CollectInfoEvent.SendAdEvent(CollectInfoEvent.EventType.AD_Double_Up, AdEventType.Click, new string[]{"state","Click"});
     }
     
@@ -417,22 +417,22 @@ public class GameEndingScorePanel : PanelBase
         SetAdvertiseBtn();
         AdvertiseRewardBtn.SetActive(false);
         isDouble = true;
-        int temp = SingletonBase<GameData>.Instance.EnergyCount;
+        int temp = GameData.Instance.EnergyCount;
         // The run's energy was already granted once in ShowPanel, so only the extra two thirds is
         // added. For example, 50 becomes a shown 150 and 100 more is added.
-        SingletonBase<GameData>.Instance.EnergyCount *= 3;
-        SingletonBase<PlayerData>.Instance.AddPropNum(PropType.Energy, temp *2);
+        GameData.Instance.EnergyCount *= 3;
+        PlayerData.Instance.AddPropNum(PropType.Energy, temp *2);
         // The key-cost display is hidden once a multiplier has been applied.
         this.costKeyCountText.transform.parent.gameObject.SetActive(false);
         // This is skipped during the count-up sequence so that energyCount has a single writer.
         if (!DOTween.IsTweening("ChangeData"))
         {
-            DOTween.To(() => energyCount, x => energyCount = x, SingletonBase<GameData>.Instance.EnergyCount, 1.5f).OnUpdate(() =>
+            DOTween.To(() => energyCount, x => energyCount = x, GameData.Instance.EnergyCount, 1.5f).OnUpdate(() =>
             {
                 energyCountText.text = "+  " + energyCount;
 
             });
         }
-        SingletonBase<PlayerData>.Instance.SaveData();
+        PlayerData.Instance.SaveData();
     }
 }

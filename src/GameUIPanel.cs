@@ -95,7 +95,7 @@ public class GameUIPanel : PanelBase
         treasureList.Clear();
 
         int count = 0;
-        List<MainTreasureItemData> list = SingletonBase<PlayerData>.Instance.GetMainTreasureItemDatas();
+        List<MainTreasureItemData> list = PlayerData.Instance.GetMainTreasureItemDatas();
         foreach (MainTreasureItemData item in list)
         {
             if (item.state != MainTreasureState.Recycle)
@@ -111,7 +111,7 @@ public class GameUIPanel : PanelBase
             if (i < count)
             {
                 // Item ids other than 1 and 7 leave the icon's current sprite unchanged.
-                int itemId = SingletonBase<PlayerData>.Instance.GetMainTreasureItemDatas()[i].itemId;
+                int itemId = PlayerData.Instance.GetMainTreasureItemDatas()[i].itemId;
                 if (itemId == 1)
                 {
                     treasure.GetComponent<Image>().sprite = SpriteManager.Instance.GetSpriteByName("icon_treasure");
@@ -133,7 +133,7 @@ public class GameUIPanel : PanelBase
         // The strip stays hidden until GetTreasure activates it and slides it in.
         leftTreasureTran.gameObject.SetActive(false);
 
-        if (SingletonBase<PlayerData>.Instance.GetIsNewPlayer())
+        if (PlayerData.Instance.GetIsNewPlayer())
         {
             Instance.goPauseBtn.SetActive(false);
         }
@@ -204,7 +204,7 @@ public class GameUIPanel : PanelBase
 
     public void MagnetCountDown(float magnetTime)
     {
-        float percent = magnetTime / SingletonBase<GameData>.Instance.magnetTime;
+        float percent = magnetTime / GameData.Instance.magnetTime;
         PropCountDown(percent, magnetFillAmount);
     }
 
@@ -215,7 +215,7 @@ public class GameUIPanel : PanelBase
 
     public void AircraftCountDown(float aircraftTime)
     {
-        float percent = aircraftTime / SingletonBase<GameData>.Instance.aircraftTime;
+        float percent = aircraftTime / GameData.Instance.aircraftTime;
         PropCountDown(percent, aircraftFillAmount);
     }
 
@@ -226,7 +226,7 @@ public class GameUIPanel : PanelBase
 
     public void DoubleCoinCountDown(float doubleCoinTime)
     {
-        float percent = doubleCoinTime / SingletonBase<GameData>.Instance.doubleCoinTime;
+        float percent = doubleCoinTime / GameData.Instance.doubleCoinTime;
         PropCountDown(percent, doublecoinFillAmount);
     }
 
@@ -237,7 +237,7 @@ public class GameUIPanel : PanelBase
 
     public void DoubleScoreCountDown(float doubleScoreTime)
     {
-        float percent = doubleScoreTime / SingletonBase<GameData>.Instance.doubleScoreTime;
+        float percent = doubleScoreTime / GameData.Instance.doubleScoreTime;
         PropCountDown(percent, doublescoreFillAmount);
     }
 
@@ -299,14 +299,14 @@ public class GameUIPanel : PanelBase
         base.ShowPanel();
 
         // Set before subscribing, so the first ScoreMultipleChange takes the non-animated branch.
-        preScoreMultiple = SingletonBase<PlayerData>.Instance.GetScoreMultiple();
+        preScoreMultiple = PlayerData.Instance.GetScoreMultiple();
         ScoreMultipleChange(preScoreMultiple);
 
         // Must stay paired with the removals in HidePanel, or handlers stack up across shows.
-        SingletonBase<GameData>.Instance.EnergyChangeEvent += EnergyChange;
-        SingletonBase<GameData>.Instance.ScoreChangeEvent += ScoreChange;
-        SingletonBase<GameData>.Instance.ScoreMultipleChangeEvent += ScoreMultipleChange;
-        Debug.Log("进行第 " + SingletonBase<PlayerData>.Instance.GetPlayCount() + " 次游戏");
+        GameData.Instance.EnergyChangeEvent += EnergyChange;
+        GameData.Instance.ScoreChangeEvent += ScoreChange;
+        GameData.Instance.ScoreMultipleChangeEvent += ScoreMultipleChange;
+        Debug.Log("进行第 " + PlayerData.Instance.GetPlayCount() + " 次游戏");
 
         //获取当前主界面宝箱数据   确定宝箱个数
         List<MainTreasureItem> list = MainTresaure.Instance.mainTreasureItems;
@@ -332,7 +332,7 @@ public class GameUIPanel : PanelBase
                 treasureList[i].gameObject.SetActive(true);
             }
         }
-        historyScore = SingletonBase<PlayerData>.Instance.GetScoreHistoryRecord();
+        historyScore = PlayerData.Instance.GetScoreHistoryRecord();
         // The score text shows the best score until the first ScoreChange event arrives.
         scoreText.text = historyScore.ToString();
         // Stopping by name restarts the timer; this only works because it is also started by name.
@@ -342,9 +342,9 @@ public class GameUIPanel : PanelBase
 
     public override void HidePanel()
     {
-        SingletonBase<GameData>.Instance.EnergyChangeEvent -= EnergyChange;
-        SingletonBase<GameData>.Instance.ScoreChangeEvent -= ScoreChange;
-        SingletonBase<GameData>.Instance.ScoreMultipleChangeEvent -= ScoreMultipleChange;
+        GameData.Instance.EnergyChangeEvent -= EnergyChange;
+        GameData.Instance.ScoreChangeEvent -= ScoreChange;
+        GameData.Instance.ScoreMultipleChangeEvent -= ScoreMultipleChange;
         isNewRecord = false;
         Reset();
         base.HidePanel();
@@ -385,7 +385,7 @@ public class GameUIPanel : PanelBase
             HideRecordPanel();
         }
 
-        MonoSingletonBase<EquipmentMgr>.Instance.ShowLinkEffectTips();
+        EquipmentMgr.Instance.ShowLinkEffectTips();
     }
 
     private void ScoreChange(float num)
@@ -455,7 +455,7 @@ public class GameUIPanel : PanelBase
         leftTreasureTran.gameObject.SetActive(true);
         IconItemShowManager.Instance.ShowTreasureItem(treaSurePos[posIndex], ShowTreasure, itemId);
         GetTreasureAnimEffect();
-        SingletonBase<GameData>.Instance.treasureCount++;
+        GameData.Instance.treasureCount++;
     }
 
     private void GetTreasureAnimEffect()
@@ -529,7 +529,7 @@ public class GameUIPanel : PanelBase
     public void OnClickButton(GameObject go)
     {
         // Ignored entirely, with no click sound, while GetIsFirstEnterGame is true.
-        if (SingletonBase<PlayerData>.Instance.GetIsFirstEnterGame())
+        if (PlayerData.Instance.GetIsFirstEnterGame())
         {
             return;
         }
@@ -551,7 +551,7 @@ public class GameUIPanel : PanelBase
         // 10 s remaining.
         if (Input.GetKeyDown(KeyCode.Keypad0))
         {
-            SingletonBase<PlayerData>.Instance.AddNormalTreasureCount(1);
+            PlayerData.Instance.AddNormalTreasureCount(1);
             GetTreasure();
         }
 

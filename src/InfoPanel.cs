@@ -20,13 +20,13 @@ public class InfoPanel : PanelBase
     {
         base.ShowPanel();
         // SettingStart and SettingEnd are paired with show and hide.
-        MonoSingletonBase<ADInterface>.Instance.SendPointType(ADPointType.SettingStart);
+        ADInterface.Instance.SendPointType(ADPointType.SettingStart);
     }
 
     public override void HidePanel()
     {
         base.HidePanel();
-        MonoSingletonBase<ADInterface>.Instance.SendPointType(ADPointType.SettingEnd);
+        ADInterface.Instance.SendPointType(ADPointType.SettingEnd);
     }
 
     //----------------------------------Button----------------------------

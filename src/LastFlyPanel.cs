@@ -23,7 +23,7 @@ public class LastFlyPanel : PanelBase
     {
         base.ShowPanel();
         GameController.Instance.Pause();
-        MonoSingletonBase<ADInterface>.Instance.SendPointType(ADPointType.LastFlyStart);
+        ADInterface.Instance.SendPointType(ADPointType.LastFlyStart);
 
         CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.AD_LastFly, "state", "Show");
         CollectInfoEvent.SendAdEvent(CollectInfoEvent.EventType.AD_LastFly, AdEventType.Show, "state", "Show");
@@ -33,7 +33,7 @@ public class LastFlyPanel : PanelBase
     {
         base.HidePanel();
         GameController.Instance.Resume();
-        MonoSingletonBase<ADInterface>.Instance.SendPointType(ADPointType.LastFlyEnd);
+        ADInterface.Instance.SendPointType(ADPointType.LastFlyEnd);
     }
 
     public override void Back()
@@ -53,7 +53,7 @@ public class LastFlyPanel : PanelBase
         if (go == goAdBtn)
         {
             // The panel stays open until the ad reports back through AdvertiseFinish.
-            MonoSingletonBase<AdvertisementControl>.Instance.ShowAdvertisement(AdvertisementData.SwitchType.adLastFly, AdvertiseFinish);
+            AdvertisementControl.Instance.ShowAdvertisement(AdvertisementData.SwitchType.adLastFly, AdvertiseFinish);
 
             CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.AD_LastFly, "state", "Click");
             CollectInfoEvent.SendAdEvent(CollectInfoEvent.EventType.AD_LastFly, AdEventType.Click, "state", "Click");
@@ -90,8 +90,8 @@ public class LastFlyPanel : PanelBase
             return;
         }
 
-        SingletonBase<GameData>.Instance.IsDead = false;
-        MonoSingletonBase<EquipmentMgr>.Instance.StarRun();
+        GameData.Instance.IsDead = false;
+        EquipmentMgr.Instance.StarRun();
         PlayerController.Instance.playerMoveController.StartFly(PlayerMoveController.FlyType.LastFly);
     }
 }

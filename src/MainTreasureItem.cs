@@ -16,9 +16,9 @@ public class MainTreasureItem : MonoBehaviour
         AudioManager.Instance.PlaySound(SoundName.ButtonClick);
         if (data.state == MainTreasureState.Get)
         {
-            SingletonBase<PlayerData>.Instance.AddPropNum(PropType.Energy, RewardEnergy);
+            PlayerData.Instance.AddPropNum(PropType.Energy, RewardEnergy);
             data.state = MainTreasureState.Recycle;
-            SingletonBase<PlayerData>.Instance.SaveData();
+            PlayerData.Instance.SaveData();
             // Back to the main panel a moment later, after the guide's handler has saved its
             // flags, so its next step shows.
             Invoke("ShowMainPanel", 0.1f);

@@ -29,9 +29,9 @@ public class MainTreasureProbabilityPanel : PanelBase
     {
         base.ShowPanelCallBack();
         costText.text = BuyOpenKeyCost.ToString();
-        if (!SingletonBase<PlayerData>.Instance.GetUIGuideNowOpenTreasureState())
+        if (!PlayerData.Instance.GetUIGuideNowOpenTreasureState())
         {
-            SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.QuickOpenTreasure);
+            UIGuide.Instance.Show(GuideStep.QuickOpenTreasure);
         }
     }
 
@@ -43,11 +43,11 @@ public class MainTreasureProbabilityPanel : PanelBase
         if (data.state == MainTreasureState.Open)
         {
             data.state = MainTreasureState.RemianingTimeBuy;
-            SingletonBase<PlayerData>.Instance.SaveData();
+            PlayerData.Instance.SaveData();
         }
-        if (!SingletonBase<PlayerData>.Instance.GetUIGuideNowOpenTreasureState())
+        if (!PlayerData.Instance.GetUIGuideNowOpenTreasureState())
         {
-            SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.NowOpenTreasure);
+            UIGuide.Instance.Show(GuideStep.NowOpenTreasure);
         }
     }
 
@@ -60,15 +60,15 @@ public class MainTreasureProbabilityPanel : PanelBase
         {
             return;
         }
-        if (SingletonBase<PlayerData>.Instance.GetPropNum(PropType.Key) < BuyOpenKeyCost)
+        if (PlayerData.Instance.GetPropNum(PropType.Key) < BuyOpenKeyCost)
         {
             PropNotEnoughPanel.Instance.InitData(PropType.Key);
             UIManager.Instance.ShowPanel(PanelType.PropNotEnoughPanel);
             return;
         }
-        SingletonBase<PlayerData>.Instance.ReducePropNum(PropType.Key, BuyOpenKeyCost);
+        PlayerData.Instance.ReducePropNum(PropType.Key, BuyOpenKeyCost);
         data.state = MainTreasureState.Get;
-        SingletonBase<PlayerData>.Instance.SaveData();
+        PlayerData.Instance.SaveData();
         UIManager.Instance.HidePanel(PanelType.MainTreasureProbabilityPanel);
         Invoke("ShowMainPanel", 0.1f);
     }

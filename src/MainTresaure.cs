@@ -12,7 +12,7 @@ public class MainTresaure : SingletonMonoBehaviour<MainTresaure>
     protected override void Awake()
     {
         base.Awake();
-        List<MainTreasureItemData> datas = SingletonBase<PlayerData>.Instance.GetMainTreasureItemDatas();
+        List<MainTreasureItemData> datas = PlayerData.Instance.GetMainTreasureItemDatas();
         for (int i = 0; i < datas.Count; i++)
         {
             GameObject go = new GameObject("MainTreasureItem" + i);

@@ -116,7 +116,7 @@ public class MaininterfacePanel : PanelBase
             // The arrows stay hidden until the ranking guide step is done, whatever the index is.
             // SetLeftRightBtn has already run above, so the button positions are up to date either
             // way.
-            bool isOpenStage = SingletonBase<PlayerData>.Instance.GetUIGuideRankingState();
+            bool isOpenStage = PlayerData.Instance.GetUIGuideRankingState();
             if (isOpenStage == false)
             {
                 goLeftBtn.SetActive(isOpenStage);
@@ -176,7 +176,7 @@ public class MaininterfacePanel : PanelBase
 
     private void SetMonthCardGiftBtn()
     {
-        if (!SingletonBase<PlayerData>.Instance.GetMonthCardGiftBtnState())
+        if (!PlayerData.Instance.GetMonthCardGiftBtnState())
         {
             MonthCardGiftBtn.SetActive(false);
             return;
@@ -199,19 +199,19 @@ public class MaininterfacePanel : PanelBase
         {
             return;
         }
-        if (SingletonBase<PlayerData>.Instance.GetMonthCardGiftState())
+        if (PlayerData.Instance.GetMonthCardGiftState())
         {
-            if (DateTime.Now.Month!= SingletonBase<PlayerData>.Instance.GetBuyMonthCardDate())
+            if (DateTime.Now.Month!= PlayerData.Instance.GetBuyMonthCardDate())
             {
-                if (SingletonBase<PlayerData>.Instance.GetMonthCardGiftAutoRenewState())
+                if (PlayerData.Instance.GetMonthCardGiftAutoRenewState())
                 {
-                    SingletonBase<PlayerData>.Instance.SetMonthCardGiftRewardsState(false);
+                    PlayerData.Instance.SetMonthCardGiftRewardsState(false);
                     MonthCardGiftBtn.transform.Find("BeforeGetBtn").gameObject.SetActive(false);
                     MonthCardGiftBtn.transform.Find("AfterGetBtn").gameObject.SetActive(true);
                 }
                 else
                 {
-                    SingletonBase<PlayerData>.Instance.SetMonthCardGiftState(false);
+                    PlayerData.Instance.SetMonthCardGiftState(false);
                     MonthCardGiftBtn.transform.Find("BeforeGetBtn").gameObject.SetActive(true);
                     MonthCardGiftBtn.transform.Find("AfterGetBtn").gameObject.SetActive(false);
                 }
@@ -231,7 +231,7 @@ public class MaininterfacePanel : PanelBase
 
     private void SetChangXiangGiftBtn()
     {
-        if( SingletonBase<PlayerData>.Instance.GetIsShowedChangXiangGift()&&!SingletonBase<PlayerData>.Instance.GetChangXiangGiftState())
+        if( PlayerData.Instance.GetIsShowedChangXiangGift()&&!PlayerData.Instance.GetChangXiangGiftState())
         {
             isShowChangXiangGiftBtn = true;
         }
@@ -268,15 +268,15 @@ public class MaininterfacePanel : PanelBase
 
     private void InitData()
     {
-        buildingCount = SingletonBase<BuildingData>.Instance.GetDataRow();
+        buildingCount = BuildingData.Instance.GetDataRow();
         // buildingCount must be set before SelectSceneIndex, because the setter clamps the index
         // against it.
-        SelectSceneIndex = SingletonBase<PlayerData>.Instance.GetSelectScene();
-        scoreText.text = "最高分 " + SingletonBase<PlayerData>.Instance.GetScoreHistoryRecord();
-        scoreMultipleText.text = "X" + SingletonBase<PlayerData>.Instance.GetScoreMultiple();
+        SelectSceneIndex = PlayerData.Instance.GetSelectScene();
+        scoreText.text = "最高分 " + PlayerData.Instance.GetScoreHistoryRecord();
+        scoreMultipleText.text = "X" + PlayerData.Instance.GetScoreMultiple();
         // This subscribes on every InitPanel call, and nothing in this file unsubscribes. Calling
         // InitPanel again adds another handler.
-        SingletonBase<PlayerData>.Instance.ScoreChangeEvent += ScoreChange;
+        PlayerData.Instance.ScoreChangeEvent += ScoreChange;
     }
 
     private void ScoreChange(int score)
@@ -286,7 +286,7 @@ public class MaininterfacePanel : PanelBase
 
     public void ScoreMultipleChangeAnim()
     {
-        if (!SingletonBase<PlayerData>.Instance.GetIsNewPlayer())
+        if (!PlayerData.Instance.GetIsNewPlayer())
         {
             // The coroutine is started by name so that HidePanel can stop it with StopCoroutine
             // using the same string.
@@ -297,7 +297,7 @@ public class MaininterfacePanel : PanelBase
     private IEnumerator IEScoreMultipleChange()
     {
         isScoreMultipleChanging = true;
-        scoreChangeText.text = "X" + SingletonBase<PlayerData>.Instance.GetScoreMultiple();
+        scoreChangeText.text = "X" + PlayerData.Instance.GetScoreMultiple();
         yield return new WaitForSeconds(0.8f);
         scoreChangeText.gameObject.SetActive(true);
         AudioManager.Instance.PlaySound(SoundName.ScoreMultiAdd);
@@ -307,7 +307,7 @@ public class MaininterfacePanel : PanelBase
         scoreChangeParticle.gameObject.SetActive(true);
         scoreChangeParticle.Play();
         yield return new WaitForSeconds(1.1f);
-        scoreMultipleText.text = "X" + SingletonBase<PlayerData>.Instance.GetScoreMultiple();
+        scoreMultipleText.text = "X" + PlayerData.Instance.GetScoreMultiple();
         scoreMultipleText.transform.DOScale(Vector3.one * 1.6f, 0.3f);
         yield return new WaitForSeconds(0.5f);
         scoreChangeParticle.gameObject.SetActive(false);
@@ -352,47 +352,47 @@ public class MaininterfacePanel : PanelBase
     public override void ShowPanel ()
     {
         // 新手引导条件触发
-        if (!SingletonBase<PlayerData>.Instance.GetUIGuideFirstStarGameState() ||
-                !SingletonBase<PlayerData>.Instance.GetUIGuideSecondStartGameState() || !SingletonBase<PlayerData>.Instance.GetUIGuideThirdStartGameState() || !SingletonBase<PlayerData>.Instance.GetUIGuideFourthStartGameState() ||
-                !SingletonBase<PlayerData>.Instance.GetGuideEquipmentState() && EquipmentPanel.Instance.IsShowEquipTips())
+        if (!PlayerData.Instance.GetUIGuideFirstStarGameState() ||
+                !PlayerData.Instance.GetUIGuideSecondStartGameState() || !PlayerData.Instance.GetUIGuideThirdStartGameState() || !PlayerData.Instance.GetUIGuideFourthStartGameState() ||
+                !PlayerData.Instance.GetGuideEquipmentState() && EquipmentPanel.Instance.IsShowEquipTips())
         {
-            if (!SingletonBase<PlayerData>.Instance.GetUIGuideFirstStarGameState())
+            if (!PlayerData.Instance.GetUIGuideFirstStarGameState())
             {
-                SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.FirstEnterStartGame);
+                UIGuide.Instance.Show(GuideStep.FirstEnterStartGame);
             }
-            else if (SingletonBase<PlayerData>.Instance.GetUIGuideFirstStarGameState() && !SingletonBase<PlayerData>.Instance.GetUIGuideSecondStartGameState())
+            else if (PlayerData.Instance.GetUIGuideFirstStarGameState() && !PlayerData.Instance.GetUIGuideSecondStartGameState())
             {
-                SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.SecondStartGame);
+                UIGuide.Instance.Show(GuideStep.SecondStartGame);
             }
-            else if (SingletonBase<PlayerData>.Instance.GetUIGuideEnterTreasureState() &&
-                     (!SingletonBase<PlayerData>.Instance.GetUIGuideOpenTreasureState() || !SingletonBase<PlayerData>.Instance.GetUIGuideNowOpenTreasureState()))
+            else if (PlayerData.Instance.GetUIGuideEnterTreasureState() &&
+                     (!PlayerData.Instance.GetUIGuideOpenTreasureState() || !PlayerData.Instance.GetUIGuideNowOpenTreasureState()))
             {
-                SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.OpenTreasure);
+                UIGuide.Instance.Show(GuideStep.OpenTreasure);
             }
-            else if (SingletonBase<PlayerData>.Instance.GetUIGuideNowOpenTreasureState() && !SingletonBase<PlayerData>.Instance.GetUIGuideCharacterUpgradeState())
+            else if (PlayerData.Instance.GetUIGuideNowOpenTreasureState() && !PlayerData.Instance.GetUIGuideCharacterUpgradeState())
             {
                 HideButton();
-                SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.EnterCharacterUpgrade);
+                UIGuide.Instance.Show(GuideStep.EnterCharacterUpgrade);
             }
-            else if (SingletonBase<PlayerData>.Instance.GetUIGuideSecondStartGameState() && !SingletonBase<PlayerData>.Instance.GetUIGuideThirdStartGameState())
+            else if (PlayerData.Instance.GetUIGuideSecondStartGameState() && !PlayerData.Instance.GetUIGuideThirdStartGameState())
             {
-                SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.ThirdStartGame);
+                UIGuide.Instance.Show(GuideStep.ThirdStartGame);
             }
-            else if (SingletonBase<PlayerData>.Instance.GetUIGuideSecondEnterTreasureState() && !SingletonBase<PlayerData>.Instance.GetUIGuideSecondOpenTreasureState())
+            else if (PlayerData.Instance.GetUIGuideSecondEnterTreasureState() && !PlayerData.Instance.GetUIGuideSecondOpenTreasureState())
             {
-                SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.SecondOpenTreasure);
+                UIGuide.Instance.Show(GuideStep.SecondOpenTreasure);
             }
-            else if (!SingletonBase<PlayerData>.Instance.GetUIGuideSecondBuildUpgradeState() && SingletonBase<PlayerData>.Instance.GetUIGuideSecondOpenTreasureState())
+            else if (!PlayerData.Instance.GetUIGuideSecondBuildUpgradeState() && PlayerData.Instance.GetUIGuideSecondOpenTreasureState())
             {
-                SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.SecondEnterBuildUpgrade);
+                UIGuide.Instance.Show(GuideStep.SecondEnterBuildUpgrade);
             }
-            else if (SingletonBase<PlayerData>.Instance.GetUIGuideThirdStartGameState() && !SingletonBase<PlayerData>.Instance.GetUIGuideFourthStartGameState())
+            else if (PlayerData.Instance.GetUIGuideThirdStartGameState() && !PlayerData.Instance.GetUIGuideFourthStartGameState())
             {
-                SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.FourthStartGame);
+                UIGuide.Instance.Show(GuideStep.FourthStartGame);
             }
-            else if (!SingletonBase<PlayerData>.Instance.GetGuideEquipmentState() && EquipmentPanel.Instance.IsShowEquipTips())
+            else if (!PlayerData.Instance.GetGuideEquipmentState() && EquipmentPanel.Instance.IsShowEquipTips())
             {
-                SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.ClickEquipmentBtn);
+                UIGuide.Instance.Show(GuideStep.ClickEquipmentBtn);
             }
         }
         else
@@ -419,18 +419,18 @@ public class MaininterfacePanel : PanelBase
             PropertyDisplayPanel.Instance.ShowPanel();
             base.ShowPanel();
             RefreshLeftRightBtnShow();
-            MonoSingletonBase<EquipmentMgr>.Instance.ShowCurPlane();
-            MonoSingletonBase<EquipmentMgr>.Instance.SetShowType(EquipPlaneModel.ShowType.MainInterface);
+            EquipmentMgr.Instance.ShowCurPlane();
+            EquipmentMgr.Instance.SetShowType(EquipPlaneModel.ShowType.MainInterface);
         }
         CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.UI_Main, "Level",
-            SingletonBase<PlayerData>.Instance.GetScoreMultiple().ToString());
+            PlayerData.Instance.GetScoreMultiple().ToString());
         GameInfoEvent.SendGameEvent(GameEventType.BackToMainUI);
         MainBgController.Instance.ShowInMainPanel();
         PlayerCamera.Instance.SetCameraType(PlayerCamera.CameraType.SceneShow);
-        MonoSingletonBase<ADInterface>.Instance.SendPointType(ADPointType.MainStart);
+        ADInterface.Instance.SendPointType(ADPointType.MainStart);
         // New players get no ad, red packet or sandbox buttons. The ad and red packet setup runs
         // only for players who are no longer new.
-        if (SingletonBase<PlayerData>.Instance.GetIsNewPlayer())
+        if (PlayerData.Instance.GetIsNewPlayer())
         {
             AdvertiseBtn.SetActive(false);
             TransparentAdvertiseBtn.SetActive(false);
@@ -443,8 +443,8 @@ public class MaininterfacePanel : PanelBase
             SetRedPacketBtn();
             RefreshLeftRightBtnShow();
         }
-        goSignWeekBtn.SetActive(!SingletonBase<PlayerData>.Instance.IsSignWeekUnuse());
-        goRankBtn.SetActive(SingletonBase<PlayerData>.Instance.GetUIGuideRankingState());
+        goSignWeekBtn.SetActive(!PlayerData.Instance.IsSignWeekUnuse());
+        goRankBtn.SetActive(PlayerData.Instance.GetUIGuideRankingState());
         // StartCoroutine fails on an inactive object, so the idle-ad timer only starts while the
         // panel is active.
         if (gameObject.activeSelf)
@@ -464,7 +464,7 @@ public class MaininterfacePanel : PanelBase
         // month-card reward.
         if(autoPopPanelStack.Count ==0)
         {
-            if (SingletonBase<PlayerData>.Instance.GetMonthCardGiftState()&&!SingletonBase<PlayerData>.Instance.GetMonthCardGiftRewardsState())
+            if (PlayerData.Instance.GetMonthCardGiftState()&&!PlayerData.Instance.GetMonthCardGiftRewardsState())
             {
                 // The negative keys are not pay codes. They only need to differ from real item ids
                 // so that the ABag and CBag checks in CheckAutoPopPanel do not match them.
@@ -475,7 +475,7 @@ public class MaininterfacePanel : PanelBase
                 autoPopPanelStack.Push(monthGiftPopDic);
             }
 
-            List<Dictionary<int, PanelType>> giftList = SingletonBase<AutoGiftCheck>.Instance.CheckPopGift();
+            List<Dictionary<int, PanelType>> giftList = AutoGiftCheck.Instance.CheckPopGift();
             if (giftList != null)
             {
                 for (int i = 0; i < giftList.Count; i++)
@@ -484,7 +484,7 @@ public class MaininterfacePanel : PanelBase
                 }
             }
 
-            if (!SingletonBase<PlayerData>.Instance.GetCurrentDaySignState()&&SingletonBase<PlayerData>.Instance.GetUIGuideRankingState()&&!SingletonBase<PlayerData>.Instance.GetIsNewPlayer())
+            if (!PlayerData.Instance.GetCurrentDaySignState()&&PlayerData.Instance.GetUIGuideRankingState()&&!PlayerData.Instance.GetIsNewPlayer())
             {
 
                 Dictionary<int, PanelType> signPopDic = new Dictionary<int, PanelType>()
@@ -493,7 +493,7 @@ public class MaininterfacePanel : PanelBase
                 };
                 autoPopPanelStack.Push(signPopDic);
             }
-		    if (!hasShowSignWeekPanel&&!SingletonBase<PlayerData>.Instance.IsSignWeekStop()&&!SingletonBase<PlayerData>.Instance.GetWeekCurrentDaySignState()&&SingletonBase<PlayerData>.Instance.GetUIGuideRankingState()&&!SingletonBase<PlayerData>.Instance.GetIsNewPlayer())
+		    if (!hasShowSignWeekPanel&&!PlayerData.Instance.IsSignWeekStop()&&!PlayerData.Instance.GetWeekCurrentDaySignState()&&PlayerData.Instance.GetUIGuideRankingState()&&!PlayerData.Instance.GetIsNewPlayer())
 		    {
 				// The flag is set when the panel is queued, not when it is shown. The weekly
 				// sign-in panel pops at most once for each lifetime of this panel instance.
@@ -538,20 +538,20 @@ public class MaininterfacePanel : PanelBase
                 {
                     ShopSecondSurePanel.Instance.InitData(itemId);
                 }
-                if (itemId == SingletonBase<PlayerData>.Instance.GetATypeBagPayCode())
+                if (itemId == PlayerData.Instance.GetATypeBagPayCode())
                 {
-                    SingletonBase<AutoGiftCheck>.Instance.SetABCBagFlag(GiftType.ABag);
+                    AutoGiftCheck.Instance.SetABCBagFlag(GiftType.ABag);
                 }
-                else if (itemId == SingletonBase<PlayerData>.Instance.GetCTypeBagPayCode())
+                else if (itemId == PlayerData.Instance.GetCTypeBagPayCode())
                 {
-                    SingletonBase<AutoGiftCheck>.Instance.SetABCBagFlag(GiftType.CBag);
+                    AutoGiftCheck.Instance.SetABCBagFlag(GiftType.CBag);
                 }
                 UIManager.Instance.ShowPanel(popPair[itemId]);
                 // Pop runs inside the foreach over the peeked dictionary. A dictionary with more
                 // than one key would pop more stack entries than it shows panels. Every dictionary
                 // pushed in this file has exactly one entry.
                 autoPopPanelStack.Pop();            
-                SingletonBase<AutoGiftCheck>.Instance.CollectInfoEventFun(itemId);    
+                AutoGiftCheck.Instance.CollectInfoEventFun(itemId);    
             }
         }
     }
@@ -570,8 +570,8 @@ public class MaininterfacePanel : PanelBase
         
         PropertyDisplayPanel.Instance.ShowPanel();
         base.ShowPanelCallBack();
-        MonoSingletonBase<EquipmentMgr>.Instance.ShowCurPlane();
-        MonoSingletonBase<EquipmentMgr>.Instance.SetShowType(EquipPlaneModel.ShowType.MainInterface);
+        EquipmentMgr.Instance.ShowCurPlane();
+        EquipmentMgr.Instance.SetShowType(EquipPlaneModel.ShowType.MainInterface);
         if (CharacterShowManager.Instance.isCurRoleJumpIn)
         {
             CharacterShowManager.Instance.ShowCurRoleJumpOut();
@@ -582,9 +582,9 @@ public class MaininterfacePanel : PanelBase
     public override void HidePanel()
     {
         PropertyDisplayPanel.Instance.HidePanel();
-        MonoSingletonBase<ADInterface>.Instance.SendPointType(ADPointType.MainEnd);
+        ADInterface.Instance.SendPointType(ADPointType.MainEnd);
         CharacterShowManager.Instance.CurRoleIdle();
-        MonoSingletonBase<EquipmentMgr>.Instance.HideCurPlane();
+        EquipmentMgr.Instance.HideCurPlane();
         base.HidePanel();       
         goCharacterDetailBtn.SetActive(false);
         BottomParts.Instance.HidePanel();
@@ -598,21 +598,21 @@ public class MaininterfacePanel : PanelBase
             DOTween.Kill(scoreMultipleText.transform);
             scoreChangeParticle.gameObject.SetActive(false);
             scoreChangeText.gameObject.SetActive(false);
-            scoreMultipleText.text = "X" + SingletonBase<PlayerData>.Instance.GetScoreMultiple();
+            scoreMultipleText.text = "X" + PlayerData.Instance.GetScoreMultiple();
             scoreMultipleText.transform.localScale = Vector3.one;
             isScoreMultipleChanging = false;
         }
-        if (SingletonMonoBehaviour<UIGuide>.Instance.curGuideStep == GuideStep.EnterCharacterUpgrade)
+        if (UIGuide.Instance.curGuideStep == GuideStep.EnterCharacterUpgrade)
         {
-            SingletonMonoBehaviour<UIGuide>.Instance.Hide(GuideStep.EnterCharacterUpgrade);
+            UIGuide.Instance.Hide(GuideStep.EnterCharacterUpgrade);
         }
-        if (SingletonMonoBehaviour<UIGuide>.Instance.curGuideStep == GuideStep.Ranking)
+        if (UIGuide.Instance.curGuideStep == GuideStep.Ranking)
         {
-            SingletonMonoBehaviour<UIGuide>.Instance.Hide(GuideStep.Ranking);
+            UIGuide.Instance.Hide(GuideStep.Ranking);
         }
-        if (SingletonMonoBehaviour<UIGuide>.Instance.curGuideStep == GuideStep.HomeStartHand)
+        if (UIGuide.Instance.curGuideStep == GuideStep.HomeStartHand)
         {
-            SingletonMonoBehaviour<UIGuide>.Instance.Hide(GuideStep.HomeStartHand);
+            UIGuide.Instance.Hide(GuideStep.HomeStartHand);
         }
         goRedPacketBtn.SetActive(false);
         // The red packet's float coroutine is stopped together with hiding the button, so it does
@@ -629,7 +629,7 @@ public class MaininterfacePanel : PanelBase
         BottomParts.Instance.HidePanel();
         ShowUnlockBuildPanel();
         goCharacterDetailBtn.SetActive(false);
-        MonoSingletonBase<ADInterface>.Instance.SendPointType(ADPointType.MainHideTopAndBottom);
+        ADInterface.Instance.SendPointType(ADPointType.MainHideTopAndBottom);
     }
 
     public void ShowTopAndBottom()
@@ -638,7 +638,7 @@ public class MaininterfacePanel : PanelBase
         headContainerEffct.DotweenEffectPlay();
         BottomParts.Instance.ShowPanel();
         HideUnlockBuildPanel();
-        MonoSingletonBase<ADInterface>.Instance.SendPointType(ADPointType.MainShowTopAndBottom);
+        ADInterface.Instance.SendPointType(ADPointType.MainShowTopAndBottom);
     }
     #endregion
 
@@ -653,7 +653,7 @@ public class MaininterfacePanel : PanelBase
         // The unlock state is indexed from 0, so the 1-based stage index is shifted down by one. A
         // state of 0 means the stage is still locked. In that case the arrows drop to y 290 and
         // the start button is hidden.
-        var isSecondUnlock = SingletonBase<PlayerData>.Instance.GetBuildUnitUnlockState(buildingIndex - 1) == 0;
+        var isSecondUnlock = PlayerData.Instance.GetBuildUnitUnlockState(buildingIndex - 1) == 0;
 
         UIDotweenEffect uiDotween;
         if (isSecondUnlock)
@@ -682,7 +682,7 @@ public class MaininterfacePanel : PanelBase
         }
 
         // Start is offered only on an unlocked stage and only for a player who is no longer new.
-        startGameBtnGO.SetActive(!isSecondUnlock && !SingletonBase<PlayerData>.Instance.GetIsNewPlayer());
+        startGameBtnGO.SetActive(!isSecondUnlock && !PlayerData.Instance.GetIsNewPlayer());
         if (startGameBtnGO.activeInHierarchy)
         {
             var uiDotweenBtn = startGameBtnGO.GetComponentInChildren<UIDotweenEffect>();
@@ -700,15 +700,15 @@ public class MaininterfacePanel : PanelBase
     /// </summary>
     public void ShowUnlockBuildPanel()
     {
-        unlockbuildingCostType = SingletonBase<PropTypeData>.Instance.GetPropType(SingletonBase<BuildingData>.Instance.GetUnlockBuildingGroupCostTypeId(BuildingDetailPanel.Instance.curSelectBuildingIndex));
-        unlockBuildingCostCount = SingletonBase<BuildingData>.Instance.GetUnlockBuildingGroupCostCount(BuildingDetailPanel.Instance.curSelectBuildingIndex);
+        unlockbuildingCostType = PropTypeData.Instance.GetPropType(BuildingData.Instance.GetUnlockBuildingGroupCostTypeId(BuildingDetailPanel.Instance.curSelectBuildingIndex));
+        unlockBuildingCostCount = BuildingData.Instance.GetUnlockBuildingGroupCostCount(BuildingDetailPanel.Instance.curSelectBuildingIndex);
         unlockBuildingCostText.text = unlockBuildingCostCount.ToString();
-        unlockBuildingName.text = SingletonBase<BuildingData>.Instance.GetUnlockBuildingGroupName(BuildingDetailPanel.Instance.curSelectBuildingIndex);
+        unlockBuildingName.text = BuildingData.Instance.GetUnlockBuildingGroupName(BuildingDetailPanel.Instance.curSelectBuildingIndex);
         unlockBuildingName.text = unlockBuildingName.text.Replace("\\n", "\n");
         unlockBuildingTitle.text =
-            SingletonBase<BuildingData>.Instance.GetUnlockBuildingGroupTitle(
+            BuildingData.Instance.GetUnlockBuildingGroupTitle(
                 BuildingDetailPanel.Instance.curSelectBuildingIndex);
-        unlockIcon.sprite = SpriteManager.Instance.GetSpriteByName(SingletonBase<BuildingData>.Instance.GetUnlockIcon(
+        unlockIcon.sprite = SpriteManager.Instance.GetSpriteByName(BuildingData.Instance.GetUnlockIcon(
             BuildingDetailPanel.Instance.curSelectBuildingIndex));
         unlockIcon.SetNativeSize();
 
@@ -724,20 +724,20 @@ public class MaininterfacePanel : PanelBase
             uiDotweens[i].Reset();
             uiDotweens[i].DotweenEffectPlay();
         }
-        if (SingletonMonoBehaviour<UIGuide>.Instance.curGuideStep == GuideStep.EnterCharacterUpgrade)
+        if (UIGuide.Instance.curGuideStep == GuideStep.EnterCharacterUpgrade)
 	    {
-		    SingletonMonoBehaviour<UIGuide>.Instance.Hide(GuideStep.EnterCharacterUpgrade);
+		    UIGuide.Instance.Hide(GuideStep.EnterCharacterUpgrade);
 	    }
-	    if (SingletonMonoBehaviour<UIGuide>.Instance.curGuideStep == GuideStep.Ranking)
+	    if (UIGuide.Instance.curGuideStep == GuideStep.Ranking)
 	    {
-		    SingletonMonoBehaviour<UIGuide>.Instance.Hide(GuideStep.Ranking);
+		    UIGuide.Instance.Hide(GuideStep.Ranking);
 	    }
 
-	    MonoSingletonBase<ADInterface>.Instance.SendPointType(ADPointType.UnlockBuildStart);
+	    ADInterface.Instance.SendPointType(ADPointType.UnlockBuildStart);
 
         // The video unlock path is offered only on building index 2, and only while the
         // adUnlockBase switch is on.
-        if (BuildingDetailPanel.Instance.curSelectBuildingIndex == 2 && MonoSingletonBase<AdvertisementControl>.Instance.GetSwitch(AdvertisementData.SwitchType.adUnlockBase))
+        if (BuildingDetailPanel.Instance.curSelectBuildingIndex == 2 && AdvertisementControl.Instance.GetSwitch(AdvertisementData.SwitchType.adUnlockBase))
         {
             goVideoUnlockBtn.SetActive(true);
             VideoAdInit();
@@ -754,7 +754,7 @@ public class MaininterfacePanel : PanelBase
         // Fills the item slots in order, plane first and then wing, and skips an id of 0. Any
         // slots left over are hidden. The container must hold at least two items.
         int index = 0;
-        int planeId = SingletonBase<EquipPlaneData>.Instance.GetIdByBuildingIndex(BuildingDetailPanel.Instance.curSelectBuildingIndex);
+        int planeId = EquipPlaneData.Instance.GetIdByBuildingIndex(BuildingDetailPanel.Instance.curSelectBuildingIndex);
         if (planeId != 0)
         {
             newEquipItemList[index].gameObject.SetActive(true);
@@ -762,7 +762,7 @@ public class MaininterfacePanel : PanelBase
             index++;
         }
 
-        int wingId = SingletonBase<EquipWingData>.Instance.GetIdByBuildingIndex(BuildingDetailPanel.Instance.curSelectBuildingIndex);
+        int wingId = EquipWingData.Instance.GetIdByBuildingIndex(BuildingDetailPanel.Instance.curSelectBuildingIndex);
         if (wingId != 0)
         {
             newEquipItemList[index].gameObject.SetActive(true);
@@ -799,17 +799,17 @@ public class MaininterfacePanel : PanelBase
                 uiDotweens[i].DotweenEffectRewind();
             }
         }
-        if (!SingletonBase<PlayerData>.Instance.GetUIGuideCharacterUpgradeState() &&
-            SingletonBase<PlayerData>.Instance.GetUIGuideNowOpenTreasureState())
+        if (!PlayerData.Instance.GetUIGuideCharacterUpgradeState() &&
+            PlayerData.Instance.GetUIGuideNowOpenTreasureState())
         {
-            SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.EnterCharacterUpgrade);
+            UIGuide.Instance.Show(GuideStep.EnterCharacterUpgrade);
         }
-        if (!SingletonBase<PlayerData>.Instance.GetUIGuideRankingState() &&
-                SingletonBase<PlayerData>.Instance.GetUIGuideCharacterUpgradeState())
+        if (!PlayerData.Instance.GetUIGuideRankingState() &&
+                PlayerData.Instance.GetUIGuideCharacterUpgradeState())
         {
-            SingletonMonoBehaviour<UIGuide>.Instance.Show(GuideStep.Ranking);
+            UIGuide.Instance.Show(GuideStep.Ranking);
         }
-        MonoSingletonBase<ADInterface>.Instance.SendPointType(ADPointType.UnlockBuildEnd);
+        ADInterface.Instance.SendPointType(ADPointType.UnlockBuildEnd);
     }
 
     private void HidePanelCallBack()
@@ -825,18 +825,18 @@ public class MaininterfacePanel : PanelBase
     public bool CheckPropUpgradeById(int upgradeId)
     {
         // 当前角色ID
-        int curCharacterId = SingletonBase<PlayerData>.Instance.GetSelectedModel();
+        int curCharacterId = PlayerData.Instance.GetSelectedModel();
 
         // 获取当前等级
-        int level = SingletonBase<PlayerData>.Instance.GetCharacterPopLevel(curCharacterId, upgradeId - 1);
+        int level = PlayerData.Instance.GetCharacterPopLevel(curCharacterId, upgradeId - 1);
         // 获取当前最大等级
-        int maxLevel = SingletonBase<ModelData>.Instance.GetPropMaxLevel(curCharacterId, upgradeId - 1);
+        int maxLevel = ModelData.Instance.GetPropMaxLevel(curCharacterId, upgradeId - 1);
 
         // A property already at max level can never be upgraded, whatever the player holds.
         if (level >= maxLevel) return false;
         // 依次查询升级所需本类型道具是否足够
-        int propCount = SingletonBase<PlayerData>.Instance.GetPropNum(SingletonBase<PropTypeData>.Instance.GetPropType(SingletonBase<PropUpgradeData>.Instance.GetPropTypeId(upgradeId)));
-        int costCount = SingletonBase<PropUpgradeData>.Instance.GetPropUpgradeCost(upgradeId, level);
+        int propCount = PlayerData.Instance.GetPropNum(PropTypeData.Instance.GetPropType(PropUpgradeData.Instance.GetPropTypeId(upgradeId)));
+        int costCount = PropUpgradeData.Instance.GetPropUpgradeCost(upgradeId, level);
         if (propCount >= costCount)
         {
             return true;
@@ -848,11 +848,11 @@ public class MaininterfacePanel : PanelBase
 
     private bool CheckTaskTip()
     {
-        if (!SingletonBase<PlayerData>.Instance.GetAllTaskFinishState())
+        if (!PlayerData.Instance.GetAllTaskFinishState())
         {
             return true;
         }
-        if (!SingletonBase<PlayerData>.Instance.GetIsGetedSupperReward())
+        if (!PlayerData.Instance.GetIsGetedSupperReward())
         {
             return true;
         }
@@ -911,7 +911,7 @@ public class MaininterfacePanel : PanelBase
         AudioManager.Instance.PlaySound(SoundName.ButtonClick);
         UIManager.Instance.ShowPanel(PanelType.LimitTimeGiftPanel);
         CollectInfoEvent.SendGiftEvent(CollectInfoEvent.EventType.Gift_LimitedTimeGift, GiftEventType.Activate,
-            "Level", SingletonBase<PlayerData>.Instance.GetScoreMultiple().ToString());
+            "Level", PlayerData.Instance.GetScoreMultiple().ToString());
     }
 
     /// <summary>
@@ -931,16 +931,16 @@ public class MaininterfacePanel : PanelBase
         AudioManager.Instance.PlaySound(SoundName.ButtonClick);
         // When the player has too few of the cost item, the shortage flow always uses keys,
         // whatever the stage's actual cost type is.
-        if (SingletonBase<PlayerData>.Instance.GetPropNum(unlockbuildingCostType) < unlockBuildingCostCount)
+        if (PlayerData.Instance.GetPropNum(unlockbuildingCostType) < unlockBuildingCostCount)
         {
-	        if (MonoSingletonBase<AdvertisementControl>.Instance.GetSwitch(AdvertisementData.SwitchType.getKey))
+	        if (AdvertisementControl.Instance.GetSwitch(AdvertisementData.SwitchType.getKey))
 	        {
 		        PropNotEnoughPanel.Instance.InitData(PropType.Key);
 		        UIManager.Instance.ShowPanel(PanelType.PropNotEnoughPanel);
 	        }
 	        else
 	        {
-		        SingletonBase<PropNotEnoughGift>.Instance.ShowGift(PayType.ThreeHundredTwentyFiveKey);
+		        PropNotEnoughGift.Instance.ShowGift(PayType.ThreeHundredTwentyFiveKey);
 	        }
         }
         else
@@ -963,8 +963,8 @@ public class MaininterfacePanel : PanelBase
         UIManager.Instance.ShowPanel(PanelType.UnlockBuildingPanel);
         // The cost is taken after the unlock and panel change, using the type and count cached by
         // ShowUnlockBuildPanel. Both must reflect the current stage before this runs.
-        SingletonBase<PlayerData>.Instance.ReducePropNum(unlockbuildingCostType, unlockBuildingCostCount);
-        SingletonBase<PlayerData>.Instance.SaveData();
+        PlayerData.Instance.ReducePropNum(unlockbuildingCostType, unlockBuildingCostCount);
+        PlayerData.Instance.SaveData();
     }
 
     /// <summary>
@@ -993,7 +993,7 @@ public class MaininterfacePanel : PanelBase
         AudioManager.Instance.PlaySound(SoundName.ButtonClick);
         UIManager.Instance.ShowPanel(PanelType.ChangXiangGiftPanel);
         CollectInfoEvent.SendGiftEvent(CollectInfoEvent.EventType.Gift_ChangXiangGift, GiftEventType.Activate,
-            "Level", SingletonBase<PlayerData>.Instance.GetScoreMultiple().ToString());
+            "Level", PlayerData.Instance.GetScoreMultiple().ToString());
     }
 
     /// <summary>
@@ -1036,12 +1036,12 @@ public class MaininterfacePanel : PanelBase
     /// </summary>
     public void StartGameOnClick()
     {
-        SingletonBase<PlayerData>.Instance.SetPlayCount();
+        PlayerData.Instance.SetPlayCount();
         AudioManager.Instance.PlaySound(SoundName.ButtonClick);
         UIManager.Instance.HidePanel(PanelType.MaininterfacePanel);
         // The selected stage is saved before the run starts so that the run and later sessions use
         // it.
-        SingletonBase<PlayerData>.Instance.SetSelectScene(SelectSceneIndex);
+        PlayerData.Instance.SetSelectScene(SelectSceneIndex);
         GameController.Instance.StartRun();
         UIManager.Instance.ShowPanel(PanelType.GameUIPanel);
         UIManager.Instance.HideOthersWithoutGameUIPanel();
@@ -1052,7 +1052,7 @@ public class MaininterfacePanel : PanelBase
     //设置按钮数据
     private void SetButtonPosition()
     {
-        bool adShowBtn = MonoSingletonBase<AdvertisementControl>.Instance.GetSwitch(AdvertisementData.SwitchType.adBtn);
+        bool adShowBtn = AdvertisementControl.Instance.GetSwitch(AdvertisementData.SwitchType.adBtn);
         bool hasSignUnuse = false;
         if (adShowBtn)
         {
@@ -1062,15 +1062,15 @@ public class MaininterfacePanel : PanelBase
 
     private void SetAdvertiseBtn()
     {
-        bool isShowBtn = MonoSingletonBase<AdvertisementControl>.Instance.GetSwitch(AdvertisementData.SwitchType.adBtn);
+        bool isShowBtn = AdvertisementControl.Instance.GetSwitch(AdvertisementData.SwitchType.adBtn);
         // The visible ad button also needs the free-ad build flag, while the transparent one
         // follows the ad switch alone.
         AdvertiseBtn.SetActive(isShowBtn&&BuildSetting.Instance.isOpenFreeAdvertise);
         TransparentAdvertiseBtn.SetActive(isShowBtn);
-        PropType propType = SingletonBase<AdvertisementData>.Instance.GetAdBtnRewardType(false);
-        int propCount = SingletonBase<AdvertisementData>.Instance.GetAdBtnRewardCount(false);
+        PropType propType = AdvertisementData.Instance.GetAdBtnRewardType(false);
+        int propCount = AdvertisementData.Instance.GetAdBtnRewardCount(false);
         advertiseRewardText.text = propCount.ToString();
-        string propIconName = SingletonBase<PropTypeData>.Instance.GetPropIconName((int)propType);
+        string propIconName = PropTypeData.Instance.GetPropIconName((int)propType);
         advertiseRewardImage.sprite = SpriteManager.Instance.GetSpriteByName(propIconName);
     }
 
@@ -1079,12 +1079,12 @@ public class MaininterfacePanel : PanelBase
 
     public void AdvertiseBtnOnClick()
     {
-            MonoSingletonBase<AdvertisementControl>.Instance.ShowAdvertisement(AdvertisementData.SwitchType.adBtn,
+            AdvertisementControl.Instance.ShowAdvertisement(AdvertisementData.SwitchType.adBtn,
             AdvertiseFinish);
         CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.AD_Reward, "Times",
-            SingletonBase<AdvertisementData>.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adBtn).ToString());
+            AdvertisementData.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adBtn).ToString());
         CollectInfoEvent.SendAdEvent(CollectInfoEvent.EventType.AD_Reward, AdEventType.Click, "Times",
-            SingletonBase<AdvertisementData>.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adBtn).ToString());
+            AdvertisementData.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adBtn).ToString());
 	    }
 
     public void AdvertiseFinish(bool isSuccess)
@@ -1092,8 +1092,8 @@ public class MaininterfacePanel : PanelBase
         // A failed or skipped ad gives no reward and leaves the button as it was.
         if (!isSuccess) return;
         SetAdvertiseBtn();
-        PropType propType = SingletonBase<AdvertisementData>.Instance.GetAdBtnRewardType(true);
-        int propCount = SingletonBase<AdvertisementData>.Instance.GetAdBtnRewardCount(true);
+        PropType propType = AdvertisementData.Instance.GetAdBtnRewardType(true);
+        int propCount = AdvertisementData.Instance.GetAdBtnRewardCount(true);
         AdvertisementRewardPanel.Instance.SetData(propType, propCount,true);
         UIManager.Instance.ShowPanel(PanelType.AdvertisementRewardPanel);
     }
@@ -1108,8 +1108,8 @@ public class MaininterfacePanel : PanelBase
         // a player who is not new, and while isHasShowRedPacketBtn is false.
         if (gameObject.activeSelf 
             && BuildSetting.Instance.isOpenRedPack 
-            && !SingletonBase<PlayerData>.Instance.GetIsNewPlayer() 
-            && MonoSingletonBase<AdvertisementControl>.Instance.GetSwitch(AdvertisementData.SwitchType.adRedPacket) 
+            && !PlayerData.Instance.GetIsNewPlayer() 
+            && AdvertisementControl.Instance.GetSwitch(AdvertisementData.SwitchType.adRedPacket) 
             && !isHasShowRedPacketBtn)
         {
             goRedPacketBtn.SetActive(true);
@@ -1180,10 +1180,10 @@ public class MaininterfacePanel : PanelBase
 
     public void RedPacketBtnOnClick()
     {
-        MonoSingletonBase<AdvertisementControl>.Instance.ShowAdvertisement(AdvertisementData.SwitchType.adRedPacket,
+        AdvertisementControl.Instance.ShowAdvertisement(AdvertisementData.SwitchType.adRedPacket,
             RedPacketFinish);
-        CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.AD_RedPacket, "Times", SingletonBase<AdvertisementData>.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adRedPacket).ToString());
-	    CollectInfoEvent.SendAdEvent(CollectInfoEvent.EventType.AD_RedPacket, AdEventType.Click, "Times", SingletonBase<AdvertisementData>.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adRedPacket).ToString());
+        CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.AD_RedPacket, "Times", AdvertisementData.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adRedPacket).ToString());
+	    CollectInfoEvent.SendAdEvent(CollectInfoEvent.EventType.AD_RedPacket, AdEventType.Click, "Times", AdvertisementData.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adRedPacket).ToString());
     }
 
     public void RedPacketFinish(bool isSuccess)
@@ -1192,7 +1192,7 @@ public class MaininterfacePanel : PanelBase
         // Calling SetRedPacketBtn again restarts the float from a new random direction, or hides
         // the button if the conditions no longer hold.
         SetRedPacketBtn();
-        PropType propType = SingletonBase<PropTypeData>.Instance.GetPropType(3);
+        PropType propType = PropTypeData.Instance.GetPropType(3);
         System.Random rd = new System.Random();
         // Next's upper bound is exclusive, so the reward is 40 to 50 inclusive.
         int propCount = rd.Next(40, 51);
@@ -1239,7 +1239,7 @@ public class MaininterfacePanel : PanelBase
             countTime ++;
             yield return new WaitForSeconds(1);
         }
-        MonoSingletonBase<ADInterface>.Instance.SendPointType(ADPointType.ThirtySecondsVideo);
+        ADInterface.Instance.SendPointType(ADPointType.ThirtySecondsVideo);
     }
 
     public void StartVideoADShowCountTime()
@@ -1269,17 +1269,17 @@ public class MaininterfacePanel : PanelBase
 
     public void VideoAdInit()
     {
-        VideoAdWatchCount = SingletonBase<PlayerData>.Instance.GetAdUnlockBaseVideoWatchCount();
+        VideoAdWatchCount = PlayerData.Instance.GetAdUnlockBaseVideoWatchCount();
         VideoAdCountText.text = "(" + VideoAdWatchCount + "/5)";
     }
 
     public void UnlockBaseAdOnClick()
     {
-        MonoSingletonBase<AdvertisementControl>.Instance.ShowAdvertisement(AdvertisementData.SwitchType.adUnlockBase, UnlockBaseAdFinish);
+        AdvertisementControl.Instance.ShowAdvertisement(AdvertisementData.SwitchType.adUnlockBase, UnlockBaseAdFinish);
         CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.AD_UnlockBase, "Times",
-            SingletonBase<AdvertisementData>.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adUnlockBase).ToString());
+            AdvertisementData.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adUnlockBase).ToString());
         CollectInfoEvent.SendAdEvent(CollectInfoEvent.EventType.AD_UnlockBase, AdEventType.Click, "Times",
-            SingletonBase<AdvertisementData>.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adUnlockBase).ToString());
+            AdvertisementData.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adUnlockBase).ToString());
 	}
 
     public void UnlockBaseAdFinish(bool isSuccess)
@@ -1296,17 +1296,17 @@ public class MaininterfacePanel : PanelBase
             // first-hand makes the video path net zero cost. This only holds because
             // unlockbuildingCostType and unlockBuildingCostCount still hold what
             // ShowUnlockBuildPanel loaded for this stage.
-            SingletonBase<PlayerData>.Instance.AddPropNum(unlockbuildingCostType, unlockBuildingCostCount);
-            SingletonBase<PlayerData>.Instance.SetAdUnlockBaseVideoWatchCount(0);
+            PlayerData.Instance.AddPropNum(unlockbuildingCostType, unlockBuildingCostCount);
+            PlayerData.Instance.SetAdUnlockBaseVideoWatchCount(0);
         }
         else
         {
-            SingletonBase<PlayerData>.Instance.SetAdUnlockBaseVideoWatchCount(VideoAdWatchCount);
+            PlayerData.Instance.SetAdUnlockBaseVideoWatchCount(VideoAdWatchCount);
         }
-        SingletonBase<PlayerData>.Instance.SaveData();
+        PlayerData.Instance.SaveData();
         // The count is read back from PlayerData after saving, so the label shows the stored
         // value. After an unlock this is 0, not 5.
-        VideoAdWatchCount = SingletonBase<PlayerData>.Instance.GetAdUnlockBaseVideoWatchCount();
+        VideoAdWatchCount = PlayerData.Instance.GetAdUnlockBaseVideoWatchCount();
         VideoAdCountText.text = "(" + VideoAdWatchCount + "/5)";
     }
     #endregion

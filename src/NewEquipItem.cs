@@ -15,9 +15,9 @@ namespace UISample
         public void SetData(int id, EquipType equipType)
         {
             nameText.text = equipType == EquipType.Wing ?
-                SingletonBase<EquipWingData>.Instance.GetName(id) : SingletonBase<EquipPlaneData>.Instance.GetName(id);
+                EquipWingData.Instance.GetName(id) : EquipPlaneData.Instance.GetName(id);
             string img = equipType == EquipType.Wing ?
-                SingletonBase<EquipWingData>.Instance.GetImg(id) : SingletonBase<EquipPlaneData>.Instance.GetImg(id);
+                EquipWingData.Instance.GetImg(id) : EquipPlaneData.Instance.GetImg(id);
             icon.sprite = SpriteManager.Instance.GetSpriteByName(img);
             icon.SetNativeSize();
         }

@@ -11,6 +11,6 @@ public class PlayerController : SingletonMonoBehaviour<PlayerController>
 
     public bool IsDeadState()
     {
-        return SingletonBase<GameData>.Instance.IsDead;
+        return GameData.Instance.IsDead;
     }
 }

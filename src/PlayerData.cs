@@ -71,13 +71,13 @@ public class PlayerData : SingletonBase<PlayerData>
         }
 
         // Stage 1 is unlocked, the others locked.
-        int stageCount = SingletonBase<BuildingData>.Instance.GetDataRow();
+        int stageCount = BuildingData.Instance.GetDataRow();
         int[] unlockState = new int[stageCount];
         unlockState[0] = 1;
         LoadArray("BuildUnitUnlockState", unlockState);
-        LoadArray("PlaneLevel", new int[SingletonBase<EquipPlaneData>.Instance.GetDataRow()]);
-        LoadArray("WingLevel", new int[SingletonBase<EquipWingData>.Instance.GetDataRow()]);
-        for (int character = 1; character <= SingletonBase<ModelData>.Instance.GetDataRow(); character++)
+        LoadArray("PlaneLevel", new int[EquipPlaneData.Instance.GetDataRow()]);
+        LoadArray("WingLevel", new int[EquipWingData.Instance.GetDataRow()]);
+        for (int character = 1; character <= ModelData.Instance.GetDataRow(); character++)
         {
             LoadArray("CharacterPopLevel" + character, new int[CharacterPropCount]);
         }

@@ -15,8 +15,8 @@ public class PropLevelItem : MonoBehaviour
     /// </summary>
     public void Refresh()
     {
-        int model = SingletonBase<PlayerData>.Instance.GetSelectedModel();
-        levelText.text = "Lv" + SingletonBase<PlayerData>.Instance.GetCharacterPopLevel(model, upgradeId - 1);
+        int model = PlayerData.Instance.GetSelectedModel();
+        levelText.text = "Lv" + PlayerData.Instance.GetCharacterPopLevel(model, upgradeId - 1);
     }
 
     /// <summary>
@@ -29,13 +29,13 @@ public class PropLevelItem : MonoBehaviour
         {
             return;
         }
-        int model = SingletonBase<PlayerData>.Instance.GetSelectedModel();
-        int level = SingletonBase<PlayerData>.Instance.GetCharacterPopLevel(model, upgradeId - 1);
-        PropType costType = SingletonBase<PropTypeData>.Instance.GetPropType(SingletonBase<PropUpgradeData>.Instance.GetPropTypeId(upgradeId));
-        int cost = SingletonBase<PropUpgradeData>.Instance.GetPropUpgradeCost(upgradeId, level);
-        SingletonBase<PlayerData>.Instance.ReducePropNum(costType, cost);
-        SingletonBase<PlayerData>.Instance.SetCharacterPopLevel(model, upgradeId - 1, level + 1);
-        SingletonBase<PlayerData>.Instance.SaveData();
+        int model = PlayerData.Instance.GetSelectedModel();
+        int level = PlayerData.Instance.GetCharacterPopLevel(model, upgradeId - 1);
+        PropType costType = PropTypeData.Instance.GetPropType(PropUpgradeData.Instance.GetPropTypeId(upgradeId));
+        int cost = PropUpgradeData.Instance.GetPropUpgradeCost(upgradeId, level);
+        PlayerData.Instance.ReducePropNum(costType, cost);
+        PlayerData.Instance.SetCharacterPopLevel(model, upgradeId - 1, level + 1);
+        PlayerData.Instance.SaveData();
         AudioManager.Instance.PlaySound(SoundName.ButtonClick);
         Refresh();
     }

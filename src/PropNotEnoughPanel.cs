@@ -21,7 +21,7 @@ public class PropNotEnoughPanel : PanelBase
     public void InitData(PropType propType)
     {
         tipText.text = propType + "不足";
-        propIcon.sprite = SpriteManager.Instance.GetSpriteByName(SingletonBase<PropTypeData>.Instance.GetPropIconName((int)propType));
+        propIcon.sprite = SpriteManager.Instance.GetSpriteByName(PropTypeData.Instance.GetPropIconName((int)propType));
         propIcon.SetNativeSize();
     }
 

@@ -24,7 +24,7 @@ namespace UISample
         public override void ShowPanel()
         {
             base.ShowPanel();
-            PlayerData playerData = SingletonBase<PlayerData>.Instance;
+            PlayerData playerData = PlayerData.Instance;
             keyText.text = playerData.GetPropNum(PropType.Key).ToString();
             energyText.text = playerData.GetPropNum(PropType.Energy).ToString();
             crystalText.text = playerData.GetPropNum(PropType.Crystal).ToString();
@@ -37,7 +37,7 @@ namespace UISample
         public override void HidePanel()
         {
             base.HidePanel();
-            SingletonBase<PlayerData>.Instance.KeyChangeEvent -= KeyChange;
+            PlayerData.Instance.KeyChangeEvent -= KeyChange;
         }
 
         private void KeyChange(int num)

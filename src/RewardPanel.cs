@@ -19,7 +19,7 @@ namespace OutGameScript
         {
             rewardType = type;
             rewardCount = count;
-            rewardImage.sprite = SpriteManager.Instance.GetSpriteByName(SingletonBase<PropTypeData>.Instance.GetPropIconName((int)type));
+            rewardImage.sprite = SpriteManager.Instance.GetSpriteByName(PropTypeData.Instance.GetPropIconName((int)type));
             rewardImage.SetNativeSize();
             rewardText.text = "X" + count;
         }
@@ -36,8 +36,8 @@ namespace OutGameScript
         public void GetOnClick()
         {
             AudioManager.Instance.PlaySound(SoundName.ButtonClick);
-            SingletonBase<PlayerData>.Instance.AddPropNum(rewardType, rewardCount);
-            SingletonBase<PlayerData>.Instance.SaveData();
+            PlayerData.Instance.AddPropNum(rewardType, rewardCount);
+            PlayerData.Instance.SaveData();
             UIManager.Instance.HidePanel(Enum.Parse<PanelType>(GetType().Name));
         }
     }

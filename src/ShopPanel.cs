@@ -41,7 +41,7 @@ public class ShopPanel : PanelBase
     /// </summary>
     public void RefreshShopItem()
     {
-        keyCountText.text = SingletonBase<PlayerData>.Instance.GetPropNum(PropType.Key).ToString();
+        keyCountText.text = PlayerData.Instance.GetPropNum(PropType.Key).ToString();
         string text = "";
         for (int i = 0; i < offers.Length; i++)
         {

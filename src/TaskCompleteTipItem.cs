@@ -15,7 +15,7 @@ public class TaskCompleteTipItem : MonoBehaviour
     /// </summary>
     public void PlayAnimEffect(Action e)
     {
-        icon.sprite = SpriteManager.Instance.GetSpriteByName(SingletonBase<TaskData>.Instance.GetTaskIcon(SingletonBase<TaskManager>.Instance.CurrentTaskId));
+        icon.sprite = SpriteManager.Instance.GetSpriteByName(TaskData.Instance.GetTaskIcon(TaskManager.Instance.CurrentTaskId));
         Sequence seq = DOTween.Sequence();
         seq.Append(transform.DOScale(Vector3.one, 0.5f).SetEase(Ease.OutBack)).AppendInterval(1f);
         seq.Append(transform.DOScale(new Vector3(1, 0, 0), 0.5f));

@@ -369,8 +369,8 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 	/// </summary>
 	private IEnumerator IEHide()
 	{
-		SingletonBase<PlayerData>.Instance.SetIsFirstEnterGame(false);
-		SingletonBase<PlayerData>.Instance.SaveData();
+		PlayerData.Instance.SetIsFirstEnterGame(false);
+		PlayerData.Instance.SaveData();
 		UIManager.Instance.isCanBack = true;
 		PlayerController.Instance.playerInputController.isCanTouch = true;
 		PlayerController.Instance.playerInputController.isGuidePlayerInput = false;
@@ -471,28 +471,28 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 	public void StartGameOnClick()
 	{
 		Hide(GuideStep.FirstEnterStartGame);
-		if (!SingletonBase<PlayerData>.Instance.GetUIGuideFirstStarGameState())
+		if (!PlayerData.Instance.GetUIGuideFirstStarGameState())
 		{
-			SingletonBase<PlayerData>.Instance.SetUIGuideFirstStarGameState(true);
+			PlayerData.Instance.SetUIGuideFirstStarGameState(true);
 			GameInfoEvent.SendGameEvent(GameEventType.FirstStartLevel);
 		}
 		else
 		{
-			if (!SingletonBase<PlayerData>.Instance.GetUIGuideSecondStartGameState())
+			if (!PlayerData.Instance.GetUIGuideSecondStartGameState())
 			{
-				SingletonBase<PlayerData>.Instance.SetUIGuideSecondStartGameState(true);
+				PlayerData.Instance.SetUIGuideSecondStartGameState(true);
 				GameInfoEvent.SendGameEvent(GameEventType.SecondStartLevel);
 			}
 			else
 			{
-				if (!SingletonBase<PlayerData>.Instance.GetUIGuideThirdStartGameState())
+				if (!PlayerData.Instance.GetUIGuideThirdStartGameState())
 				{
-					SingletonBase<PlayerData>.Instance.SetUIGuideThirdStartGameState(true);
+					PlayerData.Instance.SetUIGuideThirdStartGameState(true);
 					GameInfoEvent.SendGameEvent(GameEventType.ThirdStartLevel);
 				}
 				else
 				{
-					SingletonBase<PlayerData>.Instance.SetUIGuideFourthStartGameState(true);
+					PlayerData.Instance.SetUIGuideFourthStartGameState(true);
 					GameInfoEvent.SendGameEvent(GameEventType.ForthStartLevel);
 				}
 			}
@@ -518,19 +518,19 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 		// Clicks the first prop level item, so propLevelItemArray must hold at least one entry
 		// when this step is reached.
 		CharacterDetailPanel.Instance.propLevelItemArray[0].OnClick();
-		if (!SingletonBase<PlayerData>.Instance.GetUIGuideCharacterUpgradeState())
+		if (!PlayerData.Instance.GetUIGuideCharacterUpgradeState())
 		{
-			SingletonBase<PlayerData>.Instance.SetUIGuideCharacterUpgradeState(true);
+			PlayerData.Instance.SetUIGuideCharacterUpgradeState(true);
 		}
 		else
 		{
-			if (!SingletonBase<PlayerData>.Instance.GetUIGuideSecondCharacterUpgradeState())
+			if (!PlayerData.Instance.GetUIGuideSecondCharacterUpgradeState())
 			{
-				SingletonBase<PlayerData>.Instance.SetUIGuideSecondCharacterUpgradeState(true);
+				PlayerData.Instance.SetUIGuideSecondCharacterUpgradeState(true);
 			}
 		}
 
-		SingletonBase<PlayerData>.Instance.SaveData();
+		PlayerData.Instance.SaveData();
 		UIManager.Instance.HidePanel(PanelType.CharacterDetailPanel);
 		UIManager.Instance.ShowPanel(PanelType.MaininterfacePanel);
 		BottomParts.Instance.HidePanel();
@@ -539,15 +539,15 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 	public void EnterBuildPanelOnClick()
 	{
 		AudioManager.Instance.PlaySound(SoundName.ButtonClick);
-		if (!SingletonBase<PlayerData>.Instance.GetUIGuideBuildUpgradeState())
+		if (!PlayerData.Instance.GetUIGuideBuildUpgradeState())
 		{
-			SingletonBase<PlayerData>.Instance.SetUIGuideBuildUpgradeState(true);
+			PlayerData.Instance.SetUIGuideBuildUpgradeState(true);
 		}
 		else
 		{
-			if (!SingletonBase<PlayerData>.Instance.GetUIGuideSecondBuildUpgradeState())
+			if (!PlayerData.Instance.GetUIGuideSecondBuildUpgradeState())
 			{
-				SingletonBase<PlayerData>.Instance.SetUIGuideSecondBuildUpgradeState(true);
+				PlayerData.Instance.SetUIGuideSecondBuildUpgradeState(true);
 			}
 		}
 
@@ -572,16 +572,16 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 		// Upgrades the building entry at key 1 then 1 directly, so that entry must exist in
 		// buildingUpgradItemDic.
 		BuildingDetailPanel.Instance.buildingUpgradItemDic[1][1].SuccessUpgrade();
-		SingletonBase<PlayerData>.Instance.SaveData();
+		PlayerData.Instance.SaveData();
 		// The flags set on entering the building panel decide which event is sent. After the first
 		// entry only the first flag is set, so BuildingUpgrade is sent. Once the second flag is
 		// set, SecondBuildingUpgrade is sent.
-		if (SingletonBase<PlayerData>.Instance.GetUIGuideBuildUpgradeState() &&
-		    !SingletonBase<PlayerData>.Instance.GetUIGuideSecondBuildUpgradeState())
+		if (PlayerData.Instance.GetUIGuideBuildUpgradeState() &&
+		    !PlayerData.Instance.GetUIGuideSecondBuildUpgradeState())
 		{
 			GameInfoEvent.SendGameEvent(GameEventType.BuildingUpgrade);
 		}
-		else if (SingletonBase<PlayerData>.Instance.GetUIGuideSecondBuildUpgradeState())
+		else if (PlayerData.Instance.GetUIGuideSecondBuildUpgradeState())
 		{
 			GameInfoEvent.SendGameEvent(GameEventType.SecondBuildingUpgrade);
 		}
@@ -594,15 +594,15 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 		AudioManager.Instance.PlaySound(SoundName.ButtonClick);
 		UIManager.Instance.HidePanel(PanelType.GameEndingScorePanel);
 		Hide(GuideStep.EnterTreasure);
-		if (!SingletonBase<PlayerData>.Instance.GetUIGuideEnterTreasureState())
+		if (!PlayerData.Instance.GetUIGuideEnterTreasureState())
 		{
-			SingletonBase<PlayerData>.Instance.SetUIGuideEnterTreasureState(true);
+			PlayerData.Instance.SetUIGuideEnterTreasureState(true);
 		}
 		else
 		{
-			if (!SingletonBase<PlayerData>.Instance.GetUIGuideSecondEnterTreasureState())
+			if (!PlayerData.Instance.GetUIGuideSecondEnterTreasureState())
 			{
-				SingletonBase<PlayerData>.Instance.SetUIGuideSecondEnterTreasureState(true);
+				PlayerData.Instance.SetUIGuideSecondEnterTreasureState(true);
 			}
 		}
 
@@ -613,7 +613,7 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 		Invoke("DelayShowMaininterfacePanel", 0.1f);
 
 
-		SingletonBase<PlayerData>.Instance.SaveData();
+		PlayerData.Instance.SaveData();
 	}
 
 	private void DelayShowMaininterfacePanel()
@@ -626,17 +626,17 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 		Hide(GuideStep.OpenTreasure);
 		// The first chest is opened for the player only while one of the two open-treasure flags
 		// is unset. After both are set, a tap just closes the overlay.
-		if (!SingletonBase<PlayerData>.Instance.GetUIGuideOpenTreasureState())
+		if (!PlayerData.Instance.GetUIGuideOpenTreasureState())
 		{
 			MainTresaure.Instance.mainTreasureItems[0].OnTreasureClick();
-			SingletonBase<PlayerData>.Instance.SetUIGuideOpenTreasureState(true);
+			PlayerData.Instance.SetUIGuideOpenTreasureState(true);
 		}
 		else
 		{
-			if (!SingletonBase<PlayerData>.Instance.GetUIGuideSecondOpenTreasureState())
+			if (!PlayerData.Instance.GetUIGuideSecondOpenTreasureState())
 			{
 				MainTresaure.Instance.mainTreasureItems[0].OnTreasureClick();
-				SingletonBase<PlayerData>.Instance.SetUIGuideSecondOpenTreasureState(true);
+				PlayerData.Instance.SetUIGuideSecondOpenTreasureState(true);
 			}
 		}
 	}
@@ -645,7 +645,7 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 	{
 		Hide(GuideStep.QuickOpenTreasure);
 		MainTreasureProbabilityPanel.Instance.OnUnlockClick();
-		SingletonBase<PlayerData>.Instance.SaveData();
+		PlayerData.Instance.SaveData();
 	}
 
 	public void GetTreasureOnClick()
@@ -654,33 +654,33 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 		// If the key count is below 36, a flat 36 is added rather than topping up to 36. For
 		// example, 10 keys become 46. This happens before the buy-open call so that call has keys
 		// available.
-		if (SingletonBase<PlayerData>.Instance.GetPropNum(PropType.Key) < 36)
+		if (PlayerData.Instance.GetPropNum(PropType.Key) < 36)
 		{
-			SingletonBase<PlayerData>.Instance.AddPropNum(PropType.Key, 36);
+			PlayerData.Instance.AddPropNum(PropType.Key, 36);
 		}
 
 		MainTreasureProbabilityPanel.Instance.OnBuyOpenClick();
-		if (!SingletonBase<PlayerData>.Instance.GetUIGuideNowOpenTreasureState())
+		if (!PlayerData.Instance.GetUIGuideNowOpenTreasureState())
 		{
-			SingletonBase<PlayerData>.Instance.SetUIGuideNowOpenTreasureState(true);
+			PlayerData.Instance.SetUIGuideNowOpenTreasureState(true);
 		}
 		else
 		{
-			if (!SingletonBase<PlayerData>.Instance.GetUIGuideSecondNowOpenTreasureState())
+			if (!PlayerData.Instance.GetUIGuideSecondNowOpenTreasureState())
 			{
-				SingletonBase<PlayerData>.Instance.SetUIGuideSecondNowOpenTreasureState(true);
+				PlayerData.Instance.SetUIGuideSecondNowOpenTreasureState(true);
 			}
 		}
 
-		SingletonBase<PlayerData>.Instance.SaveData();
+		PlayerData.Instance.SaveData();
 	}
 
 	public void RankingOnClick()
 	{
 		Hide(GuideStep.Ranking);
 		UIManager.Instance.ShowPanel(PanelType.RankingPanel);
-		SingletonBase<PlayerData>.Instance.SetUIGuideRankingState(true);
-		SingletonBase<PlayerData>.Instance.SaveData();
+		PlayerData.Instance.SetUIGuideRankingState(true);
+		PlayerData.Instance.SaveData();
 	}
 
 	/// <summary>
@@ -705,7 +705,7 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 	{
 		EquipmentPanel.Instance.WingClick();
 		Hide(GuideStep.ClickWingSwitch);
-		SingletonBase<PlayerData>.Instance.SetGuideEquipmentState(true);
+		PlayerData.Instance.SetGuideEquipmentState(true);
 	}
 
 	/// <summary>
@@ -745,8 +745,8 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 		// game time and unpauses before passing the input to the player and closing the overlay.
 		if (guideInputType == inputType)
 		{
-			SingletonBase<GameTime>.Instance.TimeScale = 1;
-			SingletonBase<GameData>.Instance.IsPause = false;
+			GameTime.Instance.TimeScale = 1;
+			GameData.Instance.IsPause = false;
 
 
 			PlayerController.Instance.playerInputController.GuidePlayerInput = inputType;

@@ -23,8 +23,8 @@ namespace OutGameScript
         public void InitData()
         {
             int index = BuildingDetailPanel.Instance.curSelectBuildingIndex;
-            buildingNameText.text = SingletonBase<BuildingData>.Instance.GetBuildingGroupName(index);
-            buildingIcon.sprite = SpriteManager.Instance.GetSpriteByName(SingletonBase<BuildingData>.Instance.GetUnlockIcon(index));
+            buildingNameText.text = BuildingData.Instance.GetBuildingGroupName(index);
+            buildingIcon.sprite = SpriteManager.Instance.GetSpriteByName(BuildingData.Instance.GetUnlockIcon(index));
             buildingIcon.SetNativeSize();
         }
 

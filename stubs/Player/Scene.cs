@@ -85,7 +85,7 @@ public static class Scene
         }
         canvas.SetActive(true);
         // The guide overlay wakes (setting UIGuide.Instance) and waits hidden until a step shows it.
-        SingletonMonoBehaviour<UIGuide>.Instance.gameObject.SetActive(false);
+        UIGuide.Instance.gameObject.SetActive(false);
         PlayerLoop.RunFrame(1 / 30f);
         return canvas;
     }

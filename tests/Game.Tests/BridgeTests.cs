@@ -23,7 +23,7 @@ public class BridgeTests
         Assert.Contains("reward2Text \"X1000\"", show);
 
         phone.Do("call ExchangeCodeRewardPanel.GetOnClick");
-        PlayerData data = SingletonBase<PlayerData>.Instance;
+        PlayerData data = PlayerData.Instance;
         Assert.Equal(55, data.GetPropNum(PropType.Key));
         Assert.Equal(1000, data.GetPropNum(PropType.Energy));
         Assert.Contains("\"PropNumKey\": 55", phone.Saved());
@@ -139,9 +139,9 @@ public class BridgeTests
 
         // A new instance, started without network, opens no ads; a send reads reachability again.
         Application.internetReachability = NetworkReachability.NotReachable;
-        UnityEngine.Object.Destroy(MonoSingletonBase<ADInterface>.Instance.gameObject);
+        UnityEngine.Object.Destroy(ADInterface.Instance.gameObject);
         phone.Do("wait 0.1");
-        ADInterface ad = MonoSingletonBase<ADInterface>.Instance;
+        ADInterface ad = ADInterface.Instance;
         Assert.Equal("ADInterface", ad.gameObject.name);
         Assert.False(ad.IsAdOpen);
         Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
@@ -156,10 +156,10 @@ public class BridgeTests
     {
         using var phone = new Phone(Phone.PastGuide);
         var results = new List<bool>();
-        MonoSingletonBase<AdvertisementControl>.Instance.ShowAdvertisement(AdvertisementData.SwitchType.adLastFly, results.Add);
+        AdvertisementControl.Instance.ShowAdvertisement(AdvertisementData.SwitchType.adLastFly, results.Add);
         phone.Do("call AdvertisementControl.VideoFinish False", "call AdvertisementControl.VideoFinish True");
         Assert.Equal(new[] { false }, results);
-        Assert.Equal(0, SingletonBase<AdvertisementData>.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adLastFly));
+        Assert.Equal(0, AdvertisementData.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adLastFly));
 
         Assert.Contains("= True", phone.Do("call AdvertisementControl.GetSwitch getKey"));
         Assert.Contains("= False", phone.Do("call AdvertisementData.SetSwitch getKey false", "call AdvertisementControl.GetSwitch getKey"));
@@ -190,7 +190,7 @@ public class BridgeTests
         using var phone = new Phone(Phone.PastGuide);
         int runs = 0;
         Phone.Get<IconItemShowManager>().ShowItem("icon_key", 1, () => runs++);
-        SingletonBase<TaskManager>.Instance.CurrentTaskId = 2;
+        TaskManager.Instance.CurrentTaskId = 2;
         GameObject go = new GameObject("TaskCompleteTipItem");
         go.transform.SetParent(UIManager.Instance.transform, false);
         TaskCompleteTipItem tip = go.AddComponent<TaskCompleteTipItem>();

@@ -5,7 +5,7 @@ using Xunit;
 
 public class EquipmentTests
 {
-    private static PlayerData Data => SingletonBase<PlayerData>.Instance;
+    private static PlayerData Data => PlayerData.Instance;
 
     private static EquipmentPanelItem Item(string name) => Phone.Find(name).GetComponent<EquipmentPanelItem>();
 
@@ -80,7 +80,7 @@ public class EquipmentTests
         phone.Do("call MaininterfacePanel.EquitmentClick", "wait 1", "call Plane2/EquipmentPanelItem.ItemClick");
         Assert.True(Item("Plane2").selectGo.activeSelf);
         Assert.False(Item("Plane1").selectGo.activeSelf);
-        Assert.Equal(2, MonoSingletonBase<EquipmentMgr>.Instance.curPlaneId);
+        Assert.Equal(2, EquipmentMgr.Instance.curPlaneId);
 
         string show = phone.Do("call Plane2/EquipmentPanelItem.UpgradeOnClick", "wait 1", "show");
         Assert.Contains("panel: EquipUpgradePanel", show);
@@ -95,7 +95,7 @@ public class EquipmentTests
             "call Plane3/EquipmentPanelItem.ItemClick", "call Plane3/EquipmentPanelItem.UpgradeOnClick", "wait 1", "show");
         Assert.Contains("panel: EquipmentPanel", show);
         Assert.False(Item("Plane3").selectGo.activeSelf);
-        Assert.Equal(0, MonoSingletonBase<EquipmentMgr>.Instance.curPlaneId);
+        Assert.Equal(0, EquipmentMgr.Instance.curPlaneId);
         Assert.False(EquipUpgradePanel.Instance.gameObject.activeSelf);
 
         // Opened again after its stage is unlocked, the list shows the item unlocked.

@@ -6,8 +6,8 @@ using Xunit;
 
 public class GuideTests
 {
-    private static UIGuide Guide => SingletonMonoBehaviour<UIGuide>.Instance;
-    private static PlayerData Data => SingletonBase<PlayerData>.Instance;
+    private static UIGuide Guide => UIGuide.Instance;
+    private static PlayerData Data => PlayerData.Instance;
 
     /// <summary>A new player with the named guide flags (SetUIGuide{name}State) set, past the first game.</summary>
     private static Action<PlayerData> Flags(params string[] names) => d =>
@@ -58,8 +58,8 @@ public class GuideTests
         phone.Do("drag 100 100 100 200");
         Assert.False(Active("GameUpOperationObj"));
         Assert.False(Active("UIGuide"));
-        Assert.Equal(1, SingletonBase<GameTime>.Instance.TimeScale);
-        Assert.False(SingletonBase<GameData>.Instance.IsPause);
+        Assert.Equal(1, GameTime.Instance.TimeScale);
+        Assert.False(GameData.Instance.IsPause);
         Assert.Equal(PlayerInputType.Up, PlayerController.Instance.playerInputController.GuidePlayerInput);
     }
 
@@ -72,7 +72,7 @@ public class GuideTests
         using var phone = new Phone();
         phone.Do("call UIGuide.StartGameOnClick", "call GameController.Pause", "call UIGuide.Show GameUpOperation", drag);
         Assert.True(Active("GameUpOperationObj"));
-        Assert.True(SingletonBase<GameData>.Instance.IsPause);
+        Assert.True(GameData.Instance.IsPause);
         Assert.Equal(PlayerInputType.Null, PlayerController.Instance.playerInputController.GuidePlayerInput);
     }
 

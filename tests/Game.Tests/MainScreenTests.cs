@@ -7,7 +7,7 @@ using Xunit;
 public class MainScreenTests
 {
     private static MaininterfacePanel M => MaininterfacePanel.Instance;
-    private static PlayerData D => SingletonBase<PlayerData>.Instance;
+    private static PlayerData D => PlayerData.Instance;
     private static bool On(string name) => M.transform.Find(name).gameObject.activeSelf;
     private static PanelType Current => UIManager.Instance.CurrentPanelType;
     private static Phone Past(Action<PlayerData> more = null) => new Phone(d => { Phone.PastGuide(d); more?.Invoke(d); });
@@ -54,7 +54,7 @@ public class MainScreenTests
         using var phone = new Phone();
         Assert.Contains("ADEvent(CPAD, MainStart)", phone.Do("show"));
         Assert.False(On("AdvertiseBtn") || On("TransparentAdvertiseBtn") || On("goRedPacketBtn") || On("goSandBoxBtn"));
-        Assert.Equal(GuideStep.FirstEnterStartGame, SingletonMonoBehaviour<UIGuide>.Instance.curGuideStep);
+        Assert.Equal(GuideStep.FirstEnterStartGame, UIGuide.Instance.curGuideStep);
     }
 
     [Fact]
@@ -158,7 +158,7 @@ public class MainScreenTests
         Assert.Equal(20, PlayerPrefs.GetInt("PropNumKey", 0));
         // A second answer from the Java side is neither counted nor rewarded.
         phone.Do(Yes);
-        Assert.Equal(1, SingletonBase<AdvertisementData>.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adBtn));
+        Assert.Equal(1, AdvertisementData.Instance.GetAdvertiseTimes(AdvertisementData.SwitchType.adBtn));
         Assert.NotEqual(PanelType.AdvertisementRewardPanel, Current);
     }
 

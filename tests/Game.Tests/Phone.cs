@@ -28,7 +28,7 @@ public sealed class Phone : IDisposable
         if (save != null)
         {
             Scene.Load();
-            save(SingletonBase<PlayerData>.Instance);
+            save(PlayerData.Instance);
             PlayerPrefs.Save();
         }
         output.GetStringBuilder().Clear();

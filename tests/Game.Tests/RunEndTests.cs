@@ -6,7 +6,7 @@ using Xunit;
 public class RunEndTests
 {
     private static GameEndingScorePanel P => Phone.Get<GameEndingScorePanel>();
-    private static PlayerData D => SingletonBase<PlayerData>.Instance;
+    private static PlayerData D => PlayerData.Instance;
     private const string Open = "call UIManager.ShowPanel GameEndingScorePanel";
 
     private static string Run(Phone phone, int energy, float score = 10, params string[] more)
@@ -189,9 +189,9 @@ public class RunEndTests
         Assert.DoesNotContain("iconArr1", shown);
         phone.Do("call ExtraRewardPanel.GetOnclick");
         Assert.Equal(10, D.GetPropNum(PropType.Key));
-        Assert.True(SingletonMonoBehaviour<UIGuide>.Instance.fingerAnimation.gameObject.activeSelf);
+        Assert.True(UIGuide.Instance.fingerAnimation.gameObject.activeSelf);
         Assert.False(Phone.Get<ExtraRewardPanel>().gameObject.activeSelf);
-        Assert.Equal(GuideStep.EnterBuildUpgrade, SingletonMonoBehaviour<UIGuide>.Instance.curGuideStep);
+        Assert.Equal(GuideStep.EnterBuildUpgrade, UIGuide.Instance.curGuideStep);
     }
 
     [Theory]
@@ -218,7 +218,7 @@ public class RunEndTests
         Assert.Equal(step == null, BottomParts.Instance.gameObject.activeSelf);
         if (step != null)
         {
-            Assert.Equal(Enum.Parse<GuideStep>(step), SingletonMonoBehaviour<UIGuide>.Instance.curGuideStep);
+            Assert.Equal(Enum.Parse<GuideStep>(step), UIGuide.Instance.curGuideStep);
         }
     }
 
@@ -236,8 +236,8 @@ public class RunEndTests
         Assert.Equal(energy, P.energyCountText.text);
         Assert.False(P.breakRecordPs.gameObject.activeSelf);
         Assert.False(P.paiHnagBangPs.gameObject.activeSelf);
-        Assert.Equal(0, SingletonBase<GameData>.Instance.checkPointCount);
-        Assert.False(MonoSingletonBase<EquipmentMgr>.Instance.planeModel.gameObject.activeSelf);
+        Assert.Equal(0, GameData.Instance.checkPointCount);
+        Assert.False(EquipmentMgr.Instance.planeModel.gameObject.activeSelf);
         Assert.False(BottomParts.Instance.gameObject.activeSelf);
     }
 }

@@ -5,9 +5,9 @@ using Xunit;
 public class RunTests
 {
     private static GameUIPanel Hud => GameUIPanel.Instance;
-    private static GameData Run => SingletonBase<GameData>.Instance;
-    private static PlayerData Save => SingletonBase<PlayerData>.Instance;
-    private static SoundName LastSound => MonoSingletonBase<AudioManager>.Instance.LastSound;
+    private static GameData Run => GameData.Instance;
+    private static PlayerData Save => PlayerData.Instance;
+    private static SoundName LastSound => AudioManager.Instance.LastSound;
 
     [Fact]
     public void RunHudShowsZeroesAndSavedTreasuresAndFollowsGameDataUntilHidden()
@@ -177,7 +177,7 @@ public class RunTests
         Assert.False(Hud.linkEffectTran.gameObject.activeSelf);
         phone.Do("wait 0.7");
         Assert.True(Hud.linkEffectTran.gameObject.activeSelf);
-        Assert.Equal(SingletonBase<EquipPlaneData>.Instance.GetLinkEffect(2), Hud.linkEffectTxt.text);
+        Assert.Equal(EquipPlaneData.Instance.GetLinkEffect(2), Hud.linkEffectTxt.text);
     }
 
     [Fact]
@@ -225,14 +225,14 @@ public class RunTests
         string log = phone.Do("call MaininterfacePanel.StartGameOnClick", "call GameData.IsDead True", "call UIManager.ShowPanel LastFlyPanel");
         Assert.Contains("ADEvent(NativeStartAD, LastFlyStart)", log);
         Assert.True(Run.IsPause);
-        Assert.Equal(0, SingletonBase<GameTime>.Instance.TimeScale);
+        Assert.Equal(0, GameTime.Instance.TimeScale);
         Assert.Contains("ShowVideo(adLastFly)", phone.Do("tap goAdBtn"));
         log = phone.Do("call AdvertisementControl.VideoFinish True");
         Assert.Contains("ADEvent(NativeEndAD, LastFlyEnd)", log);
         Assert.Contains("StartFly: LastFly", log);
         Assert.False(Phone.Find("LastFlyPanel").activeSelf);
         Assert.False(Run.IsDead || Run.IsPause);
-        Assert.True(MonoSingletonBase<EquipmentMgr>.Instance.isPlaneRunning);
+        Assert.True(EquipmentMgr.Instance.isPlaneRunning);
     }
 
     [Fact]
@@ -263,9 +263,9 @@ public class RunTests
         Assert.True(PlayerController.Instance.gameObject.activeSelf);
         phone.Do("call GameController.Pause");
         Assert.True(Run.IsPause);
-        Assert.Equal(0, SingletonBase<GameTime>.Instance.TimeScale);
+        Assert.Equal(0, GameTime.Instance.TimeScale);
         phone.Do("call GameController.Resume");
         Assert.False(Run.IsPause);
-        Assert.Equal(1, SingletonBase<GameTime>.Instance.TimeScale);
+        Assert.Equal(1, GameTime.Instance.TimeScale);
     }
 }
