@@ -104,12 +104,12 @@ public class ADInterface : MonoSingletonBase<ADInterface>
             SetIsAdOpen("Open");
         }
 
-        ADType aDType = ADType.Unused;
+        ADType adType = ADType.Unused;
 
         switch (pointType)
         {
             case ADPointType.MainStart:
-                aDType = ADType.CPAD;
+                adType = ADType.CPAD;
                 break;
             case ADPointType.BuildingStart:
             case ADPointType.TreasureStart:
@@ -122,11 +122,11 @@ public class ADInterface : MonoSingletonBase<ADInterface>
                 {
                     if (Probability(50))
                     {
-                        aDType = ADType.CPAD;
+                        adType = ADType.CPAD;
                     }
                     else
                     {
-                        aDType = ADType.SceneVideoAD;
+                        adType = ADType.SceneVideoAD;
                     }
                 }
                 else
@@ -137,13 +137,13 @@ public class ADInterface : MonoSingletonBase<ADInterface>
             case ADPointType.GetSignReward:
             case ADPointType.CheckPoint:
             case ADPointType.PassGiftStart:
-                aDType = ADType.SceneVideoAD;
+                adType = ADType.SceneVideoAD;
                 break;
             case ADPointType.LevelStart:
-                aDType = ADType.BannerStart;
+                adType = ADType.BannerStart;
                 break;
             case ADPointType.LevelEnd:
-                aDType = ADType.BannerEnd;
+                adType = ADType.BannerEnd;
                 break;
             case ADPointType.GiftStart:
             case ADPointType.ContinueFlyStart:
@@ -152,7 +152,7 @@ public class ADInterface : MonoSingletonBase<ADInterface>
             case ADPointType.SignDoubleRewardStart:
             case ADPointType.AdvertisementRewardStart:
             case ADPointType.ResurrectStart:
-                aDType = ADType.NativeStartAD;
+                adType = ADType.NativeStartAD;
                 break;
             case ADPointType.GiftEnd:
             case ADPointType.ContinueFlyEnd:
@@ -161,7 +161,7 @@ public class ADInterface : MonoSingletonBase<ADInterface>
             case ADPointType.SignDoubleRewardEnd:
             case ADPointType.AdvertisementRewardEnd:
             case ADPointType.ResurrectEnd:
-                aDType = ADType.NativeEndAD;
+                adType = ADType.NativeEndAD;
                 break;
             default:
                 break;
@@ -171,24 +171,24 @@ public class ADInterface : MonoSingletonBase<ADInterface>
         // order, so members inserted inside this range become reward-video triggers.
         if (pointType >= ADPointType.RewardBoxStart && pointType <= ADPointType.Goldenmoney)
         {
-            aDType = ADType.RewardVideoAD;
+            adType = ADType.RewardVideoAD;
         }
 
         // Triggers that nothing above matched stay Unused and send no request.
-        if (aDType == ADType.Unused)
+        if (adType == ADType.Unused)
         {
             return;
         }
 
-        Debug.Log("SendPointType -- 广告类型：" + aDType + "    广告位置：" + pointType);
+        Debug.Log("SendPointType -- 广告类型：" + adType + "    广告位置：" + pointType);
 
         try
         {
             using AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            using AndroidJavaObject curAction = player.GetStatic<AndroidJavaObject>("currentActivity");
+            using AndroidJavaObject currentActivity = player.GetStatic<AndroidJavaObject>("currentActivity");
             // The enum names are sent as strings, so renaming ADType or ADPointType members
             // changes what the host receives.
-            curAction.Call("ADEvent", aDType.ToString(), pointType.ToString());
+            currentActivity.Call("ADEvent", adType.ToString(), pointType.ToString());
         }
         catch (Exception e)
         {
@@ -211,8 +211,8 @@ public class ADInterface : MonoSingletonBase<ADInterface>
         try
         {
             using AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            using AndroidJavaObject curAction = player.GetStatic<AndroidJavaObject>("currentActivity");
-            curAction.Call("Toast", message);
+            using AndroidJavaObject currentActivity = player.GetStatic<AndroidJavaObject>("currentActivity");
+            currentActivity.Call("Toast", message);
         }
         catch (Exception e)
         {

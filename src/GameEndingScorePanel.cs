@@ -104,7 +104,7 @@ public class GameEndingScorePanel : PanelBase
         }
     }
 
-    private void ChangekeyCount(int num)
+    private void ChangeKeyCount(int num)
     {
         DOTween.To(() => currentKeyCount, x => currentKeyCount = x,num, 0.5f).OnUpdate(UpdateKeyCount);
     
@@ -164,7 +164,7 @@ public class GameEndingScorePanel : PanelBase
         currentKeyCountText.text = currentKeyCount.ToString();
         // This is paired with the unsubscribe in HidePanel. Without that, each show would add
         // another handler.
-        PlayerData.Instance.KeyChangeEvent += ChangekeyCount;
+        PlayerData.Instance.KeyChangeEvent += ChangeKeyCount;
         this.isBreakRecord = false;
         this.breakRecordTran.localScale = Vector3.zero;
         // The record is compared before the new best is written. isBreakRecord then drives the
@@ -253,10 +253,10 @@ public class GameEndingScorePanel : PanelBase
         // The stack is refilled from AutoGiftCheck only once it is empty. Each time focus returns,
         // one queued offer is shown, not a fresh batch.
         if (autoPopPanelStack.Count == 0) {
-            List<Dictionary<int,PanelType>> temList = AutoGiftCheck.Instance.CheckPopGift();
-            if (temList != null) {
-                for (int i = 0; i < temList.Count; i++) {
-                    autoPopPanelStack.Push(temList[i]);
+            List<Dictionary<int,PanelType>> giftList = AutoGiftCheck.Instance.CheckPopGift();
+            if (giftList != null) {
+                for (int i = 0; i < giftList.Count; i++) {
+                    autoPopPanelStack.Push(giftList[i]);
                 }
             }
         }
@@ -271,9 +271,9 @@ public class GameEndingScorePanel : PanelBase
         if (autoPopPanelStack.Count > 0) {
             // Each queued dictionary maps a pay code to the panel that sells it. Every key shown
             // pops one entry from the stack.
-            Dictionary<int,PanelType> tem = autoPopPanelStack.Peek ();
-            foreach (int code in tem.Keys) {
-                if (tem[code] == PanelType.ShopSecondSurePanel) {
+            Dictionary<int,PanelType> popPair = autoPopPanelStack.Peek ();
+            foreach (int code in popPair.Keys) {
+                if (popPair[code] == PanelType.ShopSecondSurePanel) {
                     ShopSecondSurePanel.Instance.InitData(code);
                 }
 
@@ -282,7 +282,7 @@ public class GameEndingScorePanel : PanelBase
                 if (code == PlayerData.Instance.GetBTypeBagPayCode()) {
                     AutoGiftCheck.Instance.SetABCBagFlag(GiftType.BBag);
                 }
-                UIManager.Instance.ShowPanel (tem[code]);
+                UIManager.Instance.ShowPanel (popPair[code]);
                 autoPopPanelStack.Pop ();
                 AutoGiftCheck.Instance.CollectInfoEventFun (code);
             }
@@ -305,7 +305,7 @@ public class GameEndingScorePanel : PanelBase
     {
         base.HidePanel();
         BottomParts.Instance.HidePanel();
-        PlayerData.Instance.KeyChangeEvent -= ChangekeyCount;
+        PlayerData.Instance.KeyChangeEvent -= ChangeKeyCount;
         // The count-up sequence is killed by its id so it stops updating the texts after the panel
         // is hidden.
         DOTween.Kill("ChangeData");
@@ -417,11 +417,11 @@ public class GameEndingScorePanel : PanelBase
         SetAdvertiseBtn();
         AdvertiseRewardBtn.SetActive(false);
         isDouble = true;
-        int temp = GameData.Instance.EnergyCount;
+        int runEnergy = GameData.Instance.EnergyCount;
         // The run's energy was already granted once in ShowPanel, so only the extra two thirds is
         // added. For example, 50 becomes a shown 150 and 100 more is added.
         GameData.Instance.EnergyCount *= 3;
-        PlayerData.Instance.AddPropNum(PropType.Energy, temp *2);
+        PlayerData.Instance.AddPropNum(PropType.Energy, runEnergy *2);
         // The key-cost display is hidden once a multiplier has been applied.
         this.costKeyCountText.transform.parent.gameObject.SetActive(false);
         // This is skipped during the count-up sequence so that energyCount has a single writer.

@@ -56,7 +56,7 @@ public class GameUIPanel : PanelBase
     /// <summary>
     /// Indexed by the posIndex passed to GetTreasure, so posIndex must be 0 to 3.
     /// </summary>
-    private Vector3[] treaSurePos = new Vector3[]
+    private Vector3[] treasurePos = new Vector3[]
     {
         new Vector3(-270,380,0),
         new Vector3(-270,250,0),
@@ -135,7 +135,7 @@ public class GameUIPanel : PanelBase
 
         if (PlayerData.Instance.GetIsNewPlayer())
         {
-            Instance.goPauseBtn.SetActive(false);
+            goPauseBtn.SetActive(false);
         }
     }
 
@@ -453,7 +453,7 @@ public class GameUIPanel : PanelBase
         newTreasurePosIndex = posIndex;
 
         leftTreasureTran.gameObject.SetActive(true);
-        IconItemShowManager.Instance.ShowTreasureItem(treaSurePos[posIndex], ShowTreasure, itemId);
+        IconItemShowManager.Instance.ShowTreasureItem(treasurePos[posIndex], ShowTreasure, itemId);
         GetTreasureAnimEffect();
         GameData.Instance.treasureCount++;
     }

@@ -41,7 +41,7 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 
 
 	private const int referenceResolutionWidth = 720;
-	private const int referenceResolutionHeith = 1280;
+	private const int referenceResolutionHeight = 1280;
 	private int origScreenWidth;
 	private int origScreenHeight;
 
