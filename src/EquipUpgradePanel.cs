@@ -103,9 +103,8 @@ public class EquipUpgradePanel : PanelBase
     {
         this.id = id;
         this.equipType = equipType;
-        string title = this.equipType == EquipType.Wing ?
+        this.title.text = this.equipType == EquipType.Wing ?
             EquipWingData.Instance.GetName(id) : EquipPlaneData.Instance.GetName(id);
-        this.title.text = title;
 
         string img = this.equipType == EquipType.Wing ?
             EquipWingData.Instance.GetImg(id) : EquipPlaneData.Instance.GetImg(id);

@@ -87,9 +87,8 @@ public class EquipmentPanelItem : MonoBehaviour
     {
         this.id = id;
         this.equipType = equipType;
-        string title = this.equipType == EquipType.Wing ?
+        this.title.text = this.equipType == EquipType.Wing ?
             EquipWingData.Instance.GetName(id) : EquipPlaneData.Instance.GetName(id);
-        this.title.text = title;
 
         string img = this.equipType == EquipType.Wing ?
             EquipWingData.Instance.GetImg(id) : EquipPlaneData.Instance.GetImg(id);
@@ -119,7 +118,7 @@ public class EquipmentPanelItem : MonoBehaviour
         // At max level the cost mask and upgrade button are hidden, yet the cost text is still
         // computed below.
         bool isFull = level >= MaxLevel;
-        this.costGo.gameObject.SetActive(!isFull);
+        this.costGo.SetActive(!isFull);
         this.upgradeBtnGo.SetActive(!isFull);
 
         //剩余金钥解锁
@@ -159,8 +158,8 @@ public class EquipmentPanelItem : MonoBehaviour
             canUpgrade = false;
         }
 
-        string name = BuildingData.Instance.GetBuildingGroupName(unlock);
-        lockTxt.text = string.Format("解锁{0}获得", name);
+        string buildingName = BuildingData.Instance.GetBuildingGroupName(unlock);
+        lockTxt.text = string.Format("解锁{0}获得", buildingName);
 
         // Taken off first, so calling SetData again on the same item keeps one handler.
         PlayerData.Instance.KeyChangeEvent -= CurrentPropCountChange;

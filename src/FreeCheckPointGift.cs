@@ -63,8 +63,8 @@ public class FreeCheckPointGift : PanelBase
                     psTran = buttonPs.transform.GetChild(0);
                     psTran.localScale = psOriginalScale;
                     psTran.DOScale(effectedScale, 0.6f)
-                               .SetLoops(int.MaxValue, DG.Tweening.LoopType.Yoyo)
-                               .SetEase(DG.Tweening.Ease.Linear);
+                               .SetLoops(int.MaxValue, LoopType.Yoyo)
+                               .SetEase(Ease.Linear);
                 }
             }
         }
@@ -80,7 +80,7 @@ public class FreeCheckPointGift : PanelBase
             {
                 // Kills the looping scale tween so it does not keep running once the panel is
                 // hidden; the next show resets the scale.
-                DG.Tweening.DOTween.Kill(this.psTran);
+                DOTween.Kill(this.psTran);
             }
             
             buttonPs.gameObject.SetActive(false);

@@ -87,7 +87,7 @@ public class MaininterfacePanel : PanelBase
 
     public GameObject TransparentAdvertiseBtn;
 
-    private PropType unlockbuildingCostType;
+    private PropType unlockBuildingCostType;
 
     #endregion
 
@@ -130,12 +130,12 @@ public class MaininterfacePanel : PanelBase
                 // Clamping writes back to the field only after SetLeftRightBtn has already used
                 // the raw value. The buttons are laid out for the unclamped index.
                 selectSceneIndex = 1;
-                goLeftBtn.gameObject.SetActive(false);
+                goLeftBtn.SetActive(false);
                 // The slide-in tween plays only when the arrow goes from hidden to shown, so
                 // refreshing it again does not restart the animation.
                 if (!goRightBtn.activeInHierarchy)
                 {
-                    goRightBtn.gameObject.SetActive(true);
+                    goRightBtn.SetActive(true);
                     goRightBtn.GetComponent<UIDotweenEffect>().DotweenEffectPlay();
                 }
             }
@@ -144,21 +144,21 @@ public class MaininterfacePanel : PanelBase
                 selectSceneIndex = buildingCount;
                 if (!goLeftBtn.activeInHierarchy)
                 {
-                    goLeftBtn.gameObject.SetActive(true);
+                    goLeftBtn.SetActive(true);
                     goLeftBtn.GetComponent<UIDotweenEffect>().DotweenEffectPlay();
                 }
-                goRightBtn.gameObject.SetActive(false);
+                goRightBtn.SetActive(false);
             }
             else
             {
                 if (!goLeftBtn.activeInHierarchy)
                 {
-                    goLeftBtn.gameObject.SetActive(true);
+                    goLeftBtn.SetActive(true);
                     goLeftBtn.GetComponent<UIDotweenEffect>().DotweenEffectPlay();
                 }
                 if (!goRightBtn.activeInHierarchy)
                 {
-                    goRightBtn.gameObject.SetActive(true);
+                    goRightBtn.SetActive(true);
                     goRightBtn.GetComponent<UIDotweenEffect>().DotweenEffectPlay();
                 }
             }
@@ -260,9 +260,7 @@ public class MaininterfacePanel : PanelBase
 
         for (int i = 0; i < newEquipItemContainer.childCount; i++)
         {
-            Transform child = newEquipItemContainer.GetChild(i);
-            NewEquipItem ee = child.GetComponent<NewEquipItem>();
-            newEquipItemList.Add(ee);
+            newEquipItemList.Add(newEquipItemContainer.GetChild(i).GetComponent<NewEquipItem>());
         }
     }
 
@@ -511,11 +509,11 @@ public class MaininterfacePanel : PanelBase
             {
                 isShowVersionInfoPanel = true;
 
-                Dictionary<int, PanelType> settingPopDic = new Dictionary<int, PanelType>()
+                Dictionary<int, PanelType> versionInfoPopDic = new Dictionary<int, PanelType>()
                 {
                     {-100,PanelType.VersionInfoPanel},
                 };
-                autoPopPanelStack.Push(settingPopDic);
+                autoPopPanelStack.Push(versionInfoPopDic);
             }
         }
         CheckAutoPopPanel();
@@ -653,10 +651,10 @@ public class MaininterfacePanel : PanelBase
         // The unlock state is indexed from 0, so the 1-based stage index is shifted down by one. A
         // state of 0 means the stage is still locked. In that case the arrows drop to y 290 and
         // the start button is hidden.
-        var isSecondUnlock = PlayerData.Instance.GetBuildUnitUnlockState(buildingIndex - 1) == 0;
+        var isLocked = PlayerData.Instance.GetBuildUnitUnlockState(buildingIndex - 1) == 0;
 
         UIDotweenEffect uiDotween;
-        if (isSecondUnlock)
+        if (isLocked)
         {
             goLeftBtn.transform.localPosition = new Vector3(-295f, 290f, 0);
             uiDotween = goLeftBtn.GetComponent<UIDotweenEffect>();
@@ -682,7 +680,7 @@ public class MaininterfacePanel : PanelBase
         }
 
         // Start is offered only on an unlocked stage and only for a player who is no longer new.
-        startGameBtnGO.SetActive(!isSecondUnlock && !PlayerData.Instance.GetIsNewPlayer());
+        startGameBtnGO.SetActive(!isLocked && !PlayerData.Instance.GetIsNewPlayer());
         if (startGameBtnGO.activeInHierarchy)
         {
             var uiDotweenBtn = startGameBtnGO.GetComponentInChildren<UIDotweenEffect>();
@@ -700,7 +698,7 @@ public class MaininterfacePanel : PanelBase
     /// </summary>
     public void ShowUnlockBuildPanel()
     {
-        unlockbuildingCostType = PropTypeData.Instance.GetPropType(BuildingData.Instance.GetUnlockBuildingGroupCostTypeId(BuildingDetailPanel.Instance.curSelectBuildingIndex));
+        unlockBuildingCostType = PropTypeData.Instance.GetPropType(BuildingData.Instance.GetUnlockBuildingGroupCostTypeId(BuildingDetailPanel.Instance.curSelectBuildingIndex));
         unlockBuildingCostCount = BuildingData.Instance.GetUnlockBuildingGroupCostCount(BuildingDetailPanel.Instance.curSelectBuildingIndex);
         unlockBuildingCostText.text = unlockBuildingCostCount.ToString();
         unlockBuildingName.text = BuildingData.Instance.GetUnlockBuildingGroupName(BuildingDetailPanel.Instance.curSelectBuildingIndex);
@@ -931,7 +929,7 @@ public class MaininterfacePanel : PanelBase
         AudioManager.Instance.PlaySound(SoundName.ButtonClick);
         // When the player has too few of the cost item, the shortage flow always uses keys,
         // whatever the stage's actual cost type is.
-        if (PlayerData.Instance.GetPropNum(unlockbuildingCostType) < unlockBuildingCostCount)
+        if (PlayerData.Instance.GetPropNum(unlockBuildingCostType) < unlockBuildingCostCount)
         {
 	        if (AdvertisementControl.Instance.GetSwitch(AdvertisementData.SwitchType.getKey))
 	        {
@@ -963,7 +961,7 @@ public class MaininterfacePanel : PanelBase
         UIManager.Instance.ShowPanel(PanelType.UnlockBuildingPanel);
         // The cost is taken after the unlock and panel change, using the type and count cached by
         // ShowUnlockBuildPanel. Both must reflect the current stage before this runs.
-        PlayerData.Instance.ReducePropNum(unlockbuildingCostType, unlockBuildingCostCount);
+        PlayerData.Instance.ReducePropNum(unlockBuildingCostType, unlockBuildingCostCount);
         PlayerData.Instance.SaveData();
     }
 
@@ -1167,8 +1165,7 @@ public class MaininterfacePanel : PanelBase
         // Reflects the direction off the wall with d - 2(d·n)n. Example: moving (0.6, -0.8) past
         // the bottom edge with n = up gives (0.6, 0.8), so the vertical part flips and the
         // horizontal part stays.
-        Vector3 tempVe = moveDirection - 2 * Vector3.Dot(moveDirection, normal) * normal;
-        moveDirection = tempVe.normalized;
+        moveDirection = (moveDirection - 2 * Vector3.Dot(moveDirection, normal) * normal).normalized;
         // Each bounce speeds the packet up by 30% for a moment, and the tween then eases it back
         // to 100 over one second. The 200 set in the field is therefore only the starting speed;
         // after the first bounce it settles at 100.
@@ -1192,7 +1189,7 @@ public class MaininterfacePanel : PanelBase
         // Calling SetRedPacketBtn again restarts the float from a new random direction, or hides
         // the button if the conditions no longer hold.
         SetRedPacketBtn();
-        PropType propType = PropTypeData.Instance.GetPropType(3);
+        PropType propType = PropTypeData.Instance.GetPropType((int)PropType.Key);
         System.Random rd = new System.Random();
         // Next's upper bound is exclusive, so the reward is 40 to 50 inclusive.
         int propCount = rd.Next(40, 51);
@@ -1265,12 +1262,12 @@ public class MaininterfacePanel : PanelBase
 
     public Text VideoAdCountText;
 
-    private int VideoAdWatchCount;
+    private int videoAdWatchCount;
 
     public void VideoAdInit()
     {
-        VideoAdWatchCount = PlayerData.Instance.GetAdUnlockBaseVideoWatchCount();
-        VideoAdCountText.text = "(" + VideoAdWatchCount + "/5)";
+        videoAdWatchCount = PlayerData.Instance.GetAdUnlockBaseVideoWatchCount();
+        VideoAdCountText.text = "(" + videoAdWatchCount + "/5)";
     }
 
     public void UnlockBaseAdOnClick()
@@ -1288,26 +1285,26 @@ public class MaininterfacePanel : PanelBase
 
         // The count is kept in memory and saved to PlayerData after each watched video. On the
         // fifth watch the stage unlocks and the saved count resets to 0.
-        VideoAdWatchCount++;
-        if (VideoAdWatchCount >= 5)
+        videoAdWatchCount++;
+        if (videoAdWatchCount >= 5)
         {
             SuccessUnlockBuild();
             // SuccessUnlockBuild always subtracts the unlock cost. Adding the same amount back
             // first-hand makes the video path net zero cost. This only holds because
-            // unlockbuildingCostType and unlockBuildingCostCount still hold what
+            // unlockBuildingCostType and unlockBuildingCostCount still hold what
             // ShowUnlockBuildPanel loaded for this stage.
-            PlayerData.Instance.AddPropNum(unlockbuildingCostType, unlockBuildingCostCount);
+            PlayerData.Instance.AddPropNum(unlockBuildingCostType, unlockBuildingCostCount);
             PlayerData.Instance.SetAdUnlockBaseVideoWatchCount(0);
         }
         else
         {
-            PlayerData.Instance.SetAdUnlockBaseVideoWatchCount(VideoAdWatchCount);
+            PlayerData.Instance.SetAdUnlockBaseVideoWatchCount(videoAdWatchCount);
         }
         PlayerData.Instance.SaveData();
         // The count is read back from PlayerData after saving, so the label shows the stored
         // value. After an unlock this is 0, not 5.
-        VideoAdWatchCount = PlayerData.Instance.GetAdUnlockBaseVideoWatchCount();
-        VideoAdCountText.text = "(" + VideoAdWatchCount + "/5)";
+        videoAdWatchCount = PlayerData.Instance.GetAdUnlockBaseVideoWatchCount();
+        VideoAdCountText.text = "(" + videoAdWatchCount + "/5)";
     }
     #endregion
 }
