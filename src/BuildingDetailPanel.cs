@@ -18,7 +18,7 @@ public class BuildingDetailPanel : PanelBase
     /// <summary>
     /// [stage][item], both from 1.
     /// </summary>
-    public Dictionary<int, Dictionary<int, BuildingUpgradeItem>> buildingUpgradItemDic = new Dictionary<int, Dictionary<int, BuildingUpgradeItem>>();
+    public Dictionary<int, Dictionary<int, BuildingUpgradeItem>> buildingUpgradeItemDic = new Dictionary<int, Dictionary<int, BuildingUpgradeItem>>();
 
     public Text buildingNameText;
     public Text itemLevelText;
@@ -38,7 +38,7 @@ public class BuildingDetailPanel : PanelBase
             {
                 items[item] = new BuildingUpgradeItem(stage, item);
             }
-            buildingUpgradItemDic[stage] = items;
+            buildingUpgradeItemDic[stage] = items;
         }
         RefreshBuildingItem();
     }

@@ -90,7 +90,7 @@ public class EquipmentMgr : MonoSingletonBase<EquipmentMgr>
     /// <summary>
     /// 僚机开始飞行（最后一飞）
     /// </summary>
-    public void StarRun()
+    public void StartRun()
     {
         planeModel.planeId = curPlaneId;
         planeModel.gameObject.SetActive(true);

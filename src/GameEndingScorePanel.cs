@@ -218,7 +218,7 @@ public class GameEndingScorePanel : PanelBase
 		// Each guide stage reports its own level-end event and opens the matching extra reward
 		// step. The fourth stage also ends new-player status.
 		if (PlayerData.Instance.GetIsNewPlayer()){
-            if (PlayerData.Instance.GetUIGuideFirstStarGameState() && !PlayerData.Instance.GetUIGuideSecondStartGameState())
+            if (PlayerData.Instance.GetUIGuideFirstStartGameState() && !PlayerData.Instance.GetUIGuideSecondStartGameState())
             {
                 GameInfoEvent.SendGameEvent(GameEventType.FirstLevelEnd, new string[]{"CheckPoint_Num",GameData.Instance.checkPointCount.ToString ()});
                 StartCoroutine(ShowExtraRewardPanel(1));

@@ -91,7 +91,7 @@ public class LastFlyPanel : PanelBase
         }
 
         GameData.Instance.IsDead = false;
-        EquipmentMgr.Instance.StarRun();
+        EquipmentMgr.Instance.StartRun();
         PlayerController.Instance.playerMoveController.StartFly(PlayerMoveController.FlyType.LastFly);
     }
 }

@@ -350,15 +350,15 @@ public class MaininterfacePanel : PanelBase
     public override void ShowPanel ()
     {
         // 新手引导条件触发
-        if (!PlayerData.Instance.GetUIGuideFirstStarGameState() ||
+        if (!PlayerData.Instance.GetUIGuideFirstStartGameState() ||
                 !PlayerData.Instance.GetUIGuideSecondStartGameState() || !PlayerData.Instance.GetUIGuideThirdStartGameState() || !PlayerData.Instance.GetUIGuideFourthStartGameState() ||
                 !PlayerData.Instance.GetGuideEquipmentState() && EquipmentPanel.Instance.IsShowEquipTips())
         {
-            if (!PlayerData.Instance.GetUIGuideFirstStarGameState())
+            if (!PlayerData.Instance.GetUIGuideFirstStartGameState())
             {
                 UIGuide.Instance.Show(GuideStep.FirstEnterStartGame);
             }
-            else if (PlayerData.Instance.GetUIGuideFirstStarGameState() && !PlayerData.Instance.GetUIGuideSecondStartGameState())
+            else if (PlayerData.Instance.GetUIGuideFirstStartGameState() && !PlayerData.Instance.GetUIGuideSecondStartGameState())
             {
                 UIGuide.Instance.Show(GuideStep.SecondStartGame);
             }
@@ -826,7 +826,7 @@ public class MaininterfacePanel : PanelBase
         int curCharacterId = PlayerData.Instance.GetSelectedModel();
 
         // 获取当前等级
-        int level = PlayerData.Instance.GetCharacterPopLevel(curCharacterId, upgradeId - 1);
+        int level = PlayerData.Instance.GetCharacterPropLevel(curCharacterId, upgradeId - 1);
         // 获取当前最大等级
         int maxLevel = ModelData.Instance.GetPropMaxLevel(curCharacterId, upgradeId - 1);
 
@@ -850,7 +850,7 @@ public class MaininterfacePanel : PanelBase
         {
             return true;
         }
-        if (!PlayerData.Instance.GetIsGetedSupperReward())
+        if (!PlayerData.Instance.GetIsGotSuperReward())
         {
             return true;
         }

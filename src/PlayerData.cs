@@ -293,12 +293,12 @@ public class PlayerData : SingletonBase<PlayerData>
     /// <summary>
     /// Level of one of the character's props (prop from 0).
     /// </summary>
-    public int GetCharacterPopLevel(int character, int prop)
+    public int GetCharacterPropLevel(int character, int prop)
     {
         return arrays["CharacterPopLevel" + character][prop];
     }
 
-    public void SetCharacterPopLevel(int character, int prop, int level)
+    public void SetCharacterPropLevel(int character, int prop, int level)
     {
         int[] arr = (int[])arrays["CharacterPopLevel" + character].Clone();
         arr[prop] = level;
@@ -427,8 +427,8 @@ public class PlayerData : SingletonBase<PlayerData>
 
     #region 新手引导
 
-    public bool GetUIGuideFirstStarGameState() { return GetBool("UIGuideFirstStarGameState"); }
-    public void SetUIGuideFirstStarGameState(bool state) { SetBool("UIGuideFirstStarGameState", state); }
+    public bool GetUIGuideFirstStartGameState() { return GetBool("UIGuideFirstStarGameState"); }
+    public void SetUIGuideFirstStartGameState(bool state) { SetBool("UIGuideFirstStarGameState", state); }
     public bool GetUIGuideSecondStartGameState() { return GetBool("UIGuideSecondStartGameState"); }
     public void SetUIGuideSecondStartGameState(bool state) { SetBool("UIGuideSecondStartGameState", state); }
     public bool GetUIGuideThirdStartGameState() { return GetBool("UIGuideThirdStartGameState"); }
@@ -589,7 +589,7 @@ public class PlayerData : SingletonBase<PlayerData>
         return GetBool("AllTaskFinishState");
     }
 
-    public bool GetIsGetedSupperReward()
+    public bool GetIsGotSuperReward()
     {
         return GetBool("IsGetedSupperReward");
     }

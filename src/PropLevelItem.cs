@@ -16,7 +16,7 @@ public class PropLevelItem : MonoBehaviour
     public void Refresh()
     {
         int model = PlayerData.Instance.GetSelectedModel();
-        levelText.text = "Lv" + PlayerData.Instance.GetCharacterPopLevel(model, upgradeId - 1);
+        levelText.text = "Lv" + PlayerData.Instance.GetCharacterPropLevel(model, upgradeId - 1);
     }
 
     /// <summary>
@@ -30,11 +30,11 @@ public class PropLevelItem : MonoBehaviour
             return;
         }
         int model = PlayerData.Instance.GetSelectedModel();
-        int level = PlayerData.Instance.GetCharacterPopLevel(model, upgradeId - 1);
+        int level = PlayerData.Instance.GetCharacterPropLevel(model, upgradeId - 1);
         PropType costType = PropTypeData.Instance.GetPropType(PropUpgradeData.Instance.GetPropTypeId(upgradeId));
         int cost = PropUpgradeData.Instance.GetPropUpgradeCost(upgradeId, level);
         PlayerData.Instance.ReducePropNum(costType, cost);
-        PlayerData.Instance.SetCharacterPopLevel(model, upgradeId - 1, level + 1);
+        PlayerData.Instance.SetCharacterPropLevel(model, upgradeId - 1, level + 1);
         PlayerData.Instance.SaveData();
         AudioManager.Instance.PlaySound(SoundName.ButtonClick);
         Refresh();

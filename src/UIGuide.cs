@@ -471,9 +471,9 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 	public void StartGameOnClick()
 	{
 		Hide(GuideStep.FirstEnterStartGame);
-		if (!PlayerData.Instance.GetUIGuideFirstStarGameState())
+		if (!PlayerData.Instance.GetUIGuideFirstStartGameState())
 		{
-			PlayerData.Instance.SetUIGuideFirstStarGameState(true);
+			PlayerData.Instance.SetUIGuideFirstStartGameState(true);
 			GameInfoEvent.SendGameEvent(GameEventType.FirstStartLevel);
 		}
 		else
@@ -570,8 +570,8 @@ public class UIGuide : SingletonMonoBehaviour<UIGuide>
 
 		Hide(GuideStep.BuildItemUpgrade);
 		// Upgrades the building entry at key 1 then 1 directly, so that entry must exist in
-		// buildingUpgradItemDic.
-		BuildingDetailPanel.Instance.buildingUpgradItemDic[1][1].SuccessUpgrade();
+		// buildingUpgradeItemDic.
+		BuildingDetailPanel.Instance.buildingUpgradeItemDic[1][1].SuccessUpgrade();
 		PlayerData.Instance.SaveData();
 		// The flags set on entering the building panel decide which event is sent. After the first
 		// entry only the first flag is set, so BuildingUpgrade is sent. Once the second flag is

@@ -30,7 +30,7 @@ public class GuideTests
         string s = phone.Do("call UIGuide.StartGameOnClick");
         Assert.Contains("GameInfoEvent(FirstStartLevel", s);
         Assert.Contains("进行第 1 次游戏", s);
-        Assert.True(Data.GetUIGuideFirstStarGameState());
+        Assert.True(Data.GetUIGuideFirstStartGameState());
         Assert.False(Active("StartGameObj"));
         Assert.Equal(PanelType.GameUIPanel, UIManager.Instance.CurrentPanelType);
         Assert.True(PlayerController.Instance.gameObject.activeSelf);
@@ -42,7 +42,7 @@ public class GuideTests
     [InlineData(4, "ForthStartLevel")]
     public void StartGameSetsTheFirstUnsetFlag(int set, string gameEvent)
     {
-        string[] names = { "FirstStarGame", "SecondStartGame", "ThirdStartGame", "FourthStartGame" };
+        string[] names = { "FirstStartGame", "SecondStartGame", "ThirdStartGame", "FourthStartGame" };
         using var phone = new Phone(Flags(names.Take(set).ToArray()));
         Assert.Contains("GameInfoEvent(" + gameEvent + ",", phone.Do("call UIGuide.StartGameOnClick"));
         Assert.True((bool)typeof(PlayerData).GetMethod("GetUIGuide" + names[Math.Min(set, 3)] + "State").Invoke(Data, null));
@@ -97,8 +97,8 @@ public class GuideTests
     [InlineData(true, "SecondBuildingUpgrade")]
     public void BuildStepsUpgradeTheBuildingItem(bool second, string gameEvent)
     {
-        using var phone = new Phone(second ? Flags("FirstStarGame", "SecondStartGame", "ThirdStartGame", "BuildUpgrade", "EnterTreasure",
-            "OpenTreasure", "NowOpenTreasure", "CharacterUpgrade", "SecondEnterTreasure", "SecondOpenTreasure") : Flags("FirstStarGame"));
+        using var phone = new Phone(second ? Flags("FirstStartGame", "SecondStartGame", "ThirdStartGame", "BuildUpgrade", "EnterTreasure",
+            "OpenTreasure", "NowOpenTreasure", "CharacterUpgrade", "SecondEnterTreasure", "SecondOpenTreasure") : Flags("FirstStartGame"));
         if (second)
         {
             // On the main panel: the finger points at the main panel's build entry.
@@ -129,7 +129,7 @@ public class GuideTests
     [Fact]
     public void TreasureStepsOpenTheFirstChestForKeys()
     {
-        using var phone = new Phone(d => { Flags("FirstStarGame", "SecondStartGame", "BuildUpgrade")(d); d.AddNormalTreasureCount(1); });
+        using var phone = new Phone(d => { Flags("FirstStartGame", "SecondStartGame", "BuildUpgrade")(d); d.AddNormalTreasureCount(1); });
         phone.Do("call ExtraRewardPanel.ClosePanel");
         Assert.True(Active("EnterTreasureObj"));
         Assert.InRange(Guide.fingerAnimation.transform.localPosition.y - Phone.Find("EnterTreasureObj").transform.localPosition.y, -50f, -30f);
@@ -178,7 +178,7 @@ public class GuideTests
     {
         using var phone = new Phone(d =>
         {
-            Flags("FirstStarGame", "SecondStartGame", "ThirdStartGame", "BuildUpgrade", "EnterTreasure", "OpenTreasure",
+            Flags("FirstStartGame", "SecondStartGame", "ThirdStartGame", "BuildUpgrade", "EnterTreasure", "OpenTreasure",
                 "NowOpenTreasure", "CharacterUpgrade", "SecondEnterTreasure")(d);
             d.AddNormalTreasureCount(1);
             d.GetMainTreasureItemDatas()[0].state = MainTreasureState.Get;
@@ -197,7 +197,7 @@ public class GuideTests
     {
         using var phone = new Phone(d =>
         {
-            Flags("FirstStarGame", "SecondStartGame", "BuildUpgrade", "EnterTreasure", "OpenTreasure", "NowOpenTreasure")(d);
+            Flags("FirstStartGame", "SecondStartGame", "BuildUpgrade", "EnterTreasure", "OpenTreasure", "NowOpenTreasure")(d);
             foreach (PropType t in Enum.GetValues(typeof(PropType))) d.AddPropNum(t, 5000);
         });
         Assert.True(Active("CharacterDetailObj"));
@@ -207,7 +207,7 @@ public class GuideTests
         Assert.Equal(PanelType.CharacterDetailPanel, UIManager.Instance.CurrentPanelType);
         Assert.True(Active("PropUpgradeObj"));
         phone.Do("call UIGuide.PropUpgradeOnClick");
-        Assert.Equal(1, Data.GetCharacterPopLevel(Data.GetSelectedModel(), 0));
+        Assert.Equal(1, Data.GetCharacterPropLevel(Data.GetSelectedModel(), 0));
         Assert.Equal(1, PlayerPrefs.GetInt("UIGuideCharacterUpgradeState"));
         Assert.Equal(PanelType.MaininterfacePanel, UIManager.Instance.CurrentPanelType);
         Assert.Equal(GuideStep.ThirdStartGame, Guide.curGuideStep);

@@ -256,7 +256,7 @@ public class MainScreenTests
     [Fact]
     public void SandBoxAndPropUpgradeCheck()
     {
-        using var phone = Past(d => { d.AddPropNum(PropType.Energy, 150); d.SetCharacterPopLevel(1, 0, 10); });
+        using var phone = Past(d => { d.AddPropNum(PropType.Energy, 150); d.SetCharacterPropLevel(1, 0, 10); });
         Assert.Contains("GameInfoEvent(SandBox", phone.Do(Main + "SandBoxBtnOnclick"));
         Assert.False(M.CheckPropUpgradeById(1));
         Assert.True(M.CheckPropUpgradeById(2));

@@ -179,7 +179,7 @@ public class RunEndTests
     [Fact]
     public void FirstGuidedRunGivesItsRewardAndLeadsToTheBuildUpgradeGuide()
     {
-        using var phone = new Phone(d => d.SetUIGuideFirstStarGameState(true));
+        using var phone = new Phone(d => d.SetUIGuideFirstStartGameState(true));
         string shown = Run(phone, 40, 10, "call GameData.checkPointCount 2");
         Assert.Contains("GameInfoEvent(FirstLevelEnd, CheckPoint_Num=2)", shown);
         shown = phone.Do("show");
@@ -202,7 +202,7 @@ public class RunEndTests
     {
         using var phone = new Phone(d =>
         {
-            d.SetUIGuideFirstStarGameState(true); d.SetUIGuideSecondStartGameState(true); d.SetUIGuideBuildUpgradeState(true);
+            d.SetUIGuideFirstStartGameState(true); d.SetUIGuideSecondStartGameState(true); d.SetUIGuideBuildUpgradeState(true);
             d.SetUIGuideThirdStartGameState(stage >= 3); d.SetUIGuideEnterTreasureState(stage >= 3);
             d.SetUIGuideFourthStartGameState(stage >= 4); d.SetUIGuideSecondEnterTreasureState(stage >= 4);
         });
@@ -227,7 +227,7 @@ public class RunEndTests
     {
         using var phone = new Phone(d => { Phone.PastGuide(d); d.SetScoreHistoryRecord(1); });
         P.breakRecordPs.gameObject.SetActive(false);
-        Run(phone, 100, 900, "call GameData.checkPointCount 4", "call EquipmentMgr.StarRun");
+        Run(phone, 100, 900, "call GameData.checkPointCount 4", "call EquipmentMgr.StartRun");
         phone.Do("wait 1.5");
         string energy = P.energyCountText.text;
         Assert.Equal("900", P.scoreText.text);
