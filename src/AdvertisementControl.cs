@@ -28,8 +28,8 @@ public class AdvertisementControl : MonoSingletonBase<AdvertisementControl>
         try
         {
             using AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            using AndroidJavaObject curAction = player.GetStatic<AndroidJavaObject>("currentActivity");
-            curAction.Call("ShowVideo", type.ToString());
+            using AndroidJavaObject currentActivity = player.GetStatic<AndroidJavaObject>("currentActivity");
+            currentActivity.Call("ShowVideo", type.ToString());
         }
         catch (Exception e)
         {

@@ -71,8 +71,8 @@ public class CollectInfoEvent
         try
         {
             using AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            using AndroidJavaObject curAction = player.GetStatic<AndroidJavaObject>("currentActivity");
-            curAction.Call(method, eventName, pairs.ToString());
+            using AndroidJavaObject currentActivity = player.GetStatic<AndroidJavaObject>("currentActivity");
+            currentActivity.Call(method, eventName, pairs.ToString());
         }
         catch (Exception e)
         {
