@@ -51,8 +51,8 @@ public class AutoGiftCheck : SingletonBase<AutoGiftCheck>
     /// <summary>
     /// 统计弹出的礼包（或面板）
     /// </summary>
-    public void CollectInfoEventFun(int itemId)
+    public void CollectInfoEventFun(int payCode)
     {
-        CollectInfoEvent.SendGiftEvent(CollectInfoEvent.EventType.Gift_AutoPop, GiftEventType.Show, "PayCode", itemId.ToString());
+        CollectInfoEvent.SendGiftEvent(CollectInfoEvent.EventType.Gift_AutoPop, GiftEventType.Show, "PayCode", payCode.ToString());
     }
 }

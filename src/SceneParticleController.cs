@@ -16,8 +16,7 @@ public class SceneParticleController : MonoSingletonBase<SceneParticleController
         GameObject go = new GameObject(particleName);
         go.transform.SetParent(transform);
         go.transform.position = position;
-        ParticleSystem ps = go.AddComponent<ParticleSystem>();
-        ps.Play();
+        go.AddComponent<ParticleSystem>().Play();
         StartCoroutine(EndParticle(go, duration, callback));
     }
 

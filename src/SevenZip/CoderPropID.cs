@@ -1,5 +1,5 @@
-// Stand-in for the 7-Zip SDK's CoderPropID enum, missing from the first commit (no package
-// serves it): a few plain members for ICoder.cs to name, not the original.
+// Stand-in for the 7-Zip SDK's CoderPropID enum (no package serves it): a few plain members for
+// ICoder.cs to name, not the original.
 namespace SevenZip
 {
     /// <summary>

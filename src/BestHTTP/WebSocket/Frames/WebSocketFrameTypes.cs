@@ -1,5 +1,5 @@
-// Stand-in for BestHTTP's WebSocketFrameTypes enum, missing from the first commit (no package
-// serves it): the frame opcodes for IWebSocketFrameWriter.cs to name, not the original.
+// Stand-in for BestHTTP's WebSocketFrameTypes enum (no package serves it): the frame opcodes for
+// IWebSocketFrameWriter.cs to name, not the original.
 namespace BestHTTP.WebSocket.Frames
 {
     /// <summary>
