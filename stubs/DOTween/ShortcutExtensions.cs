@@ -47,12 +47,12 @@ namespace DG.Tweening
                 float size = strength * (1 - (float)i / count);
                 offsets[i] = new Vector3(UnityEngine.Random.Range(-size, size), UnityEngine.Random.Range(-size, size), UnityEngine.Random.Range(-size, size));
             }
-            offsets[count - 1] = new Vector3(0, 0, 0);
-            Tweener t = Shortcut(target, () => target.localScale, x => target.localScale = x, new Vector3(0, 0, 0), duration, (start, end, f) =>
+            offsets[count - 1] = Vector3.zero;
+            Tweener t = Shortcut(target, () => target.localScale, x => target.localScale = x, Vector3.zero, duration, (start, end, f) =>
             {
                 float pos = f * count;
                 int k = Math.Min((int)pos, count - 1);
-                Vector3 prev = k == 0 ? new Vector3(0, 0, 0) : offsets[k - 1];
+                Vector3 prev = k == 0 ? Vector3.zero : offsets[k - 1];
                 Vector3 offset = LerpVector3(prev, offsets[k], pos - k);
                 return new Vector3(start.x + offset.x, start.y + offset.y, start.z + offset.z);
             });

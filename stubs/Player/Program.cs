@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    private const float FrameTime = 1 / 30f;
+    internal const float FrameTime = 1 / 30f;
     private const BindingFlags Members = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
 
     public static int Main()
@@ -208,7 +208,7 @@ public static class Program
         GameObject go = PlayerLoop.AllObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy)
             ?? throw new ArgumentException("no active object " + name);
         Vector3 position = go.transform.position;
-        PointerEventData data = new PointerEventData((EventSystem)null);
+        PointerEventData data = new PointerEventData(null);
         data.position = new Vector2(position.x, position.y);
         data.pointerPress = go;
         Component[] components = go.GetComponents<Component>();

@@ -86,7 +86,7 @@ public static class Scene
         canvas.SetActive(true);
         // The guide overlay wakes (setting UIGuide.Instance) and waits hidden until a step shows it.
         UIGuide.Instance.gameObject.SetActive(false);
-        PlayerLoop.RunFrame(1 / 30f);
+        PlayerLoop.RunFrame(Program.FrameTime);
         return canvas;
     }
 

@@ -92,7 +92,7 @@ namespace UnityEngine
                 Debug.LogError("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called.");
                 return;
             }
-            PlayerLoop.invokes.Add(new PlayerLoop.InvokeCall { owner = this, methodName = methodName, method = m, time = PlayerLoop.timeD + time });
+            PlayerLoop.invokes.Add(new PlayerLoop.InvokeCall { owner = this, methodName = methodName, method = m, time = PlayerLoop.scaledTime + time });
         }
 
         public void CancelInvoke()
@@ -165,7 +165,7 @@ namespace UnityEngine
         private double resumeAt;
         private Coroutine waitFor;
 
-        internal bool Ready => frame < Time.frameCount && PlayerLoop.timeD + PlayerLoop.Epsilon >= resumeAt && (waitFor == null || waitFor.done);
+        internal bool Ready => frame < Time.frameCount && PlayerLoop.scaledTime + PlayerLoop.Epsilon >= resumeAt && (waitFor == null || waitFor.done);
 
         internal void Step()
         {
@@ -204,7 +204,7 @@ namespace UnityEngine
                     continue;
                 }
                 frame = Time.frameCount;
-                resumeAt = current is WaitForSeconds w ? PlayerLoop.timeD + w.seconds : 0;
+                resumeAt = current is WaitForSeconds w ? PlayerLoop.scaledTime + w.seconds : 0;
                 waitFor = current as Coroutine;
                 return;
             }

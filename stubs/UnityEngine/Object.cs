@@ -61,7 +61,7 @@ namespace UnityEngine
             {
                 return;
             }
-            PlayerLoop.destroyQueue.Add(new KeyValuePair<Object, double>(obj, PlayerLoop.timeD + t));
+            PlayerLoop.destroyQueue.Add(new KeyValuePair<Object, double>(obj, PlayerLoop.scaledTime + t));
         }
 
         public static void DontDestroyOnLoad(Object target)

@@ -33,7 +33,7 @@ namespace UnityEngine
         /// </summary>
         internal const double Epsilon = 1e-5;
 
-        internal static double timeD;
+        internal static double scaledTime;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<MonoBehaviour> pendingStart = new List<MonoBehaviour>();
@@ -56,7 +56,7 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.deltaTime = deltaTime * Time.timeScale;
-            timeD += Time.deltaTime;
+            scaledTime += Time.deltaTime;
             Input.BeginFrame();
 
             bool any = true;
@@ -90,7 +90,7 @@ namespace UnityEngine
 
             foreach (InvokeCall call in invokes.ToArray())
             {
-                if (timeD + Epsilon >= call.time && invokes.Remove(call) && !call.owner.destroyed)
+                if (scaledTime + Epsilon >= call.time && invokes.Remove(call) && !call.owner.destroyed)
                 {
                     Call(call.owner, call.method);
                 }
@@ -104,7 +104,7 @@ namespace UnityEngine
                 any = false;
                 foreach (KeyValuePair<Object, double> d in destroyQueue.ToArray())
                 {
-                    if (timeD + Epsilon >= d.Value && destroyQueue.Remove(d))
+                    if (scaledTime + Epsilon >= d.Value && destroyQueue.Remove(d))
                     {
                         DestroyNow(d.Key);
                         any = true;
@@ -136,7 +136,7 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             destroyQueue.Clear();
-            timeD = 0;
+            scaledTime = 0;
             Time.deltaTime = 0;
             Time.timeScale = 1f;
             Time.frameCount = 0;
